@@ -1,0 +1,7 @@
+namespace ElveTro.Models.BillDesk
+{
+    public class BillDeskRetrieveBillerByBillerIdRequest
+    {
+        public string BillerId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models.CCAvenueBBPS
+{
+    public class CCAvenueFSwitchBillerCategoryRequest
+    {
+        public string Key { get; set; }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+
+namespace ElveTro.Models.CCAvenueBBPS
+{
+    public class CCAvenueFSwitchGetBeneficiaryDetailsRequest : IValidate
+    {
+        public string Key { get; set; }
+
+
+
+
+
+        public List<string> Validate()
+        {
+            var result = new List<string>();
+
+            if (Key != "BENFDETAILS")
+            {
+                result.Add("Invalid Key");
+            }
+
+
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models.CCAvenueBBPS
+{
+    public class CCAvenueFSwitchGetCustomerParamsByBillerIdRequest
+    {
+        public string billerId { get; set; }
+    }
+}

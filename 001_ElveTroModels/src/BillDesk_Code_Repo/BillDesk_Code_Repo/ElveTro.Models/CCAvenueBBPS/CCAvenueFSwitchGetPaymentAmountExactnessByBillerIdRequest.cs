@@ -1,0 +1,7 @@
+namespace ElveTro.Models.CCAvenueBBPS
+{
+    public class CCAvenueFSwitchGetPaymentAmountExactnessByBillerIdRequest
+    {
+        public string BillerId { get; set; }
+    }
+}

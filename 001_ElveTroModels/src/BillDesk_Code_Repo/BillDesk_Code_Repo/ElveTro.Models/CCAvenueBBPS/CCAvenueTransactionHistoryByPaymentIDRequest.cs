@@ -1,0 +1,8 @@
+namespace ElveTro.Models.CCAvenueBBPS
+{
+    public class CCAvenueTransactionHistoryByPaymentIDRequest
+    {
+        public string TransactionId { get; set; }
+        public string CustNo { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace ElveTro.Models.CCAvenueBBPS
+{
+    public class CCAvenueTransactionHistoryRequest
+    {
+        public string TransactionId { get; set; }
+        public string CustNo { get; set; }
+        public string MobileNumber { get; set; }
+        public string FromDate { get; set; }
+        public string ToDate { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace ElveTro.Models
+{
+    public class CCBillerParamInfo
+    {
+        public string ParamName { get; set; } 
+        public string DataType { get; set; } 
+        public string IsOptional { get; set; } 
+        public string MinLength { get; set; } 
+        public string MaxLength { get; set; } 
+    }
+}

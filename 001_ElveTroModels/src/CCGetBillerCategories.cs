@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CCGetBillerCategories
+    {
+        public string BillerType { get; set; } = "NA";
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CCGetBillerDetailsRequest
+    {
+       public string BillerId { get; set; }
+    }
+}

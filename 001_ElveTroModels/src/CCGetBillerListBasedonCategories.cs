@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CCGetBillerListBasedonCategories
+    {
+        public string BillerCategories { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Newtonsoft.Json.Linq;
+
+namespace ElveTro.Models.AccountAggregator
+{
+    public class FIRequestSubmissionResponse
+    {
+        public string sessionId { get; set; }
+    }
+}

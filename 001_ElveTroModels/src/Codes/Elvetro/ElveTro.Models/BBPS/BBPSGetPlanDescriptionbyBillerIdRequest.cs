@@ -1,0 +1,11 @@
+using ElveTro.Models.Common;
+using ElveTro.Models.Request;
+
+namespace ElveTro.Models.BBPS
+{
+    public class BBPSGetPlanDescriptionbyBillerIdRequest
+    {
+        public string BillerId { get; set; }
+        public string Checksum { get; set; }
+    }
+}

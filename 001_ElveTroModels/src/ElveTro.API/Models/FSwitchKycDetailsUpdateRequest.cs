@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchKycDetailsUpdateRequest
+    {
+        public string CustNo { get; set; }
+    }
+}

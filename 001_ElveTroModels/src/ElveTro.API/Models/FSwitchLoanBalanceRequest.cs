@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchLoanBalanceRequest
+    {
+        public string AccountNumber { get; set; }
+    }
+}

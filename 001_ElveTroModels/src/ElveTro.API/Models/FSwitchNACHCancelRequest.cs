@@ -1,0 +1,11 @@
+using System;
+
+namespace ElveTro.Models
+{
+    public class FSwitchNACHCancelRequest
+    {
+        public string AccountNo { get; set; }
+        public int Type { get; set; }
+        public string ReferenceNo { get; set; }
+    }
+}

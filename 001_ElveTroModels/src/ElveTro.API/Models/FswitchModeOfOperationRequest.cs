@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FswitchModeOfOperationRequest
+    {
+        public string AccountNo { get; set; }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+
+namespace ElveTro.Models.CCAvenueBBPS
+{
+    public class CCAvenueBillFetchRequest
+    {
+        public string DeviceIp { get; set; }
+        public string Imei { get; set; }
+        public string os { get; set; }
+        public string CustomerMobile { get; set; }
+        public string CustomerName { get; set; }
+        public string CustomerEmail { get; set; }
+        public string CustomerAdhaar { get; set; }
+        public string CustomerPan { get; set; }
+        public string BillerId { get; set; }
+        public string CustID { get; set; }
+        public List<CCAvenueBillDeskAuthenticator> auth { get; set; }
+        public List<CCAvenueAdditionalValidationDetail> additional_validation_details { get; set; }
+        public string PaymentAmount { get; set; }
+    }
+    public class CCAvenueBillDeskAuthenticator
+    {
+        public string authenticatorName { get; set; }
+        public string authenticatorValue { get; set; }
+    }
+    public class CCAvenueAdditionalValidationDetail
+    {
+        public string parameter_name { get; set; }
+        public string value { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CCValidateCardLimitResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsOfflineRegRequest
+    {
+        public string CustomerNo { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsPositivePayInstrValidationResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsValidateIntraRequest
+    {
+        public string AccountNumber { get; set; }
+    }
+}

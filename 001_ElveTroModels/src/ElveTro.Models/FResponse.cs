@@ -1,0 +1,8 @@
+namespace ElveTro.Models
+{
+    public class FResponse
+    {
+        public string Body { get; set; }
+        public FError Error { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElveTro.Models
+{
+    public class FSwitchATMRenewalRequest
+    {
+        public string CustNo { get; set; }
+        public string CardNo { get; set; }
+    }
+}

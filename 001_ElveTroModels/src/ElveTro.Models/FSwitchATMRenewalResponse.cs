@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchATMRenewalResponse
+    {
+        public ResponseStatus Status { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace ElveTro.Models
+{
+    public class FSwitchAtmLocatorResponse
+    {
+        public List<Atm> atms { get; set; }
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchCamcelMMIDRequest
+    {
+        public string MMID { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElveTro.Models
+{
+    public class FSwitchCustApiDetailsRequest
+    {
+        public string customerNumber { get; set; }
+        public string AccountNo { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElveTro.Models
+{
+    public class FSwitchDepClosureRequest
+    {
+        public string RequestType { get; set; }
+        public string DepositAcctNo { get; set; }
+        public string BranchCode { get; set; }
+    }
+}

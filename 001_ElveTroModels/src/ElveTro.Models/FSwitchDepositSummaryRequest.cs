@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchDepositSummaryRequest
+    {
+        public string AccountNumber { get; set; }
+    }
+}

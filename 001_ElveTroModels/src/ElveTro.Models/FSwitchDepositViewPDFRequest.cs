@@ -1,0 +1,12 @@
+namespace ElveTro.Models
+{
+    public class FSwitchDepositViewPDFRequest
+    {
+        public string Key { get; set; }
+        public string CustNo { get; set; }
+        public string FromDate { get; set; }
+        public string ToDate { get; set; }
+        public int BranchCode { get; set; }
+        public string PrdAcctId { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace ElveTro.Models
+{
+    public class FSwitchFAQRequest : IValidate
+    {
+        public string Key { get; set; }
+
+        // sanitization
+        public List<string> Validate()
+        {
+            var validate = new List<string>();
+            if (string.IsNullOrEmpty(Key))
+            {
+                validate.Add("Enter Key");
+            }
+            return validate;
+        }
+    }
+}

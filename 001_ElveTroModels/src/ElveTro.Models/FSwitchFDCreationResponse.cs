@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchFDCreationResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

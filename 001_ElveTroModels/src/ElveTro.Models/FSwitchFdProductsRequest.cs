@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchFdProductsRequest
+    {
+        public string Key { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchUpdateNeftRtgsLimitResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

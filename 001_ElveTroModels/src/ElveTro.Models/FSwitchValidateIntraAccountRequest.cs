@@ -1,0 +1,8 @@
+namespace ElveTro.Models
+{
+    public class FSwitchValidateIntraAccountRequest
+    {
+        public string AccountNumber { get; set; }
+        public string CustNo { get; set; }
+    }
+}

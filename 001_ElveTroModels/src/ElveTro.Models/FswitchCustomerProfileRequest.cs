@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FswitchCustomerProfileRequest
+    {
+        public string AccountNumber { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElveTro.Models
+{
+    public class GetCorporateAccountSignatoryDetailsRequest
+    {
+        public string MobileNumber { get; set; }
+        public string CustNo { get; set; }
+        public bool IsKYC { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class GetImageForFlashScreenLst
+    {
+        public string image { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchGetAMLRatingRequest
+    {
+        public string CustNo { get; set; }
+    }
+}

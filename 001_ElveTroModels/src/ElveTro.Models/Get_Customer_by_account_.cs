@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchGetCustomerByAccount
+    {
+        public string AccountNumber { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchGetJointHoldersNameRequest
+    {
+        public string AccountNumber { get; set; }
+    }
+}

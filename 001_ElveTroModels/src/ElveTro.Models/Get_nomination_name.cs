@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchGetNominationNameRequest
+    {
+        public string AccountNumber { get; set; }
+    }
+}

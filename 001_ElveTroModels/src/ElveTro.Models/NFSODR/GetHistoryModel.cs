@@ -1,0 +1,7 @@
+namespace ElveTro.Models.NFSODR
+{
+    public class GetTransactionHistoryReq
+    {
+        public string AccountNumber { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchGetTokenRequest
+    {
+        public string Key { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElveTro.Models
+{
+    public class FSwitchAccountFetchRequest
+    {
+        public string AccountType { get; set; }
+
+        public string CustomerNumber { get; set; }
+    }
+}

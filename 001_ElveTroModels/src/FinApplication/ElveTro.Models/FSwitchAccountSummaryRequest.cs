@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchAccountSummaryRequest
+    {
+        public string AcctNo { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class FSwitchAdvertisementRequest
+    {
+        public string BankName { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElveTro.Models
+{
+    public class ResponseStatus
+    {
+        public int resultCode { get; set; }
+        public string Message { get; set; }
+    }
+
+}

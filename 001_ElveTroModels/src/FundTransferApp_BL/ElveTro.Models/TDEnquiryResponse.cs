@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class TDEnquiryResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class TDSCreationResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

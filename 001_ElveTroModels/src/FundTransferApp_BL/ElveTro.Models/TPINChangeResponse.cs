@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class TPINChangeResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class UpdateCustomerProfileResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

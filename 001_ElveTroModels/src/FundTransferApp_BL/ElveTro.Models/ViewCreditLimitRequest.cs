@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class ViewCreditLimitRequest
+    {
+        public Account Account { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsGetCCODAccountsRequest
+    {
+        public string CustomerNumber { get; set; }
+    }
+}

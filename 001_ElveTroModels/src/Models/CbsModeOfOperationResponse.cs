@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsModeOfOperationRequest
+    {
+        public string AccountNo { get; set; }
+    }
+}

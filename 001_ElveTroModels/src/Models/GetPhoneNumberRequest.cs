@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class GetPhoneNumberRequest
+    {
+        public string DeviceBindingGuid{ get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class GetPhoneNumberResponse
+    {
+        public string MobileNumber { get; set; }
+    }
+}

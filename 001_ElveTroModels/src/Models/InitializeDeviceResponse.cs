@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class InitializeDeviceResponse
+    {
+        public string DeviceBindingGuid { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace ElveTro.Models
+{
+    public class PayeeDetail
+    {
+        public string Address { get; set; }
+        public string SequenceNumber { get; set; }
+        public string Type { get; set; }
+        public string Code { get; set; }
+        public string Amount { get; set; }
+        public string Name { get; set; }
+    }
+}

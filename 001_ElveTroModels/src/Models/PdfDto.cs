@@ -1,0 +1,6 @@
+namespace ElveTro.Models
+{
+    class PdfDto
+    {
+    }
+}

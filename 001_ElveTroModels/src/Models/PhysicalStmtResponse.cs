@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class PhysicalStmtResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

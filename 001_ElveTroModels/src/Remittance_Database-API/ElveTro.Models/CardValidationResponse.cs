@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CardValidationResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsCardLessCashWithdrawlResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsAccountSummaryRequest
+    {
+        public string AcctNo { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+   public class CbsAtmLocatorRequest
+    {
+        public string Key { get; set; }
+    }
+}

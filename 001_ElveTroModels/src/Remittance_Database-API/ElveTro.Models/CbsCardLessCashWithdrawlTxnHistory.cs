@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsCardlessCashWithdrawlTxnHistoryRequest
+    {
+        public string MobileNumber { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElveTro.Models
+{
+    public class CbsCardLessCashWithdrawlTxnCancelResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+
+}

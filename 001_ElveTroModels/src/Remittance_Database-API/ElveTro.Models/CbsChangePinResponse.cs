@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsChangePinResponse
+    {
+        public string CardNo { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ElveTro.Models
+{
+    public class CbsChannelControlRequest
+    {
+        public string Cardno { get; set; }
+
+        public string channelstatusCode { get; set; }
+
+    }
+}

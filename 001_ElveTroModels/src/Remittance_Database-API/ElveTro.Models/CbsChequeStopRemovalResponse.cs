@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsChequeStopRemovalResponse
+    {
+        public ResponseStatus Status { get; set; }
+    }
+}

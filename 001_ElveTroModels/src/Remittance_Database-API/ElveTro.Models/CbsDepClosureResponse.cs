@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsDepClosureResponse
+    {
+        public ResponseStatus ResponseStatus { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElveTro.Models
+{
+    public class CbsDepositSummaryRequest
+    {
+        public string AccountNumber { get; set; }
+    }
+}

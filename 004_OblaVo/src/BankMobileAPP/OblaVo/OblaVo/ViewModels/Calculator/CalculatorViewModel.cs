@@ -1,0 +1,50 @@
+using PrineRo.Helpers;
+using PrineRo.FHttpClient.AppState;
+using System;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using System.Net.Http;
+
+namespace OblaVo.ViewModels
+{
+    class CalculatorViewModel : BaseViewModel
+    {
+       
+        
+        public Command EMICalculatorCommand { get; set; }
+        public Command TDCalculatorCommand { get; set; }
+        public Command RDCalculatorCommand { get; set; }
+        
+        public CalculatorViewModel()
+        {
+            EMICalculatorCommand = new Command(EMICalculatorCommandClicked);
+            TDCalculatorCommand = new Command(TDCalculatorCommandClicked);
+            RDCalculatorCommand = new Command(RDCalculatorCommandClicked);
+            
+        }
+
+        async void RDCalculatorCommandClicked(Object obj)
+        {
+            TSession.sessionTimeOut(AppState.setOlderDate);
+            AppState.setOlderDate = DateTime.Now;
+            await Launcher.OpenAsync("https://bank.example/calculators/recurring_deposits_mv");
+        }
+
+        async void EMICalculatorCommandClicked(Object obj)
+        {
+            TSession.sessionTimeOut(AppState.setOlderDate);
+            AppState.setOlderDate = DateTime.Now;
+            await Launcher.OpenAsync("https://bank.example/calculators/emi-calculator");
+        }
+
+        async void TDCalculatorCommandClicked(Object obj)
+        {
+            TSession.sessionTimeOut(AppState.setOlderDate);
+            AppState.setOlderDate = DateTime.Now;
+            
+            await Launcher.OpenAsync("https://bank.example/calculators/fixed-deposit-calculator");
+        }
+
+      
+    }
+}

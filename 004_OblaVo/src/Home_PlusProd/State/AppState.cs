@@ -1,0 +1,21 @@
+using ElveTro.Models;
+using OblaVo.Models.Invest;
+
+namespace OblaVo.State
+{
+    public class AppState
+    {
+        public static AppState Current { get; set; }
+        public FSwitchLoginValidationsResponse LoginResponse { get; set; }
+
+        static AppState()
+        {
+            Current = new AppState();
+        }
+
+        private AppState()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+
+using Xamarin.Forms;
+
+using OblaVo.Views.Receipent;
+using PrineRo.Components;
+using PrineRo.HttpClient;
+using PrineRo.Crypto;
+using Xamarin.Essentials;
+using Xamarin.Forms.Internals;
+
+using Acr.UserDialogs;
+using Rg.Plugins.Popup.Services;
+using OblaVo.Views.Butterfly;
+using ElveTro.Models;
+using FinMobili3.Models;
+using OblaVo.Interfaces;
+using PrineRo.Models;
+using PrineRo.Common;
+using OblaVo.Services;
+using OblaVo.CustomControl;
+using OblaVo.ViewModels;
+using Xamarin.Forms.Xaml;
+using OblaVo.Views.BBPS;
+
+namespace OblaVo.Views.BBPS
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ViewBBPSBeneficariesScreen : ContentPage
+    {
+        OblaVo.ViewModels.BBPSViewModel bbpsvm = new ViewModels.BBPSViewModel();
+        public ViewBBPSBeneficariesScreen()
+        {
+            InitializeComponent();
+            initializescreen();
+        }
+        private void initializescreen()
+        {
+            this.BindingContext = bbpsvm;
+        }
+
+        private async void Backbutton_Clicked(object sender, EventArgs e)
+        {
+            ViewModels.BBPSViewModel.onBackseconfTime = true;
+            await Navigation.PopAsync();
+        }
+        protected override bool OnBackButtonPressed()
+        {
+            ViewModels.BBPSViewModel.onBackseconfTime = true;
+            return false;
+        }
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+
+            beneficiarylist.ItemsSource = OblaVo.ViewModels.BBPSViewModel.beneficiariesList;
+        }
+    }
+}

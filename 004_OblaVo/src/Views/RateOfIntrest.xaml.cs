@@ -1,0 +1,27 @@
+using OblaVo.ViewModels;
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace PrineRo.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class RateOfIntrest : ContentPage
+    {
+        public RateOfIntrest()
+        {
+            InitializeComponent();
+            InitializeScreen();
+        }
+
+        private void InitializeScreen()
+        {
+            this.BindingContext = new RateofInterestViewModel(this);
+        }
+
+        private async void Backbutton_Clicked(object sender, EventArgs e)
+        {
+            await Navigation.PopAsync();
+        }
+    }
+}
