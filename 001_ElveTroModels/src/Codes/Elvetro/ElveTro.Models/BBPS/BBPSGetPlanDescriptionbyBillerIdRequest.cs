@@ -1,6 +1,3 @@
-using ElveTro.Models.Common;
-using ElveTro.Models.Request;
-
 namespace ElveTro.Models.BBPS
 {
     public class BBPSGetPlanDescriptionbyBillerIdRequest

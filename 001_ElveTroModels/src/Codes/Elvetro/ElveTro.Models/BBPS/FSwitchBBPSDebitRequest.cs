@@ -1,5 +1,3 @@
-using ElveTro.Models.Common;
-
 namespace ElveTro.Models.BBPS
 {
     public class FSwitchBBPSDebitRequest

@@ -1,0 +1,6 @@
+namespace ElveTro.Models.BBPS
+{
+    public class BillPaymentBillerRes
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElveTro.Models
+{
+    public class CardVerificationDetails
+    {
+    }
+}

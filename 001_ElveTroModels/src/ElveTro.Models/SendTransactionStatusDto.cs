@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace ElveTro.Models
+{
+    public class SendTransactionStatusDto
+    {
+        public List<TransactionDetail> TransactionDetails { get; set; }
+    }
+}

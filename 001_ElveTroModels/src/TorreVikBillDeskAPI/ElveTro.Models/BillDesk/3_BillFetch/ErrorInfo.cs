@@ -1,0 +1,6 @@
+namespace ElveTro.Models.BillDesk
+{
+  public class ErrorInfo
+  {
+  }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Linq;
+using BankServer;
+using Microsoft.AspNetCore.Builder;
+using PrineRo.FHttpClient;
+using Xunit;
+
+namespace OblaVo.Tests
+{
+    /// <summary>The bank stand-in, started in-process on a free loopback port, with RestClient pointed at it.</summary>
+    public class BankFixture : IDisposable
+    {
+        public WebApplication App { get; }
+        public Bank Bank { get; }
+        public string Url { get; }
+
+        public BankFixture()
+        {
+            (App, Bank) = BankServerApp.Start("http://127.0.0.1:0");
+            Url = App.Urls.First() + "/";
+            RestClient.ServiceURL = Url;
+        }
+
+        public void Dispose() => App.DisposeAsync().AsTask().GetAwaiter().GetResult();
+    }
+
+    /// <summary>Tests that share the one bank (RestClient.ServiceURL is static) run in this collection, one at a time.</summary>
+    [CollectionDefinition("Bank")]
+    public class BankCollection : ICollectionFixture<BankFixture> { }
+}
