@@ -37,6 +37,11 @@ namespace Xamarin.Forms.Xaml
             { "http://xamarin.com/schemas/2020/toolkit", new[] { "Xamarin.CommunityToolkit.Effects", "Xamarin.CommunityToolkit.UI.Views" } },
             { "http://rotorgames.com", new[] { "Rg.Plugins.Popup.Pages", "Rg.Plugins.Popup.Animations" } },
         };
+        // The assemblies that declare those URIs (XmlnsDefinition), loaded by name when no code of the app names them.
+        static readonly Dictionary<string, string> UriAssemblies = new Dictionary<string, string>
+        {
+            { "http://xamarin.com/schemas/2020/toolkit", "Xamarin.CommunityToolkit" }, { "http://rotorgames.com", "Rg.Plugins.Popup" },
+        };
         static readonly Dictionary<string, Type> XTypes = new Dictionary<string, Type>
         {
             { "String", typeof(string) }, { "Double", typeof(double) }, { "Int32", typeof(int) }, { "Boolean", typeof(bool) },
@@ -444,6 +449,7 @@ namespace Xamarin.Forms.Xaml
                 asmName = parts.Skip(1).Select(p => p.Trim()).Where(p => p.StartsWith("assembly=")).Select(p => p.Substring(9)).FirstOrDefault();
             }
             else if (!UriNamespaces.TryGetValue(ns, out clrNamespaces)) throw Error(li, $"Unknown XML namespace '{ns}' of <{local}>");
+            else UriAssemblies.TryGetValue(ns, out asmName);
             Type found = null;
             foreach (var asm in Candidates(asmName))
             {

@@ -1,0 +1,161 @@
+// Stand-in for Plugin.Media (not served here): the stand-in device's camera and gallery, which hold real PNG picture files.
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Plugin.Media.Abstractions;
+
+namespace Plugin.Media.Abstractions
+{
+    public class MediaFile
+    {
+        public MediaFile(string path) { Path = path; }
+        public string Path { get; }
+    }
+
+    public class StoreMediaOptions
+    {
+        public string Name { get; set; }
+    }
+
+    public class StoreCameraMediaOptions : StoreMediaOptions
+    {
+        public bool SaveToAlbum { get; set; }
+        public bool SaveMetaData { get; set; } = true;
+    }
+
+    public class PickMediaOptions
+    {
+        public bool SaveMetaData { get; set; } = true;
+    }
+
+    public interface IMedia
+    {
+        Task<bool> Initialize();
+        bool IsPickPhotoSupported { get; }
+        bool IsTakePhotoSupported { get; }
+        Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null, CancellationToken token = default);
+        Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options, CancellationToken token = default);
+    }
+}
+
+namespace Plugin.Media
+{
+    public static class CrossMedia
+    {
+        public static IMedia Current { get; } = new MediaImplementation();
+    }
+
+    class MediaImplementation : IMedia
+    {
+        bool initialized;
+
+        // The device's folder: $OBLAVO_DEVICE_DIR, else a temp folder of this process (the same one Xamarin.Essentials uses).
+        static string Folder(string name)
+        {
+            var dir = Environment.GetEnvironmentVariable("OBLAVO_DEVICE_DIR");
+            if (string.IsNullOrEmpty(dir))
+                dir = Path.Combine(Path.GetTempPath(), "oblavo-device-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+            dir = Path.Combine(dir, name);
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        public Task<bool> Initialize() => Task.FromResult(initialized = true);
+
+        public bool IsPickPhotoSupported => true;
+
+        public bool IsTakePhotoSupported => initialized;
+
+        // The user picks the newest picture of the gallery (the gallery starts with one photo).
+        public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null, CancellationToken token = default)
+        {
+            token.ThrowIfCancellationRequested();
+            var gallery = Folder("DCIM");
+            var newest = new DirectoryInfo(gallery).GetFiles().OrderByDescending(f => f.LastWriteTimeUtc).FirstOrDefault();
+            var path = newest?.FullName ?? Png.Write(Path.Combine(gallery, "IMG_0001.png"), 1);
+            return Task.FromResult(new MediaFile(path));
+        }
+
+        // The camera takes a picture (its colours follow the clock) and stores it under the given name.
+        public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options, CancellationToken token = default)
+        {
+            if (!initialized) throw new InvalidOperationException("Call Initialize() before taking a photo.");
+            token.ThrowIfCancellationRequested();
+            var name = string.IsNullOrEmpty(options?.Name) ? "IMG_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".png" : Path.GetFileName(options.Name);
+            var path = Png.Write(Unique(Path.Combine(Folder("Pictures"), name)), DateTime.Now.Ticks);
+            if (options?.SaveToAlbum == true)
+                File.Copy(path, Unique(Path.Combine(Folder("DCIM"), Path.GetFileName(path))));
+            return Task.FromResult(new MediaFile(path));
+        }
+
+        static string Unique(string path)
+        {
+            for (int i = 1; File.Exists(path); i++)
+                path = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path) + "_" + i + Path.GetExtension(path));
+            return path;
+        }
+    }
+
+    // Writes a 64x64 RGB PNG: a colour gradient seeded by a number.
+    static class Png
+    {
+        static readonly uint[] crcTable = Enumerable.Range(0, 256).Select(n =>
+        {
+            uint c = (uint)n;
+            for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
+            return c;
+        }).ToArray();
+
+        public static string Write(string path, long seed)
+        {
+            const int size = 64;
+            var raw = new byte[size * (size * 3 + 1)];
+            for (int y = 0, i = 0; y < size; y++)
+            {
+                raw[i++] = 0;  // filter: none
+                for (int x = 0; x < size; x++)
+                {
+                    raw[i++] = (byte)(x * 4 + seed);
+                    raw[i++] = (byte)(y * 4 + (seed >> 8));
+                    raw[i++] = (byte)((x + y) * 2 + (seed >> 16));
+                }
+            }
+            var zlib = new MemoryStream();
+            zlib.WriteByte(0x78); zlib.WriteByte(0x01);
+            using (var deflate = new DeflateStream(zlib, CompressionLevel.Optimal, true)) deflate.Write(raw, 0, raw.Length);
+            uint a = 1, b = 0;
+            foreach (var v in raw) { a = (a + v) % 65521; b = (b + a) % 65521; }
+            Big(zlib, (b << 16) | a);
+
+            using (var png = File.Create(path))
+            {
+                png.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);
+                var header = new MemoryStream();
+                Big(header, size); Big(header, size);
+                header.Write(new byte[] { 8, 2, 0, 0, 0 }, 0, 5);  // 8 bits, RGB
+                Chunk(png, "IHDR", header.ToArray());
+                Chunk(png, "IDAT", zlib.ToArray());
+                Chunk(png, "IEND", new byte[0]);
+            }
+            return path;
+        }
+
+        static void Chunk(Stream s, string type, byte[] data)
+        {
+            var body = System.Text.Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+            Big(s, (uint)data.Length);
+            s.Write(body, 0, body.Length);
+            uint c = 0xFFFFFFFFu;
+            foreach (var v in body) c = crcTable[(c ^ v) & 0xFF] ^ (c >> 8);
+            Big(s, c ^ 0xFFFFFFFFu);
+        }
+
+        static void Big(Stream s, uint v)
+        {
+            s.WriteByte((byte)(v >> 24)); s.WriteByte((byte)(v >> 16)); s.WriteByte((byte)(v >> 8)); s.WriteByte((byte)v);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for Xamarin.Forms.PancakeView (not served here): a ContentView with corner radii.
+namespace Xamarin.Forms.PancakeView
+{
+    public class PancakeView : ContentView
+    {
+        public static readonly BindableProperty CornerRadiusProperty =
+            BindableProperty.Create(nameof(CornerRadius), typeof(CornerRadius), typeof(PancakeView), default(CornerRadius));
+
+        public CornerRadius CornerRadius
+        {
+            get => (CornerRadius)GetValue(CornerRadiusProperty);
+            set => SetValue(CornerRadiusProperty, value);
+        }
+    }
+}
