@@ -29,6 +29,7 @@ namespace PrineRo.FHttpClient.AppState
 
 
 		public static string NETWORK_ERROR = "Please check your network";
+		public static string GlobalLoadingText = "Please wait...";
 
 		public static string ForceUpdateLinkAndroid = "https://play.google.com/store/apps/";
 		public static string deviceId { get; set; }

@@ -27,6 +27,7 @@ namespace ElveTro.Models.BillDesk
         public string paymentamount_validation { get; set; }
         public List<CustomerConvFee_BillerId> customer_conv_fee { get; set; }
         public string bill_presentment { get; set; }
+        public string parameter_name { get; set; }
     }
 
     public class AllowedPaymentMethod_BillerId
