@@ -1,5 +1,4 @@
 using ElveTro.Models;
-using OblaVo.Models.Invest;
 
 namespace OblaVo.State
 {

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using OblaVo.Exceptions;
 using OblaVo.Models;
 using Xamarin.Essentials;
+using DeviceInfo = Xamarin.Essentials.DeviceInfo;
 
 namespace OblaVo.Util
 {

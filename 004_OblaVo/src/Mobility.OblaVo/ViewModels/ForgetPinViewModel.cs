@@ -2,18 +2,13 @@ using Acr.UserDialogs;
 
 using ElveTro.Models;
 
-using FinCommon.Constants;
 
 using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
 using PrineRo.Popup;
-using PrineRo.Screens.Menu;
 using PrineRo.Views;
 
-using OblaVo.Language;
 using OblaVo.Popup;
-using OblaVo.Views.AccountOpening.FinPayV2;
-using OblaVo.Views.AccountOpening.NonCustomer;
 using OblaVo.Views.OtherServices.Help;
 
 using Newtonsoft.Json;

@@ -1,5 +1,3 @@
-using PrineRo.CustomControls;
-using PrineRo.MailSendHelperClass;
 using PrineRo.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -21,6 +21,9 @@ namespace PrineRo.Popup
             InitializeComponent();
             sucesscard.HeaderText = FHttpClient.AppState.AppState.BankName;
         }
+        public SuccessPopup(string SuccessMessage) : this(SuccessMessage, 0)
+        {
+        }
         public SuccessPopup(string SuccessMessage, int Count)
         {
             InitializeComponent();

@@ -5,14 +5,11 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using ElveTro.Models;
 using FinCommon;
-using FinCommon.AppConfig;
 using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
 using PrineRo.Helpers;
 using PrineRo.Models;
-using PrineRo.Offline_Transaction;
 using PrineRo.Popup;
-using PrineRo.Profile_Management;
 using OblaVo;
 using OblaVo.Globals;
 using OblaVo.Interfaces;
@@ -30,13 +27,11 @@ using OblaVo;
 using Xamarin.CommunityToolkit.UI.Views;
 using Acr.UserDialogs;
 using Rg.Plugins.Popup.Services;
-using PrineRo.Views.BBPS;
 
 namespace OblaVo.ViewModels
 {
 	 public partial class BBPSViewModel : BaseViewModel
     {
-        public List<Biller> billername;
 
         private async void onbpsPayClicked(object obj)
         {

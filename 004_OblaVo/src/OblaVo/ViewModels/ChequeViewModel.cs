@@ -603,7 +603,7 @@ namespace OblaVo.ViewModels
                     return;
                 }
                 ChequeCommandEnable = false;
-                FSwitchStopChequeRequest obj = new FSwitchStopChequeRequest
+                FSwitchStopChequeRequest stopRequest = new FSwitchStopChequeRequest
                 {
                     AccountNumber = SelectedAccountNumber,
                     InstrumentNo = ChequeNoEntry,
@@ -618,7 +618,7 @@ namespace OblaVo.ViewModels
                     RestClient client = new RestClient();
                     fresponse = null;
                     UserDialogs.Instance.ShowLoading();
-                    fresponse = await client.Invoke<FSwitchStopChequeRequest, FResponse>(obj, HeaderGlobal.Headers, "N");
+                    fresponse = await client.Invoke<FSwitchStopChequeRequest, FResponse>(stopRequest, HeaderGlobal.Headers, "N");
                     if (fresponse != null)
                     {
                         if (fresponse.Error != null)

@@ -9,8 +9,6 @@ using PrineRo.FHttpClient.AppState;
 using PrineRo.Helpers;
 using PrineRo.Inactivity;
 using PrineRo.Popup;
-using PrineRo.Request.BillManagement;
-using PrineRo.Request.Collection;
 using PrineRo.ViewModels;
 using PrineRo.Views;
 using OblaVo.Globals;

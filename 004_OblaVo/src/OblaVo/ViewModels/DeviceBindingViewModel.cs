@@ -1,13 +1,11 @@
 using PrineRo.FHttpClient;
 using PrineRo.Interfaces;
 using PrineRo.FHttpClient.AppState;
-using PrineRo.Platforms;
 using PrineRo.Views;
 using OblaVo.DependencyServices;
 using ElveTro.Models;
 using OblaVo.Globals;
 using OblaVo.Models;
-using OblaVo.Styles;
 using Xamarin.Essentials;
 using Newtonsoft.Json;
 using System;

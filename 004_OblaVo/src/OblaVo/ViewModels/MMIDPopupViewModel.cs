@@ -9,7 +9,6 @@ using ElveTro.Models;
 using Newtonsoft.Json;
 using OblaVo.Popup;
 using Rg.Plugins.Popup.Services;
-using PrineRo.SQLite;
 using EventArgs = System.EventArgs;
 using Xamarin.Essentials;
 using static Android.Content.ClipData;
@@ -18,14 +17,12 @@ using Plugin.Connectivity;
 using Rg.Plugins.Popup.Pages;
 using PrineRo.Views;
 using PrineRo.Popup;
-using PrineRo.Models.Util;
 using Button = Xamarin.Forms.Button;
 using static Android.InputMethodServices.KeyboardView;
 using System.Net.Mail;
 using PrineRo.Helpers;
 using OblaVo.Views;
 using System.Runtime;
-using OblaVo.Views.BottomBar;
 
 namespace OblaVo.ViewModels
 {

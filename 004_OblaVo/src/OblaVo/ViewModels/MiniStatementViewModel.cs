@@ -14,8 +14,6 @@ using Xamarin.Essentials;
 using PrineRo.Popup;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using PrineRo.SQLite;
-using PrineRo.Globals;
 using Acr.UserDialogs;
 using Plugin.Connectivity;
 using PrineRo.Views;
@@ -27,9 +25,7 @@ using OblaVo.Popup;
 using System.Globalization;
 using AlertConfig = Acr.UserDialogs.AlertConfig;
 using Rg.Plugins.Popup.Pages;
-using OblaVo.Views.BottomBar;
 using OblaVo.Models;
-using OblaVo.Interface;
 
 namespace OblaVo.ViewModels
 {

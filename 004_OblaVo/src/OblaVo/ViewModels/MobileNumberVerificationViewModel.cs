@@ -4,9 +4,7 @@ using PrineRo.FHttpClient.AppState;
 using PrineRo.Helpers;
 using PrineRo.Interfaces;
 using PrineRo.Popup;
-using PrineRo.SQLite;
 using PrineRo.Views;
-using PrineRo.Views.Login;
 using OblaVo.Globals;
 using OblaVo.Helpers;
 using OblaVo.Popup;
@@ -21,13 +19,10 @@ using System.Text.RegularExpressions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Pages;
-using OblaVo.Views.BottomBar;
 using AlertConfig = Acr.UserDialogs.AlertConfig;
 using Acr.UserDialogs;
 using Android.Util;
 using static Android.App.DownloadManager;
-using OblaVo.Views.OfflineRegistration;
-using OblaVo.Views.Offline_Registration;
 using System.Security.Cryptography;
 
 namespace OblaVo.ViewModels

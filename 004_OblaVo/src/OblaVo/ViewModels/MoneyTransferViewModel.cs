@@ -6,7 +6,6 @@ using System;
 using Xamarin.Forms;
 using OblaVo.Popup;
 using OblaVo.Views.OnlineRegistration;
-using OblaVo.Views.BottomBar;
 
 namespace OblaVo.ViewModels
 {

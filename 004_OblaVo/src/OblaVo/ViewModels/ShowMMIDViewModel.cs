@@ -5,7 +5,6 @@ using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
 using PrineRo.Helpers;
 using PrineRo.Popup;
-using PrineRo.Resx;
 using PrineRo.ViewModels;
 using OblaVo.Globals;
 using Rg.Plugins.Popup.Services;

@@ -1,8 +1,6 @@
 using OblaVo.Models;
 using OblaVo.Popup;
-using OblaVo.Services;
 using OblaVo.Views;
-using OblaVo.Views.ComplaintManagement;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 

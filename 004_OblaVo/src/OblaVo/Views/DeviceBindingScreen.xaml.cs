@@ -9,7 +9,6 @@ using System.Net.Http;
 using ElveTro.Models;
 using PrineRo.Models;
 using Xamarin.Forms.Xaml;
-using PrineRo.BiometricAuthentication;
 
 namespace PrineRo.Views
 {

@@ -5,7 +5,6 @@ using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 using PrineRo.Components;
 using OblaVo.DependencyServices;
-using OblaVo.Services;
 using OblaVo.ViewModels;
 
 namespace PrineRo.Views

@@ -3,8 +3,6 @@ using ElveTro.Models;
 using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
 using PrineRo.Popup;
-using PrineRo.Views.Authentication;
-using PrineRo.Views.Login;
 using PrineRo.Views.OtherServicesNew;
 using PrineRo.Views.OtherServicesNew.SocialSecurity;
 using OblaVo.Views.OtherServicesNew.SocialSecurity;

@@ -1,8 +1,3 @@
-using PrineRo.CustomControls;
-using PrineRo.HttpClient;
-using PrineRo.Localization;
-using PrineRo.MailSendHelperClass;
-using PrineRo.Utility;
 using PrineRo.Views;
 using Newtonsoft.Json;
 using Xamarin.Forms;

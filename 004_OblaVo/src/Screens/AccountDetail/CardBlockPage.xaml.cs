@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using FinCore;
 using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
 using PrineRo.Helpers;

@@ -3,9 +3,7 @@ using ElveTro.Models.BillDesk;
 using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
 using PrineRo.Popup;
-using PrineRo.Views.Mobile;
 using PrineRo.Views.OtherServices;
-using OblaVo.Base;
 using OblaVo.Globals;
 using OblaVo.Interfaces;
 using OblaVo.Views;
@@ -19,61 +17,15 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using static PrineRo.FHttpClient.MyCommand;
 using static PrineRo.FHttpClient.RestClient;
-using static PrineRo.FHttpClient.Services;
 using OblaVo.Util;
 using Acr.UserDialogs;
 
 namespace OblaVo.ViewModels
 {
-    public class BBPSViewModel : BaseViewModel
+    public partial class BBPSViewModel : BaseViewModel
     {
 
-        FResponse fresponse;
-        BillDeskRetrieveBillerByBillerIdResponse billeridresponse;
-        List<Biller> listBillerresponse;
-        List<CustomerParams> listcustparamsresponse;
-        List<Category> listcategortresponse;
-
-        public static string bilduedt;
-        public static string billamountOndate;
-        public static string billamountLateDate;
-        public static string billdate;
-        public static string billnumber;
-        public static string billperiod;
-        public static string customername;
-        public static string tansId;
-        public static string validationid;
-
-        public static string mobnotosms;
-        public string directpayment;
-        public static int addinfoCount;
-        public static int customerparamsCount;
-        public string MobileNo;
-        public bool flag;
-        public bool bbpsFlag;
-        public List<Category> billerlist;
-        public List<Biller> billername;
-        Category getid;
-        Biller getbillerid, getBillerMode;
-        public static List<CustomerParams> billerField;
-
-        public BillFetchResponse mainsendbillfetchreq { get; set; }
-        public static List<AdditionalInfoBillFetch> addInfo;
-
-        public static List<AuthenticatorsBillFetch> authlist;
-        public static List<Category> NewBillerList;
-        public static List<string> Billername;
-
-        public static List<Biller> BillernameNew;
-        public static List<string> Strbillerlist;
-
-        public string paymentAmount { get; set; }
-
-
-        public string BillerName { get; set; }
-        public string MobileNumber { get; set; }
         public async Task<List<Category>> GetAllBillers()
         {
 

@@ -1,4 +1,3 @@
-using OblaVo.Utility;
 using OblaVo.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,11 +1,9 @@
 using System;
-using PrineRo.Services;
 using PrineRo.FHttpClient.AppState;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.PancakeView;
 using PrineRo.Components;
-using PrineRo.Const.Local;
 
 namespace OblaVo.Views
 {

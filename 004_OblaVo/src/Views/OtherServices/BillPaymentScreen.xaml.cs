@@ -21,6 +21,8 @@ namespace PrineRo.Views.OtherServices
         public StatementViewModel billobj = new StatementViewModel();
         public ComplaintsViewModel compobj = new ComplaintsViewModel();
         public static string complaintType;
+        public static string Flag = "true";
+        public static System.Collections.ObjectModel.ObservableCollection<Category> BillerList = new System.Collections.ObjectModel.ObservableCollection<Category>();
         private BBPSModel bbpsm = new BBPSModel();
         private string billerid;
         public List<Category> Categories = new List<Category>();

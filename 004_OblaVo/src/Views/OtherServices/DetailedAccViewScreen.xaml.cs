@@ -8,7 +8,6 @@ using Acr.UserDialogs;
 using ElveTro.Models;
 using PrineRo.FHttpClient.AppState;
 using Xamarin.CommunityToolkit.Effects;
-using PrineRo.Services.AccountService;
 using Xamarin.Forms.Xaml;
 using System.Xml.Serialization;
 using OblaVo.ViewModels;

@@ -1,7 +1,6 @@
 using System;
 using ElveTro.Models;
 using PrineRo.FHttpClient.AppState;
-using PrineRo.Services.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;

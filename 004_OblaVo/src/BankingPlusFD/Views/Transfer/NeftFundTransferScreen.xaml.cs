@@ -5,11 +5,9 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using OblaVo.ViewModels;
-using PrineRo.HttpClient;
 using Acr.UserDialogs;
 using PrineRo.FHttpClient.AppState;
 using Newtonsoft.Json;
-using ElveTro.FHttpClient;
 
 namespace PrineRo.Views.Transfer
 {

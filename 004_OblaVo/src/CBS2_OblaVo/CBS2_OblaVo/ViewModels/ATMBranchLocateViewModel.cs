@@ -1,13 +1,10 @@
 using System;
 using Acr.UserDialogs;
 using Xamarin.Forms;
-using OblaVo.Constants;
 using static PrineRo.Helpers.TSession;
 using static PrineRo.FHttpClient.AppState.AppState;
 using OblaVo.Views.OtherServices;
 using OblaVo.Views.OtherServices.LocateUs;
-using OblaVo.Constants.Generic;
-using OblaVo.Models.Generic;
 using OblaVo.Views.OtherInfo;
 using PrineRo.Helpers;
 using FHttpClient = PrineRo.FHttpClient;

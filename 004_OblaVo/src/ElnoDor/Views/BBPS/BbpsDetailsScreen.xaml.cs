@@ -119,7 +119,7 @@ namespace OblaVo.Views.BBPS
                     await bbpsvm.GetBillerByCategory(BillerNameScreen.idNo, "IND");
                     billerList = bbpsvm.observableBillerList.ToList<Biller>();
                     amountEnableDisableflag = billerList.FirstOrDefault(s => s.BillerName == Billername).PaymentAmtExactness;
-                    BillerDetails biller = await bbpsvm.GetBillDeskRetrieveBillerByBillerIdRequest(billerid);
+                    ElveTro.Models.BillDesk.BillDeskRetrieveBillerByBillerIdResponse biller = await bbpsvm.GetBillDeskRetrieveBillerByBillerIdRequest(billerid);
                     if(biller.biller_status != "ACTIVE")
                     {
                         await PopupNavigation.Instance.PushAsync(new ErrorPopup(Billername + " is not active. ", 1), true);

@@ -1,11 +1,8 @@
 using Acr.UserDialogs;
 using ElveTro.Models;
 using PrineRo.FHttpClient.AppState;
-using PrineRo.Enums;
-using PrineRo.FileUtils;
 using PrineRo.FHttpClient;
 using PrineRo.Helpers;
-using PrineRo.Pages.Loading;
 using PrineRo.Popup;
 using OblaVo.Globals;
 using OblaVo.Views.Transfer;
@@ -17,7 +14,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Services;
-using OblaVo.Views.eMandate;
 using Rg.Plugins.Popup.Pages;
 
 namespace OblaVo.ViewModels

@@ -9,10 +9,8 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 
 
-using PrineRo.Palette;
 using OblaVo.DependencyServices;
 using Acr.UserDialogs;
-using OblaVo.Dialogs;
 
 
 namespace PrineRo.Popup

@@ -5,7 +5,6 @@ using PrineRo.FHttpClient.AppState;
 using PrineRo.Helpers;
 using PrineRo.Popup;
 using PrineRo.Views.OtherInfo;
-using PrineRo.Views.OtherServices.LocateUs;
 using PrineRo.Views.Transfer;
 using OblaVo.Globals;
 using OblaVo.Views.Transfer;

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using OblaVo.Globals;
 using Xamarin.Forms;
-using OblaVo.Model;
 using System.Collections.ObjectModel;
 using PrineRo.FHttpClient.AppState;
 using ElveTro;
@@ -12,8 +11,6 @@ using ElveTro.Models;
 using OblaVo.Popup;
 using loader = Acr.UserDialogs.UserDialogs;
 using Rg.Plugins.Popup.Services;
-using OblaVo.Services;
-using OblaVo.Views.Payments;
 
 namespace OblaVo.ViewModels
 {

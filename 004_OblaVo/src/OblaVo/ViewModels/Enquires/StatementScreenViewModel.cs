@@ -8,7 +8,6 @@ using PrineRo.FHttpClient;
 using System.Linq;
 using PrineRo.Helpers;
 using PrineRo.FHttpClient.AppState;
-using ElveTro.Models.Helpers;
 using Newtonsoft.Json;
 using PrineRo.IHelpers;
 using PrineRo.Components;

@@ -3,11 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using PrineRo.Services;
 using FinCommon.Components;
 using Rg.Plugins.Popup.Services;
 using PrineRo.Views;
-using OblaVo.Views.Profile;
 using OblaVo.ViewModels;
 using static PrineRo.Views.WelcomeScreen;
 

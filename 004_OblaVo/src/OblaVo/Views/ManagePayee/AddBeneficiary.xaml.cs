@@ -7,7 +7,6 @@ using Acr.UserDialogs;
 using PrineRo.Components;
 using PrineRo.FHttpClient.AppState;
 using OblaVo.Models;
-using OblaVo.Resources;
 using OblaVo.ViewModels;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;

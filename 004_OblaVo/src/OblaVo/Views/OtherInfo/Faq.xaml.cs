@@ -1,14 +1,9 @@
 using System;
-using PrineRo.ViewModels.Login;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using Xamarin.Forms.PlatformConfiguration;
 
-using FinRemote.Services;
 using PrineRo.Interfaces;
-using PrineRo.Utils;
-using PrineRo.Interfaces.Login;
-using PrineRo.Interfaces.Treatments;
 using Plugin.Settings.Abstractions;
 using Plugin.Settings;
 

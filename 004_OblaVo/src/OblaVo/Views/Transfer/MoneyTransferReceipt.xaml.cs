@@ -1,5 +1,4 @@
 using PrineRo.FHttpClient.AppState;
-using PrineRo.FHttpClient.HttpClient;
 using OblaVo;
 using OblaVo.ViewModels;
 using Rg.Plugins.Popup.Pages;

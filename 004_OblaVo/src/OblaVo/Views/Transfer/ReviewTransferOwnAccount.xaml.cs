@@ -9,7 +9,6 @@ using System.Globalization;
 using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using PrineRo.Pages.Payments;
 using PrineRo.Popup;
 
 namespace OblaVo.Views.Transfer

@@ -1,6 +1,4 @@
 using PrineRo.FHttpClient.AppState;
-using PrineRo.FHttpClient.Service;
-using OblaVo.ViewModels.Fund_Transfer.IMPS;
 using Xamarin.Forms.Xaml;
 
 namespace OblaVo.Views.Transfer

@@ -76,7 +76,7 @@ namespace PrineRo.Views
             {
                 Acr.UserDialogs.UserDialogs.Instance.ShowLoading("");
                 PayeeList = await tpvm.GetPayeeList();
-                ManageBeneficiary managebenepage = ManageBeneficiary.managebenepage;
+                bool managebenepage = ManageBeneficiary.managebenepage;
                 A2ADetailPayeeList = tpvm.A2APayeeList;
                 P2ADetailPayeeList = tpvm.P2APayeeList;
                 P2APayeeListNames = tpvm.P2AList;

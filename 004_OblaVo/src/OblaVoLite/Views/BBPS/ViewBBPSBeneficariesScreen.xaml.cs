@@ -2,23 +2,16 @@ using System;
 
 using Xamarin.Forms;
 
-using OblaVo.Views.Receipent;
 using PrineRo.Components;
-using PrineRo.HttpClient;
 using PrineRo.Crypto;
 using Xamarin.Essentials;
 using Xamarin.Forms.Internals;
 
 using Acr.UserDialogs;
 using Rg.Plugins.Popup.Services;
-using OblaVo.Views.Butterfly;
 using ElveTro.Models;
-using FinMobili3.Models;
 using OblaVo.Interfaces;
 using PrineRo.Models;
-using PrineRo.Common;
-using OblaVo.Services;
-using OblaVo.CustomControl;
 using OblaVo.ViewModels;
 using Xamarin.Forms.Xaml;
 using OblaVo.Views.BBPS;

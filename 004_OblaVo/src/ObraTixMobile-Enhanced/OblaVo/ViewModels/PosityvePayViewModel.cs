@@ -16,7 +16,6 @@ using Newtonsoft.Json;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using PrineRo.FHttpClient;
-using FinCommon.Models;
 using Rg.Plugins.Popup.Services;
 
 namespace OblaVo.ViewModels

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using PrineRo.ViewModels;
 using PrineRo.FHttpClient.AppState;
 using PrineRo.Inactivity;

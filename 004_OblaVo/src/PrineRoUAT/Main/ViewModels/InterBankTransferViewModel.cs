@@ -1,4 +1,3 @@
-using FinCommon.Keyboard;
 using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
 using System;

@@ -8,7 +8,6 @@ using Xamarin.Essentials;
 using Newtonsoft.Json;
 using PrineRo.Popup;
 using Rg.Plugins.Popup.Services;
-using PrineRo.Services.PopUp;
 
 namespace OblaVo.Views.OtherInfo
 {

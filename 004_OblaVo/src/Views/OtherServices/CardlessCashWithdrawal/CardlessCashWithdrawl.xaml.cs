@@ -1,5 +1,4 @@
 using OblaVo.DependencyServices;
-using OblaVo.Sessions;
 using OblaVo.ViewModels;
 using System;
 using Xamarin.Forms;

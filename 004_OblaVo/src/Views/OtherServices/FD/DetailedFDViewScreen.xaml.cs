@@ -16,7 +16,6 @@ using System.IO;
 using Acr.UserDialogs;
 using PrineRo.Interfaces;
 using Newtonsoft.Json;
-using static OblaVo.ViewModels.AccountSummaryViewModel;
 
 namespace OblaVo.Views.OtherServices.FD
 {

@@ -8,8 +8,6 @@ using ElveTro.Models;
 using Newtonsoft.Json;
 using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
-using OblaVo.Views.Account;
-using PrineRo.Infrastructure.Resources.Cms;
 
 namespace OblaVo.ViewModels
 {

@@ -3,7 +3,6 @@ using ElveTro.Models;
 using PrineRo.FHttpClient.AppState;
 using PrineRo.Helpers;
 using OblaVo.Models;
-using OblaVo.Views.Services;
 using Newtonsoft.Json;
 using System.Collections.ObjectModel;
 using System.Globalization;
@@ -135,12 +134,12 @@ namespace OblaVo.ViewModels
             catch (PrineRo.FHttpClient.RestClientException restException)
             {
                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
-                await OblaVo.ViewModels.AlertService.ShowErrorAlert(AppState.Something_Went_Wrong);
+                await AlertService.ShowErrorAlert(AppState.Something_Went_Wrong);
             }
             catch (System.Exception ex)
             {
                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
-                await OblaVo.ViewModels.AlertService.ShowErrorAlert(AppState.Something_Went_Wrong);
+                await AlertService.ShowErrorAlert(AppState.Something_Went_Wrong);
             }
         }
         internal static string method(string fare)

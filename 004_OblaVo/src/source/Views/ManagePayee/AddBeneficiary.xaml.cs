@@ -4,20 +4,14 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PrineRo.Components;
-using PrineRo.HttpClient;
 using System.Net.Http;
 using System.Net;
-using PrineRo.Views.BankAccounts;
-using PrineRo.Views.Onboarding;
 using Rg.Plugins.Popup.Extensions;
 
 namespace PrineRo.Views.ManagePayee
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class AddBeneficiary : ContentPage
 	{
-        private AesGcmCrypto crypt;
-
         private ImageButton backbutton;
         private FinTypography title;
         private StackLayout OTPDiv;
@@ -44,14 +38,6 @@ namespace PrineRo.Views.ManagePayee
         private Frame BenNote;
         private StackLayout neftrtgsBene;
         private FinButton addbtn;
-
-		public AddBeneficiary ()
-		{
-            
-            InitializeComponent ();
-            
-		}
-
         private void InitializeComponent()
         {
             var resources = Application.Current.Resources;
@@ -553,199 +539,6 @@ namespace PrineRo.Views.ManagePayee
             root.Children.Add(scroll);
 
             Content = root;
-        }
-
-     
-        protected override async void OnAppearing()
-        {
-            NavigationPage.SetHasBackButton(this, false);
-            Title = CommonResourceManager.getString("BACK_NAV");
-        }
-
-        private async void Backbutton_Clicked(object sender, EventArgs e)
-        {
-            NavigationPage.SetHasNavigationBar(this, false);
-
-            (BindingContext as AddBeneficiaryViewModel).OBRELIXBeneficiaryName = "";
-            (BindingContext as AddBeneficiaryViewModel).OBRELIXNickname = "";
-            (BindingContext as AddBeneficiaryViewModel).OBRELIXAccountNumber = "";
-            (BindingContext as AddBeneficiaryViewModel).OBRELIXConfirmAccountNumber = "";
-            (BindingContext as AddBeneficiaryViewModel).IFSC = "";
-            (BindingContext as AddBeneficiaryViewModel).OTP = "";
-            (BindingContext as AddBeneficiaryViewModel).IMPSAccBeneficiaryName = "";
-            (BindingContext as AddBeneficiaryViewModel).IMPSAccBeneNickName = "";
-            (BindingContext as AddBeneficiaryViewModel).IMPSAccAccountNumber = "";
-            (BindingContext as AddBeneficiaryViewModel).IMPSConfirmAccAccountNumber = "";
-            (BindingContext as AddBeneficiaryViewModel).IMPSAccIFSCCode = "";
-            (BindingContext as AddBeneficiaryViewModel).NEFTAccountNumber = "";
-            (BindingContext as AddBeneficiaryViewModel).NEFTIFSCCode = "";
-
-            (BindingContext as AddBeneficiaryViewModel).IMPSMobileNo = "";
-            (BindingContext as AddBeneficiaryViewModel).IMPSMobileMMID = "";
-            (BindingContext as AddBeneficiaryViewModel).IMPSMobileBeneficiaryName = "";
-            (BindingContext as AddBeneficiaryViewModel).TpinIntra = "";
-            (BindingContext as AddBeneficiaryViewModel).TpinInter = "";
-            (BindingContext as AddBeneficiaryViewModel).NEFTTPIN = "";
-            (BindingContext as AddBeneficiaryViewModel).NEFTBeneficiaryName = "";
-            (BindingContext as AddBeneficiaryViewModel).ClearAllError();
-            OnBackButtonPressed();
-            (BindingContext as AddBeneficiaryViewModel).ButtonEnable = false;
-            await Task.Delay(2000);
-            (BindingContext as AddBeneficiaryViewModel).ButtonEnable = true;
-        }
-
-        public static string Mask(string account)
-        {
-            if (string.IsNullOrEmpty(account)) { return ""; }
-            if (account.Length > 5)
-            {
-                account = new string('X', account.Length - 4) + account.Substring(account.Length - 4);
-            }
-            return account;
-        }
-        private async void valaccbtn_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                string plaintext = "{\"beneAccNo\": \"" + interAccNo.Entry.Text + "\"}";
-                
-                object p = new { requestId = DeviceInfo.GetDeviceData(), service = "InstantPayment_IMPS", appId = "YOUR_APP_ID", key = Constant.app_key, encryptedData = AesGcmCrypto.Encrypt(plaintext), extRefNum = "1234" };
-                HttpResponseMessage response = new HttpResponseMessage();
-
-                response = await ApiCall.Call_New("InstantPayment/IMPS/bennameinq", p);
-
-
-                Console.WriteLine("RESPONSE I GOT: " + response);
-                if (response != null)
-                {
-                    string json = "";
-                    if (LogMsgPopup.isVisible == false)
-                    {
-                        json = await response.Content.ReadAsStringAsync();
-                    }
-
-
-
-                    if (json == "INTERNET ERROR")
-                    {
-                        await Navigation.PushPopupAsync(new NoInternetPage());
-                        return;
-                    }
-                    if (json == "SOCKET ERROR")
-                    {
-                        await App.Current.MainPage.Navigation.PushAsync(new SocketErrorPage(), false);
-                        return;
-                    }
-
-                    crypt = new AesGcmCrypto();
-                    string plaintxt = crypt.Decrypt(json);
-
-                    if (LogMsgPopup.isVisible == false)
-                    {
-                        if (plaintxt == null)
-                        {
-                            AESKeyExpire obj = new AESKeyExpire();
-                            Preferences.Set("AUTHAESKeyTime", obj.getExpire());
-                            crypt = new AesGcmCrypto();
-
-                            if (LogMsgPopup.isVisible == false)
-                            {
-                                plaintxt = crypt.Decrypt(json);
-                            }
-                        }
-                    }
-
-                    Console.WriteLine("RESPONSE I GOT DECRY IMPSStep1:  " + plaintxt);
-                    var head = json.Split('"')[3].Split('"')[0];
-                    if (head == "00")
-                    {
-                        if (response.StatusCode == HttpStatusCode.OK)
-                        {
-                            bool ismobilenum = mobileFormat(interAccNo.Entry.Text);
-                            if (ismobilenum == true)
-                            {
-                                Console.WriteLine("Mobbbbile numberrr");
-                                (BindingContext as AddBeneficiaryViewModel).IMPSMobileBeneficiaryName = plaintxt.Split(',')[2].Split(':')[1].Trim('"');
-                                bnkname.Text = plaintxt.Split(',')[3].Split(':')[1].Trim('"');
-                                Console.WriteLine("Resssponse status 00");
-
-                            }
-                            else
-                            {
-
-                                Console.WriteLine("Accountntno");
-                                (BindingContext as AddBeneficiaryViewModel).IMPSAccBeneficiaryName = plaintxt.Split(',')[2].Split(':')[1].Trim('"');
-                                bnkname.Text = plaintxt.Split(',')[3].Split(':')[1].Trim('"');
-                                Console.WriteLine("Resssponse status 00");
-
-
-                            }
-                           
-                        }
-                    }
-                    else
-                    {
-                        AccountInquiryPopUp resendAccountPopup = new AccountInquiryPopUp();
-                        string message = "\"" + mask(interAccNo.Entry.Text) + "\" is an invalid Account Number. Please check and try again";
-                        resendAccountPopup.submitentity = plaintxt + "\n" + message;
-                        resendAccountPopup.SyncEntity();
-
-                        if (LogMsgPopup.isVisible == false)
-                        {
-                            await App.Current.MainPage.Navigation.PushPopupAsync(new AccountInquiryPopUp());
-                        }
-                        return;
-                    }
-                }
-                else if (response == null)
-                {
-                    LogMsgPopup.PopUpText = CommonResourceManager.getString("CONNECTION_CHECK");
-                    await App.Current.MainPage.Navigation.PushPopupAsync(new LogMsgPopup());
-                    return;
-                }
-            }
-            catch (Exception)
-            {
-            }
-        }
-
-        private async void FinNumField_Unfocused(object sender, FocusEventArgs e)
-        {
-        }
-
-        private void acno_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            acno.Entry.Text = acno.Entry.Text?.Trim();
-            conacno.Entry.Text = conacno.Entry.Text?.Trim();
-            Console.WriteLine("Account Number:   " + acno.Entry.Text);
-        }
-        private void interAccNo_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            interAccNo.Entry.Text = interAccNo.Entry.Text?.Trim();
-            InterconfirmAccNo.Entry.Text = InterconfirmAccNo.Entry.Text?.Trim();
-            if (interAccNo.Text == InterconfirmAccNo.Text)
-            {
-                Console.WriteLine("iffffff");
-            }
-            else
-            {
-                Console.WriteLine("elseeeee");
-                valaccbtn.IsVisible = false;
-                BennameInfo.IsVisible = false;
-                Internickname.IsVisible = false;
-                neftrtgsBene.IsVisible = false;
-                impsmobilenoBene.IsVisible = false;
-                impsaccnoBene.IsVisible = false;
-            }
-        }
-        string mask(string account)
-        {
-            if (string.IsNullOrEmpty(account)) { return ""; }
-            if (account.Length > 5)
-            {
-                account = new string('X', account.Length - 4) + account.Substring(account.Length - 4);
-            }
-            return account;
         }
     }
 }

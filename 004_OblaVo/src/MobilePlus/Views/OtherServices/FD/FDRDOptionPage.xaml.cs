@@ -2,14 +2,10 @@ using System;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ElveTro.Models.WidgetData;
-using OblaVo.Constants;
-using FinTBSMobileApp.Views;
 using OblaVo.ViewModels;
 using PrineRo.Models;
 using PrineRo;
 using FinCommon;
-using OblaVo.Views.OtherServices.PostalLife;
 
 namespace OblaVo.Views.OtherServices.FD
 {

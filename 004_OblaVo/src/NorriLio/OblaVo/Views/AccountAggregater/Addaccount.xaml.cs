@@ -7,20 +7,15 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using System;
 using Xamarin.Forms.Xaml;
-using Models = ElveTro.Models;
 using MobileWebRedirection.Globals;
-using OblaVo.Views.UserProfile;
 using FinCommon;
-using FinCommon.Models;
 using Color = Xamarin.Forms.Color;
 using Rg.Plugins.Popup.Services;
-using FinCommon.Resource;
-using FinCommon.Extension;
-using PrineRo.Extension;
 using Button = Xamarin.Forms.Button;
 
 namespace OblaVo.Views.AccountAggregater
 {
+    using Models = ElveTro.Models;
     [XamlCompilation(XamlCompilationOptions.Compile)]
 
     public partial class Addaccount : ContentPage

@@ -15,6 +15,18 @@ namespace OblaVo.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BillResponce : ContentPage
     {
+        public static string BillerNameStatic;
+        public static string billAmtEnaDisFlagStatic;
+
+        public BillResponce(string billerName, string billAmtEnaDisFlag)
+        {
+            InitializeComponent();
+            BillerNameStatic = billerName;
+            billAmtEnaDisFlagStatic = billAmtEnaDisFlag;
+            BindingContext = new BBPSViewModel();
+            _ = DisplayAllData();
+        }
+
         async Task DisplayAllData()
         {
             CustomerName.Text = BBPSViewModel.customername;

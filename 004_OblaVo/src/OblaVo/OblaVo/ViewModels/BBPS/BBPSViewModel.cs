@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using ElveTro.AppCode;
 using ElveTro.Models;
 using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
@@ -9,7 +8,6 @@ using OblaVo.DependencyServices;
 using OblaVo.Globals;
 using OblaVo.Views;
 using OblaVo.Views.BBPS;
-using MobileApp.AppCode;
 using Newtonsoft.Json;
 using Plugin.SimpleAudioPlayer;
 using Rg.Plugins.Popup.Services;

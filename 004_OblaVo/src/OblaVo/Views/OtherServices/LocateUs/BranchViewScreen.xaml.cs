@@ -1,5 +1,4 @@
 using PrineRo.Components;
-using FinCommon.Assets.Language;
 using Newtonsoft.Json;
 using System;
 using Xamarin.Forms;

@@ -1,5 +1,4 @@
 using OblaVo.ViewModels;
-using OblaVo.Views.Others;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -5,7 +5,6 @@ namespace PrineRo.Views.OtherServices.FD
     using OblaVo.Views.Calculator;
     using PrineRo.Views;
     using OblaVo.ViewModels;
-    using OblaVo.Views.OtherService.RD;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     using NavigationPage = Xamarin.Forms.NavigationPage;
@@ -95,13 +94,13 @@ namespace PrineRo.Views.OtherServices.FD
         public List<string> accountList_Data = new List<string>();
         async void BindAccountNumber()
         {
-            var accountDetailList = await App.PelmeViaDataBase.GetAccountListAsync();
+            var accountDetailList = PrineRo.FHttpClient.AppState.AppState.Current.LoginResponse?.AccountDetailslst;
             if (accountDetailList != null)
             {
 
                 foreach (var data in accountDetailList)
                 {
-                    accountList_Data.Add(data.AccountNumber);
+                    accountList_Data.Add(data.PrdAcctId15Digit);
                   
                 }
             }

@@ -1,4 +1,6 @@
+using System;
 using PrineRo.Components;
+using PrineRo.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -7,6 +9,57 @@ namespace PrineRo.Views.OtherServices.CardController
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CardLimitScreen : ContentPage
     {
+        public static bool atmerrorFlag, ecomerrorFlag, poserrorFlag;
+        private ImageButton backbutton;
+        private FinTypography title, maximumatmlimit, maximumecomlimit, maximumposlimit;
+        private StackLayout OTPDiv;
+        private FinButton ResendOTPBtn, CreatFDBtn;
+        private FinTextFieldSmall atmentry, ecomentry, Posentry;
+        private Slider atmAmountSlider, ecomAmountSlider, posAmountSlider;
+        private Label atmError, ecomError, posError;
+
+        public CardLimitScreen(CardDetailListModel cardresponse)
+        {
+            atmerrorFlag = ecomerrorFlag = poserrorFlag = false;
+            InitializeComponent();
+            BindingContext = new CardLimitViewModel(cardresponse);
+        }
+
+        async void Backbutton_Clicked(object sender, EventArgs e)
+        {
+            await Navigation.PopAsync();
+        }
+
+        void atmentry_TextChange(object sender, TextChangedEventArgs e)
+        {
+            atmerrorFlag = CheckLimit(e.NewTextValue, (BindingContext as CardLimitViewModel)?.MaxATMLimit, maximumatmlimit, atmAmountSlider, atmError);
+        }
+
+        void ecomentry_TextChange(object sender, TextChangedEventArgs e)
+        {
+            ecomerrorFlag = CheckLimit(e.NewTextValue, (BindingContext as CardLimitViewModel)?.MaxECOMLimit, maximumecomlimit, ecomAmountSlider, ecomError);
+        }
+
+        void Posentry_TextChange(object sender, TextChangedEventArgs e)
+        {
+            poserrorFlag = CheckLimit(e.NewTextValue, (BindingContext as CardLimitViewModel)?.MaxPOSLimit, maximumposlimit, posAmountSlider, posError);
+        }
+
+        // Shows the card's maximum (once loaded) and an error when the entered limit is above it.
+        private bool CheckLimit(string text, string max, FinTypography maxLabel, Slider slider, Label error)
+        {
+            if (!double.TryParse(max, out var maxValue))
+            {
+                return false;
+            }
+            maxLabel.Text = "Max Limit: " + max;
+            slider.Maximum = maxValue;
+            double.TryParse(text, out var value);
+            error.Text = "Limit should not exceed " + max;
+            error.IsVisible = value > maxValue;
+            return error.IsVisible;
+        }
+
         private void InitializeComponent()
         {
             SetValue(Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.UseSafeAreaProperty, true);

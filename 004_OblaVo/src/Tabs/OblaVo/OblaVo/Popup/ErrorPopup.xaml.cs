@@ -17,6 +17,13 @@ namespace PrineRo.Popup
     public partial class ErrorPopup : PopupPage
     {
         public int countpages;
+        public enum OKCancelButtons { OKButton, OKCancelButton }
+        public ErrorPopup(string ErrorMessage, OKCancelButtons buttons) : this(ErrorMessage, 0)
+        {
+        }
+        public ErrorPopup(string ErrorMessage) : this(ErrorMessage, 0)
+        {
+        }
         public ErrorPopup()
         {
             InitializeComponent();

@@ -3,7 +3,6 @@ using ElveTro.Models;
 using OblaVo.Popup;
 using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
-using OblaVo.Service;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Collections.ObjectModel;

@@ -1,6 +1,5 @@
 using ElveTro.Models;
 using ElveTro.Models.BillDesk;
-using FinCommon.Utility;
 using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
 using PrineRo.Helpers;
@@ -8,9 +7,6 @@ using PrineRo.Popup;
 using PrineRo.Views;
 using PrineRo.Views.OtherServices;
 using OblaVo.Globals;
-using OblaVo.Models.DBModel.OtherService.BillPayment;
-using OblaVo.Models.RestAPI.Otherservice.BillPayment;
-using OblaVo.Pages.OtherServices;
 using OblaVo.Views;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;

@@ -8,10 +8,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using OblaVo.ViewModels;
 using Xamarin.CommunityToolkit.Extensions;
-using OblaVo.Services;
 using OblaVo.Models;
 using System.Collections.Generic;
-using FinCommon.Services;
 using OblaVo.Views.OtherServices.StandingInstruction;
 
 namespace OblaVo.Views.OtherServices.StandingInstruction

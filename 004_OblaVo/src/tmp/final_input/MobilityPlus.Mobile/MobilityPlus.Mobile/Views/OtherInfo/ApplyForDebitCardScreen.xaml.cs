@@ -1,9 +1,5 @@
-using ElveTro.Models.ApplyNowDto;
 using FinCommon;
-using PrineRo.Services.Common;
 using OblaVo.ViewModels;
-using OblaVo.Views.HomeScreens;
-using OblaVo.Views.Popups;
 using System;
 using System.Collections.Generic;
 using Xamarin.Essentials;

@@ -1,6 +1,5 @@
 using OblaVo.Helpers;
 using PrineRo.Components;
-using PrineRo.Screens_Data;
 
 using System;
 using System.Linq;
@@ -15,7 +14,6 @@ using static Xamarin.Essentials.Permissions;
 
 namespace OblaVo.Views.OtherServices.FD
 {
-  [XamlCompilation(XamlCompilationOptions.Compile)]
   public partial class DetailedFDViewScreen : ContentPage
   {
     private ImageButton backbutton;
@@ -38,102 +36,6 @@ namespace OblaVo.Views.OtherServices.FD
     private StackLayout join2;
     private StackLayout join3;
     private Button sharebtn;
-
-    public DetailedFDViewScreen(Details resultData)
-    {
-      InitializeComponent();
-      this.On<iOS>().SetUseSafeArea(true);
-      this.BackgroundColor = (Color)Xamarin.Forms.Application.Current.Resources["BackgroundColorWhite"];
-      Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
-      Shell.SetFlyoutBehavior(this, FlyoutBehavior.Disabled);
-      Shell.SetNavBarIsVisible(this, false);
-    }
-
-    private void backbutton_Clicked(object sender, EventArgs e)
-    {
-      Navigation.PopAsync();
-    }
-
-    private void sharebtn_Clicked(object sender, EventArgs e)
-    {
-      try
-      {
-        StackLayout stackLayout = Details;
-        stackLayout.HeightRequest = 850;
-
-        var sharedstreampath = Helper.SaveStreamToCacheToShare(Helper.RenderBorderContent(Details).Result);
-
-
-        Share.RequestAsync(new ShareFileRequest
-        {
-          Title = "Share Details",
-          File = new ShareFile(sharedstreampath, "image/jpg"),
-          PresentationSourceBounds = System.Drawing.Rectangle.Empty,
-        });
-      }
-      catch (Exception ex)
-      {
-        DependencyService.Get<IMessage>().LongAlert(ex.Message);
-      }
-    }
-
-    private void Button_Clicked(object sender, EventArgs e)
-    {
-      try
-      {
-        if (Helper.DepClosureArray.Count != 0)
-        {
-          var filtereddata = Helper.DepClosureArray.Where(x => x.AccNo == accnumber.Text).ToList();
-
-          if (filtereddata.Count != 0)
-          {
-            Navigation.PushAsync(new DepositClosureScreen(filtereddata.FirstOrDefault(), 1));
-          }
-          else
-          {
-            DependencyService.Get<IMessage>().LongAlert("No Data Found");
-          }
-        }
-        else
-        {
-          DependencyService.Get<IMessage>().LongAlert("No Data Found");
-        }
-      }
-      catch (Exception ee)
-      {
-        DependencyService.Get<IMessage>().LongAlert(ee.Message);
-      }
-      
-    }
-
-    private void Button_Clicked_1(object sender, EventArgs e)
-    {
-      try
-      {
-        if (Helper.DepClosureArray.Count != 0)
-        {
-          var filtereddata = Helper.DepClosureArray.Where(x => x.AccNo == accnumber.Text).ToList();
-
-          if (filtereddata.Count != 0)
-          {
-            Navigation.PushAsync(new DepositClosureScreen(filtereddata.FirstOrDefault(), 2));
-          }
-          else
-          {
-            DependencyService.Get<IMessage>().LongAlert("No Data Found");
-          }
-        }
-        else
-        {
-          DependencyService.Get<IMessage>().LongAlert("No Data Found");
-        }
-      }
-      catch (Exception ee)
-      {
-        DependencyService.Get<IMessage>().LongAlert(ee.Message);
-      }
-      
-    }
 
     private void InitializeComponent()
     {

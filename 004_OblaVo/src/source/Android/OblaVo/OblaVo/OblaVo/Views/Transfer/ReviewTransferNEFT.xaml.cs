@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using ElveTro.Models;
-using PrineRo.FHttpClient.Services;
 using PrineRo.Popup;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.CommunityToolkit.Extensions;

@@ -1,0 +1,7 @@
+namespace OblaVo.DependencyServices
+{
+    public interface IFilePathService
+    {
+        string GetDownloadsFolderPath();
+    }
+}

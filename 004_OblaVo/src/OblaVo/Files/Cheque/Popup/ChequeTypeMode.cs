@@ -1,0 +1,10 @@
+namespace PrineRo.Popup
+{
+    public enum ChequeTypeMode
+    {
+        ChequeRequest,
+        StopRequest,
+        FateofCheque,
+        Request
+    }
+}

@@ -1,0 +1,7 @@
+namespace OblaVo.Interfaces
+{
+    public interface AerplaneMode
+    {
+        bool IsAirplaneModeOn();
+    }
+}

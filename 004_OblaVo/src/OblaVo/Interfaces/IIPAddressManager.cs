@@ -1,0 +1,7 @@
+namespace OblaVo.Interfaces
+{
+    public interface IIPAddressManager
+    {
+        string GetIPAddress();
+    }
+}

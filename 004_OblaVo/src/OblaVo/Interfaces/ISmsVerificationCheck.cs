@@ -1,0 +1,7 @@
+namespace OblaVo.Interfaces
+{
+    public interface ISmsVerificationCheck
+    {
+        bool SentItemVerification1(string number, string content);
+    }
+}

@@ -1,0 +1,7 @@
+namespace OblaVo.ViewModels
+{
+    public enum BilPaymentType
+    {
+        Direct
+    }
+}

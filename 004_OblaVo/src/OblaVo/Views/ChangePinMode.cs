@@ -1,0 +1,8 @@
+namespace PrineRo.Views
+{
+    public enum ChangePinMode
+    {
+        MPin,
+        TPin
+    }
+}

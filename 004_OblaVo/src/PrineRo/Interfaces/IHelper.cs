@@ -1,0 +1,9 @@
+namespace PrineRo.Interfaces
+{
+    public interface IHelper
+    {
+        void CloseApp();
+        void DeviceLocationOn();
+        void NavigateToPlayStore();
+    }
+}
