@@ -263,5 +263,10 @@ namespace Android.Provider
             public static string GetString(Android.Content.ContentResolver resolver, string name) => StandInDevice.SecureSettings.TryGetValue(name, out var v) ? v : null;
             public static int GetInt(Android.Content.ContentResolver cr, string name, int def) => int.TryParse(GetString(cr, name), out var v) ? v : def;
         }
+        public sealed class Global
+        {
+            public const string AirplaneModeOn = "airplane_mode_on";
+            public static int GetInt(Android.Content.ContentResolver cr, string name, int def) => name == AirplaneModeOn ? (StandInDevice.AirplaneMode ? 1 : 0) : def;
+        }
     }
 }

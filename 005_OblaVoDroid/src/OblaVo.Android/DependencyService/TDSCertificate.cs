@@ -18,8 +18,8 @@ using Xamarin.Essentials;
 using Android.Provider;
 using PrineRo.Droid.DependencyService;
 using PrineRo.FHttpClient.AppState;
-using ElveTro.WebServices;
 
+[assembly: Xamarin.Forms.Dependency(typeof(PrineRo.Droid.DependencyService.TDSCertificate))]
 namespace PrineRo.Droid.DependencyService
 {
     /// <summary>

@@ -1,5 +1,5 @@
 using Android.Content;
-using OblaVo.Components;
+using PrineRo.Components;
 using OblaVo.Droid.CustomRenderers;
 using System;
 using Xamarin.Forms;

@@ -6,6 +6,7 @@ using PrineRo.FHttpClient.AppState;
 using OblaVo.DependencyServices;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(OblaVo.Droid.DependencyServices.SendSMSManual))]
 namespace OblaVo.Droid.DependencyServices
 {
     public class SendSMSManual : SendSmsInterface

@@ -11,6 +11,7 @@ using OblaVo.DependencyServices;
 using OblaVo.Droid.Dependency;
 using OblaVo.Models;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OblaVo.Droid.DependencyServices.TelePhonyUtils))]
 namespace OblaVo.Droid.DependencyServices
 {
     public class TelePhonyUtils : ITelePhoney

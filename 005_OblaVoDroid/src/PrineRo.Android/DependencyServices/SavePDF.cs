@@ -25,6 +25,7 @@ using Java.IO;
 using AndroidX.Core.Content;
 using MobileWebRedirection.Globals;
 
+[assembly: Xamarin.Forms.Dependency(typeof(OblaVo.Droid.DependencyServices.SavePDF))]
 namespace OblaVo.Droid.DependencyServices
 {
     public class SavePDF : Activity, PDFGeneration

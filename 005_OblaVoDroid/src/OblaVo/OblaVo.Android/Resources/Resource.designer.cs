@@ -854,6 +854,7 @@ namespace OblaVo.Droid
 			public const int xamarin_logo = 2131231148;
 			
 			public const int youtubeRequest = 2131231149;
+			public const int wrapper = 2131231150;
 			
 			static Drawable()
 			{
@@ -864,6 +865,7 @@ namespace OblaVo.Droid
 			{
 			}
 		}
+		public partial class Layout { public const int Tabbar = 2131492864; public const int Toolbar = 2131492865; }
 	}
 }
 #pragma warning restore 1591

@@ -34,6 +34,7 @@ using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
 using AppUpd = Android;
 
+[assembly: Dependency(typeof(OblaVo.Droid.MainActivity))]
 namespace OblaVo.Droid
 {
     [Activity(Label = "DEMO WALLET", Icon = "@drawable/icon", Theme = "@style/MainTheme", MainLauncher = false, ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation | ConfigChanges.UiMode | ConfigChanges.ScreenLayout | ConfigChanges.SmallestScreenSize, ScreenOrientation = ScreenOrientation.Portrait)]

@@ -3,6 +3,7 @@ using PrineRo.FHttpClient.AppState;
 using PrineRo.Interfaces;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(PrineRo.Droid.DependencyService.HelperMode))]
 namespace PrineRo.Droid.DependencyService
 {
     public class HelperMode : IHelper
