@@ -7,7 +7,7 @@ using Xunit;
 
 namespace OblaVo.Tests
 {
-    /// <summary>The bank stand-in, started in-process on a free loopback port, with RestClient pointed at it.</summary>
+    /// <summary>The bank stand-in, started in-process on a free loopback port, with the app's setting and RestClient pointed at it.</summary>
     public class BankFixture : IDisposable
     {
         public WebApplication App { get; }
@@ -18,6 +18,7 @@ namespace OblaVo.Tests
         {
             (App, Bank) = BankServerApp.Start("http://127.0.0.1:0");
             Url = App.Urls.First() + "/";
+            Environment.SetEnvironmentVariable("OBLAVO_SERVICE_URL", Url); // the app's setting (AppGlobals.ServiceURL), and the phone's SMS gateway
             RestClient.ServiceURL = Url;
         }
 
