@@ -48,6 +48,8 @@ namespace Xamarin.Forms.TextPlatform
         // Quiet period after which the app counts as idle, and how long to wait for it at most.
         public static TimeSpan Settle { get; set; } = TimeSpan.FromMilliseconds(50);
         public static TimeSpan IdleTimeout { get; set; } = TimeSpan.FromSeconds(60);
+        // How long an act waits for async handlers that only wait on time (a countdown) while no progress is shown.
+        public static TimeSpan Patience { get; set; } = TimeSpan.FromSeconds(3);
         public static bool IsMainThread => thread == Thread.CurrentThread;
         public static int PendingTimers { get { lock (gate) return timers.Count; } }
 
@@ -76,7 +78,7 @@ namespace Xamarin.Forms.TextPlatform
 
         // Pumps posted work on the calling thread (which becomes the main thread meanwhile) until no work is queued, no
         // tracked outside call is in flight, and no async void handler is pending unless the app waits for the user (a
-        // dialog or popup is shown). An exception that escapes the app's code (a crash) is rethrown here.
+        // dialog or popup is shown) or has waited past Patience with no progress shown. An exception that escapes the app's code (a crash) is rethrown here.
         public static void RunUntilIdle()
         {
             if (IsMainThread) return;
@@ -85,13 +87,15 @@ namespace Xamarin.Forms.TextPlatform
             SynchronizationContext.SetSynchronizationContext(Context);
             try
             {
-                var deadline = DateTime.UtcNow + IdleTimeout;
+                var start = DateTime.UtcNow;
+                var deadline = start + IdleTimeout;
                 while (true)
                 {
                     Action next = null;
                     lock (gate) if (queue.Count > 0) next = queue.Dequeue();
                     if (next != null) { next(); continue; }
-                    bool working = Volatile.Read(ref busy) > 0 || Volatile.Read(ref operations) > stuck && !Overlays.AwaitUser;
+                    bool working = Volatile.Read(ref busy) > 0 || Volatile.Read(ref operations) > stuck && !Overlays.AwaitUser
+                        && (DateTime.UtcNow - start < Patience || Overlays.ShowsProgress);
                     if (wake.WaitOne(working ? TimeSpan.FromMilliseconds(50) : Settle)) continue;
                     if (!working) { lock (gate) if (queue.Count == 0) return; continue; }
                     if (DateTime.UtcNow <= deadline) continue;

@@ -88,6 +88,8 @@ namespace Xamarin.Forms.TextPlatform
         }
         public static void Hide(Overlay overlay) { lock (shown) shown.Remove(overlay); }
         // The app waits for the user: a popup or a dialog with buttons is shown.
+        // A progress indicator (a blocking dialog with no button, e.g. "Loading") says the app is still at work.
+        public static bool ShowsProgress { get { lock (shown) return shown.Any(o => o is Dialog d && d.Blocking && d.Buttons.Count == 0); } }
         public static bool AwaitUser { get { lock (shown) return shown.Any(o => o is PageOverlay || o is Dialog d && d.Buttons.Count > 0); } }
         // Bottom to top.
         public static IReadOnlyList<Overlay> Current { get { lock (shown) return shown.OrderBy(o => o.Order).ToList(); } }

@@ -53,6 +53,8 @@ namespace Xamarin.Forms.Xaml
         readonly Type callingType;
         object root;
         List<object> ancestors = new List<object>();
+        // Named elements of the page's own scope, made before any property is set, as compiled XAML does.
+        readonly Dictionary<XElement, object> made = new Dictionary<XElement, object>();
         readonly HashSet<string> ignorable = new HashSet<string> { MC, Design };
 
         // A name scope of the tree being built; a DataTemplate body's scope falls back to the page's.
@@ -78,8 +80,28 @@ namespace Xamarin.Forms.Xaml
                 if (e.GetNamespaceOfPrefix(p) is XNamespace ns) ignorable.Add(ns.NamespaceName);
             var scope = new Scope(null);
             if (view is BindableObject bo) NameScope.SetNameScope(bo, scope.Names);
+            MakeNamed(e, scope);
             Fill(view, e, scope);
             Flush(scope);
+        }
+
+        // Makes and registers every named element outside DataTemplates first, so that the code-behind's fields are set
+        // before an event that a property raises while loading reads them.
+        void MakeNamed(XElement root, Scope scope)
+        {
+            foreach (var n in root.Descendants())
+            {
+                var name = (string)n.Attribute(XName.Get("Name", X));
+                if (name == null || n.Name.NamespaceName == X || n.AncestorsAndSelf().Any(a => Ignored(a) || a.Name == XName.Get("DataTemplate", XF))) continue;
+                if (n.Name.NamespaceName == XF && n.Name.LocalName == "OnPlatform") continue;
+                var type = ResolveType(n.Name, n);
+                if (type == typeof(Style) || type.IsValueType || type.GetConstructor(Type.EmptyTypes) == null) continue;
+                object obj;
+                try { obj = Activator.CreateInstance(type); }
+                catch (TargetInvocationException t) { ExceptionDispatchInfo.Capture(t.InnerException).Throw(); throw; }
+                made[n] = obj;
+                Register(scope, name, obj, n);
+            }
         }
 
         void Flush(Scope scope)
@@ -106,6 +128,7 @@ namespace Xamarin.Forms.Xaml
             var type = ResolveType(e.Name, e);
             if (ns == X || (!e.HasElements && !string.IsNullOrWhiteSpace(e.Value) && ContentPropertyName(type) == null))
                 return type == typeof(string) ? e.Value : ConvertString(e.Value.Trim(), type, null, e, scope);
+            if (made.TryGetValue(e, out var named)) { Fill(named, e, scope); return named; }
             object obj;
             if (type == typeof(Style))
                 obj = new Style(TypeFromText((string)e.Attribute("TargetType") ?? throw Error(e, "Style needs a TargetType"), e, scope));
@@ -123,7 +146,7 @@ namespace Xamarin.Forms.Xaml
         void Fill(object obj, XElement e, Scope scope)
         {
             var name = (string)e.Attribute(XName.Get("Name", X));
-            if (name != null) Register(scope, name, obj, e);
+            if (name != null && !made.ContainsKey(e)) Register(scope, name, obj, e);
             ancestors.Add(obj);
             try
             {

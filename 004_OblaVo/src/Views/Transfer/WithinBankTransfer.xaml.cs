@@ -40,7 +40,6 @@ namespace OblaVo.Views.Transfer
                 DisplayAlert(AppState.BankName, "No Payee Found", "OK");
 
             }
-            Navigation.PopAsync();
             acctype.Text = Acctype;
         }
 

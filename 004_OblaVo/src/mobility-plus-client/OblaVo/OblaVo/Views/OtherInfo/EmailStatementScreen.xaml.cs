@@ -17,7 +17,6 @@ namespace OblaVo.Views.OtherInfo
         {
             InitializeComponent();
             InitializeScreen(accountnumber, TotalBalanceLabel);
-            Navigation.PopAsync();
         }
 
         void InitializeScreen(string accountnumber, string TotalBalanceLabel)
