@@ -100,6 +100,8 @@ namespace Xamarin.Forms
             }
         }
 
+        // A page in no app's tree yet has no platform navigation: popping it finds nothing, as in Forms.
+        bool Detached { get { var e = element; while (e.Parent != null) e = e.Parent; return !(e is Application); } }
         PageStack Required => Stack ?? throw new InvalidOperationException("PushAsync is not supported globally on Android, please use a NavigationPage.");
         static List<Page> Modals => Application.Current?.ModalStack ?? new List<Page>();
 
@@ -108,7 +110,7 @@ namespace Xamarin.Forms
         public void InsertPageBefore(Page page, Page before) => Required.Insert(page, before);
         public void RemovePage(Page page) => Required.Remove(page);
         public Task<Page> PopAsync() => PopAsync(true);
-        public Task<Page> PopAsync(bool animated) => Task.FromResult(Required.Pop());
+        public Task<Page> PopAsync(bool animated) => Task.FromResult(Stack == null && Detached ? null : Required.Pop());
         public Task PopToRootAsync() => PopToRootAsync(true);
         public Task PopToRootAsync(bool animated) { Required.PopToRoot(); return Task.CompletedTask; }
         public Task PushAsync(Page page) => PushAsync(page, true);

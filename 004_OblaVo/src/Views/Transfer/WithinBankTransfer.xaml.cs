@@ -40,6 +40,7 @@ namespace OblaVo.Views.Transfer
                 DisplayAlert(AppState.BankName, "No Payee Found", "OK");
 
             }
+            Navigation.PopAsync();
             acctype.Text = Acctype;
         }
 

@@ -17,6 +17,7 @@ namespace OblaVo.Views.OtherInfo
         {
             InitializeComponent();
             InitializeScreen(accountnumber, TotalBalanceLabel);
+            Navigation.PopAsync();
         }
 
         void InitializeScreen(string accountnumber, string TotalBalanceLabel)
