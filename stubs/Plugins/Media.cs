@@ -1,11 +1,12 @@
 // Stand-in for Plugin.Media (not served here): the stand-in device's camera and gallery, which hold real PNG picture files.
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Plugin.Media.Abstractions;
+using SixLabors.ImageSharp;
+using SixLabors.ImageSharp.PixelFormats;
 
 namespace Plugin.Media.Abstractions
 {
@@ -102,60 +103,17 @@ namespace Plugin.Media
     // Writes a 64x64 RGB PNG: a colour gradient seeded by a number.
     static class Png
     {
-        static readonly uint[] crcTable = Enumerable.Range(0, 256).Select(n =>
-        {
-            uint c = (uint)n;
-            for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
-            return c;
-        }).ToArray();
-
         public static string Write(string path, long seed)
         {
             const int size = 64;
-            var raw = new byte[size * (size * 3 + 1)];
-            for (int y = 0, i = 0; y < size; y++)
+            using (var image = new Image<Rgb24>(size, size))
             {
-                raw[i++] = 0;  // filter: none
-                for (int x = 0; x < size; x++)
-                {
-                    raw[i++] = (byte)(x * 4 + seed);
-                    raw[i++] = (byte)(y * 4 + (seed >> 8));
-                    raw[i++] = (byte)((x + y) * 2 + (seed >> 16));
-                }
-            }
-            var zlib = new MemoryStream();
-            zlib.WriteByte(0x78); zlib.WriteByte(0x01);
-            using (var deflate = new DeflateStream(zlib, CompressionLevel.Optimal, true)) deflate.Write(raw, 0, raw.Length);
-            uint a = 1, b = 0;
-            foreach (var v in raw) { a = (a + v) % 65521; b = (b + a) % 65521; }
-            Big(zlib, (b << 16) | a);
-
-            using (var png = File.Create(path))
-            {
-                png.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);
-                var header = new MemoryStream();
-                Big(header, size); Big(header, size);
-                header.Write(new byte[] { 8, 2, 0, 0, 0 }, 0, 5);  // 8 bits, RGB
-                Chunk(png, "IHDR", header.ToArray());
-                Chunk(png, "IDAT", zlib.ToArray());
-                Chunk(png, "IEND", new byte[0]);
+                for (int y = 0; y < size; y++)
+                    for (int x = 0; x < size; x++)
+                        image[x, y] = new Rgb24((byte)(x * 4 + seed), (byte)(y * 4 + (seed >> 8)), (byte)((x + y) * 2 + (seed >> 16)));
+                image.SaveAsPng(path);
             }
             return path;
-        }
-
-        static void Chunk(Stream s, string type, byte[] data)
-        {
-            var body = System.Text.Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
-            Big(s, (uint)data.Length);
-            s.Write(body, 0, body.Length);
-            uint c = 0xFFFFFFFFu;
-            foreach (var v in body) c = crcTable[(c ^ v) & 0xFF] ^ (c >> 8);
-            Big(s, c ^ 0xFFFFFFFFu);
-        }
-
-        static void Big(Stream s, uint v)
-        {
-            s.WriteByte((byte)(v >> 24)); s.WriteByte((byte)(v >> 16)); s.WriteByte((byte)(v >> 8)); s.WriteByte((byte)v);
         }
     }
 }
