@@ -3,16 +3,58 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using ElveTro.Models;
 using Newtonsoft.Json;
 
 namespace BankServer
 {
-    public class Bank
+    /// <summary>The bank's state. Each area of handlers keeps its own part of it in a partial file beside this one.</summary>
+    public partial class Bank
     {
+        /// <summary>The bank's SMS gateway number, which the app's device-binding SMS goes to (AppState.MSG_RECEIPENT).</summary>
+        public const string Gateway = "9000000000";
+        static readonly Random random = new Random();
+
         public List<Customer> Customers { get; set; } = new List<Customer>();
+        /// <summary>Every SMS through the gateway: received from phones, and sent by the bank (Sender = Gateway).</summary>
         public List<Sms> Sms { get; set; } = new List<Sms>();
+        /// <summary>Device id -> the GUID issued to it at device binding.</summary>
+        public Dictionary<string, string> Devices { get; set; } = new Dictionary<string, string>();
+        /// <summary>The OTP last issued, by "mobile|RequestType".</summary>
+        public Dictionary<string, string> Otps { get; set; } = new Dictionary<string, string>();
+        /// <summary>The app versions that may still log in.</summary>
+        public List<string> AppVersions { get; set; } = new List<string>();
 
         public static Bank Load(string path) => JsonConvert.DeserializeObject<Bank>(File.ReadAllText(path));
+
+        public Customer ByCustNo(string custNo) => Customers.FirstOrDefault(c => c.CustNo == custNo?.Trim());
+
+        /// <summary>The customer whose device sent the request: the one logged in with the headers' access token, else
+        /// the one (of custNo, if given) on the mobile number that the headers carry, bound at device binding.</summary>
+        public Customer Caller(FSwitchInputHeaders headers, string custNo = null) =>
+            Customers.FirstOrDefault(c => c.AccessToken != null && c.AccessToken == headers?.JwtToken && c.MobileNo == headers.MobileNo && (custNo == null || c.CustNo == custNo))
+            ?? Customers.FirstOrDefault(c => c.MobileNo == headers?.MobileNo && (custNo == null || c.CustNo == custNo));
+
+        /// <summary>Sends an SMS from the bank's gateway.</summary>
+        public void SendSms(string recipient, string text) => Sms.Add(new Sms(Gateway, recipient, text));
+
+        /// <summary>Issues a new 6-digit OTP for a request type and sends it to the mobile by SMS.</summary>
+        public string IssueOtp(string mobile, string requestType, string purpose)
+        {
+            var otp = random.Next(100000, 1000000).ToString();
+            Otps[mobile + "|" + requestType] = otp;
+            SendSms(mobile, $"{otp} is your OTP for {purpose}. Do not share it with anyone. - OblaVo Bank");
+            return otp;
+        }
+
+        /// <summary>True if otp is the one last issued to the mobile for the request type; a matched OTP is used up.</summary>
+        public bool UseOtp(string mobile, string requestType, string otp)
+        {
+            var key = mobile + "|" + requestType;
+            if (string.IsNullOrEmpty(otp) || !Otps.TryGetValue(key, out var issued) || issued != otp) return false;
+            Otps.Remove(key);
+            return true;
+        }
 
         public (Customer Customer, BankAccount Account) Find(string accountNumber)
         {
@@ -23,17 +65,42 @@ namespace BankServer
         }
     }
 
-    public class Customer
+    public partial class Customer
     {
         public string CustNo { get; set; }
         public string Name { get; set; }
         public string MobileNo { get; set; }
         public string EmailId { get; set; }
         public string Address { get; set; }
+        public string City { get; set; }
+        public string State { get; set; }
+        public string PinCode { get; set; }
+        public string Pan { get; set; }
+        /// <summary>Mobile banking: "Unregistered", "Registered" (no MPIN set yet) or "Active".</summary>
+        public string Registration { get; set; } = "Unregistered";
+        /// <summary>The token given to the customer's branch for registration without a card.</summary>
+        public string BranchToken { get; set; }
+        /// <summary>GeneratePasswordHash of the MPIN and TPIN; null until first set.</summary>
+        public string MpinHash { get; set; }
+        public string TpinHash { get; set; }
+        public string AccessToken { get; set; }
+        public DateTime? LastLogin { get; set; }
         public List<BankAccount> Accounts { get; set; } = new List<BankAccount>();
+        public List<Card> Cards { get; set; } = new List<Card>();
+
+        public BankAccount Primary => Accounts.FirstOrDefault(a => a.Primary) ?? Accounts.FirstOrDefault();
     }
 
-    public class BankAccount
+    /// <summary>A debit card on one of the customer's accounts. Expiry is MM/YY.</summary>
+    public partial class Card
+    {
+        public string Number { get; set; }
+        public string Expiry { get; set; }
+        public string Account { get; set; }
+        public string Status { get; set; } = "Active";
+    }
+
+    public partial class BankAccount
     {
         public string Number { get; set; }
         public string Type { get; set; }
@@ -46,6 +113,14 @@ namespace BankServer
         public double Credits => Ledger.Where(e => e.Type == "C").Sum(e => e.Amount);
         public double Debits => Ledger.Where(e => e.Type == "D").Sum(e => e.Amount);
         public double Balance => Math.Round(Credits - Debits, 2);
+
+        /// <summary>Posts a ledger line dated now: "C" credit, "D" debit.</summary>
+        public Entry Post(string type, double amount, string description, string instrumentNo = "")
+        {
+            var entry = new Entry { Date = DateTime.Now, Type = type, Amount = Math.Round(amount, 2), Description = description, InstrumentNo = instrumentNo };
+            Ledger.Add(entry);
+            return entry;
+        }
     }
 
     /// <summary>One ledger line: Type "C" credit / "D" debit.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the bank's FSwitch middleware (not available here): routes POST /{RequestTypeName} and POST /sms.
 using System;
 using System.IO;
+using System.Linq;
 using ElveTro.Models;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -22,6 +23,8 @@ namespace BankServer
             var handlers = Handlers.For(bank);
 
             app.MapPost("/sms", (Sms sms) => { lock (bank) bank.Sms.Add(sms); return Results.Ok(); });
+            // The messages the gateway has for a phone number, oldest first: the phone picks up its new ones.
+            app.MapGet("/sms", (string recipient) => { lock (bank) return Results.Json(bank.Sms.Where(s => s.Recipient == recipient).ToList()); });
             app.MapPost("/{type}", async (string type, HttpRequest http) =>
             {
                 if (!handlers.TryGetValue(type, out var handle))

@@ -111,6 +111,36 @@ namespace Android.App
                 SmsStore.Add(new SmsRecord { Id = SmsStore.Count + 1, Address = destination, Sender = sim?.Number, Body = text, Date = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), Type = ok ? 2 : 5 });
             return ok;
         }
+        static readonly Dictionary<string, int> received = new Dictionary<string, int>();
+        /// <summary>Picks up the gateway's new messages for each SIM's number (GET /sms?recipient=), stores them in the
+        /// inbox (1) and returns them, as the phone's incoming SMS.</summary>
+        public static List<SmsRecord> ReceiveSms()
+        {
+            var incoming = new List<SmsRecord>();
+            foreach (var sim in Sims)
+            {
+                string json;
+                try
+                {
+                    using (var http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) })
+                        json = Task.Run(() => http.GetStringAsync(ServiceUrl.TrimEnd('/') + "/sms?recipient=" + Uri.EscapeDataString(sim.Number ?? ""))).Result;
+                }
+                catch (Exception) { continue; }
+                var all = Newtonsoft.Json.Linq.JArray.Parse(json);
+                received.TryGetValue(sim.Number, out var seen);
+                if (seen > all.Count) seen = 0; // the gateway started afresh
+                lock (SmsStore)
+                    for (int i = seen; i < all.Count; i++)
+                    {
+                        var sms = new SmsRecord { Id = SmsStore.Count + 1, Address = (string)all[i]["sender"], Sender = (string)all[i]["sender"], Body = (string)all[i]["text"], Date = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), Type = 1 };
+                        SmsStore.Add(sms);
+                        incoming.Add(sms);
+                    }
+                received[sim.Number] = all.Count;
+            }
+            return incoming;
+        }
+
         static bool PostToGateway(string sender, string recipient, string text)
         {
             var json = "{\"sender\":" + Json(sender) + ",\"recipient\":" + Json(recipient) + ",\"text\":" + Json(text) + "}";

@@ -20,7 +20,15 @@ namespace Xamarin.Forms
         {
             Context = activity ?? throw new ArgumentNullException(nameof(activity));
             Xamarin.Forms.Internals.Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
+            if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowIncomingSms;
             IsInitialized = true;
+        }
+
+        // Android's notification of an incoming SMS, on the text platform: shown until the user's next act.
+        static void ShowIncomingSms()
+        {
+            foreach (var sms in global::Android.App.StandInDevice.ReceiveSms())
+                Xamarin.Forms.TextPlatform.Overlays.Show(new Xamarin.Forms.TextPlatform.Dialog("Notification", "SMS from " + sms.Sender, sms.Body) { Blocking = false, UntilNextAct = true });
         }
     }
 

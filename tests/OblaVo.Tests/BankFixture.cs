@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using BankServer;
 using Microsoft.AspNetCore.Builder;
@@ -20,6 +21,16 @@ namespace OblaVo.Tests
             Url = App.Urls.First() + "/";
             Environment.SetEnvironmentVariable("OBLAVO_SERVICE_URL", Url); // the app's setting (AppGlobals.ServiceURL), and the phone's SMS gateway
             RestClient.ServiceURL = Url;
+        }
+
+        /// <summary>Puts the bank back to its seed, so that each test starts from the same state.</summary>
+        public BankFixture Reset()
+        {
+            var seed = Bank.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            lock (Bank)
+                foreach (var property in typeof(Bank).GetProperties().Where(p => p.CanWrite))
+                    property.SetValue(Bank, property.GetValue(seed));
+            return this;
         }
 
         public void Dispose() => App.DisposeAsync().AsTask().GetAwaiter().GetResult();

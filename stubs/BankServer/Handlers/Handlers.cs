@@ -21,6 +21,7 @@ namespace BankServer
         public static Registry For(Bank bank)
         {
             var registry = new Registry();
+            Auth(registry, bank);
             Accounts(registry, bank);
             return registry;
         }

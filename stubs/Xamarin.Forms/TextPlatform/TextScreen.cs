@@ -88,7 +88,8 @@ namespace Xamarin.Forms.TextPlatform
             DoTap(hit);
         });
 
-        // Types into an entry (by x:Name or placeholder) as a keyboard does: focus, clear, then key by key.
+        // Types into an entry (by x:Name or placeholder) as a keyboard does: focus, clear, then key by key into the
+        // focused entry (the app may move the focus on, as PIN boxes do).
         public string Type(string target, string text) => Act(() =>
         {
             var entry = (InputView)Resolve(GetLayer(), target, e => e is InputView, e => (e as InputView)?.Placeholder, "type into");
@@ -97,6 +98,7 @@ namespace Xamarin.Forms.TextPlatform
             if (!string.IsNullOrEmpty(entry.Text)) entry.Text = "";
             foreach (var c in text ?? "")
             {
+                if (VisualElement.FocusedElement is InputView focused && focused != entry && focused.IsEnabled && !focused.IsReadOnly) entry = focused;
                 var now = entry.Text ?? "";
                 if (now.Length >= entry.MaxLength) break;
                 entry.Text = now + c;
@@ -337,8 +339,13 @@ namespace Xamarin.Forms.TextPlatform
             }
         }
 
+        // Raised on the main loop before each rendering: other stand-ins put what has come meanwhile on the screen
+        // (the Android platform shows the phone's incoming SMS as notifications).
+        public static event Action Rendering;
+
         string Build()
         {
+            Rendering?.Invoke();
             SyncPageDialogs();
             var sb = new StringBuilder();
             if (Closed) sb.AppendLine("(the app is closed)");
