@@ -27,6 +27,10 @@ namespace BankServer
 
         public static Bank Load(string path) => JsonConvert.DeserializeObject<Bank>(File.ReadAllText(path));
 
+        /// <summary>The app's PIN hash (CryptoHelpers.GeneratePasswordHash): lower-case hex SHA-256 of the PIN's UTF-8, for PINs the app sends in plain.</summary>
+        public static string Hash(string pin) =>
+            string.Concat(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(pin ?? "")).Select(b => b.ToString("x2")));
+
         public Customer ByCustNo(string custNo) => Customers.FirstOrDefault(c => c.CustNo == custNo?.Trim());
 
         /// <summary>The customer whose device sent the request: the one logged in with the headers' access token, else
@@ -47,14 +51,12 @@ namespace BankServer
             return otp;
         }
 
-        /// <summary>True if otp is the one last issued to the mobile for the request type; a matched OTP is used up.</summary>
-        public bool UseOtp(string mobile, string requestType, string otp)
-        {
-            var key = mobile + "|" + requestType;
-            if (string.IsNullOrEmpty(otp) || !Otps.TryGetValue(key, out var issued) || issued != otp) return false;
-            Otps.Remove(key);
-            return true;
-        }
+        /// <summary>True if otp is the one last issued to the mobile for the request type (an OTP validation step).</summary>
+        public bool CheckOtp(string mobile, string requestType, string otp) =>
+            !string.IsNullOrEmpty(otp) && Otps.TryGetValue(mobile + "|" + requestType, out var issued) && issued == otp;
+
+        /// <summary>As CheckOtp, for the request that the OTP authorises: a matched OTP is used up.</summary>
+        public bool UseOtp(string mobile, string requestType, string otp) => CheckOtp(mobile, requestType, otp) && Otps.Remove(mobile + "|" + requestType);
 
         public (Customer Customer, BankAccount Account) Find(string accountNumber)
         {

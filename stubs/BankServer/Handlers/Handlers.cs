@@ -10,8 +10,14 @@ namespace BankServer
     /// <summary>Request type name -> handler of the request's JSON and headers.</summary>
     public class Registry : Dictionary<string, Func<JObject, FSwitchInputHeaders, FResponse>>
     {
+        /// <summary>A request whose model validates itself (IValidate) is refused with its first complaint before the handler runs.</summary>
         public void Handle<TRequest>(Func<TRequest, FSwitchInputHeaders, FResponse> handler) =>
-            this[typeof(TRequest).Name] = (json, headers) => handler(json.ToObject<TRequest>(), headers);
+            this[typeof(TRequest).Name] = (json, headers) =>
+            {
+                var request = json.ToObject<TRequest>();
+                var errors = (request as IValidate)?.Validate();
+                return errors?.Count > 0 ? Handlers.Fail(Handlers.Failed, errors[0]) : handler(request, headers);
+            };
     }
 
     public static partial class Handlers
@@ -22,6 +28,7 @@ namespace BankServer
         {
             var registry = new Registry();
             Auth(registry, bank);
+            Otp(registry, bank);
             Accounts(registry, bank);
             return registry;
         }
