@@ -68,6 +68,8 @@ namespace Android.App
         public static readonly Dictionary<string, string> SystemProperties = new Dictionary<string, string> { ["java.vm.name"] = "Dalvik" };
 
         public static bool AirplaneMode, WifiConnected, MobileDataConnected = true;
+        /// <summary>The phone's language and region; Xamarin.Android runs the app's .NET code in it (dates dd/MM/yyyy).</summary>
+        public static string Locale = "en-IN";
         public static bool LocationEnabled = true;
         public static double Latitude = 19.0760, Longitude = 72.8777;
 

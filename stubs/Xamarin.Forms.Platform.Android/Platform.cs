@@ -19,6 +19,7 @@ namespace Xamarin.Forms
         public static void Init(AContext activity, global::Android.OS.Bundle bundle = null)
         {
             Context = activity ?? throw new ArgumentNullException(nameof(activity));
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = new System.Globalization.CultureInfo(global::Android.App.StandInDevice.Locale);
             Xamarin.Forms.Internals.Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowIncomingSms;
             IsInitialized = true;

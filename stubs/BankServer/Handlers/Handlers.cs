@@ -30,6 +30,10 @@ namespace BankServer
             Auth(registry, bank);
             Otp(registry, bank);
             Accounts(registry, bank);
+            Deposits(registry, bank);
+            Loans(registry, bank);
+            StandingInstructions(registry, bank);
+            SocialSecurity(registry, bank);
             return registry;
         }
 

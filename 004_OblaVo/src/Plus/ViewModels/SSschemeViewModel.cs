@@ -714,7 +714,7 @@ namespace OblaVo.ViewModels
                 RestClient restClient = new RestClient();
                 FSwitchSocialServiceInqRequest PayeeListRequest = new FSwitchSocialServiceInqRequest()
                 {
-                    RequestType = "PMSBY",
+                    RequestType = "PMJBY",
 
                     Key = "INQUIRE",
                     CustId = Customerid,

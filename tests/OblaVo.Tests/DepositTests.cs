@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android.App;
+using UglyToad.PdfPig;
+using Xamarin.Forms.TextPlatform;
+using Xunit;
+
+namespace OblaVo.Tests
+{
+    [Collection("Bank")]
+    public class DepositTests
+    {
+        const string Fd = "001100300000103", Savings = "001100100000101";
+        readonly BankFixture bank;
+        public DepositTests(BankFixture bank) => this.bank = bank.Reset();
+
+        /// <summary>Asha logs in and opens "Open FD / RD" on the dashboard's services tab.</summary>
+        TextScreen DepositMenu()
+        {
+            var screen = AppHarness.Login(bank);
+            screen.Back();
+            screen.Tap("othersevices");
+            Assert.Contains("== FDRDOptionPage", screen.Tap("Open FD / RD"));
+            return screen;
+        }
+
+        [Fact]
+        public void ViewDepositsAndDownloadTheFdAdvice()
+        {
+            var screen = DepositMenu();
+            var list = screen.Tap("View \nFD/RD");
+            Assert.Contains("== FDViewScreen", list);
+            Assert.Contains(Fd, list);
+            Assert.Contains("001100300000104", list);
+
+            var details = screen.Tap(Fd);
+            Assert.Contains("== DetailedFDViewScreen", details);
+            Assert.Contains("KLDGP", details);
+            Assert.Contains("7.10%", details);
+            Assert.Contains("₹1,00,000.00", details);
+            Assert.Contains("02-06-2030", details);
+
+            StandInDevice.StartedActivities.Clear();
+            Assert.Contains("Receipt Generated Successfully", screen.Tap("Download Advice"));
+            screen.Answer("Yes");
+            var opened = StandInDevice.StartedActivities.Last();
+            var pdf = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Path.GetFileName(opened.Data.Path));
+            try
+            {
+                using var document = PdfDocument.Open(pdf);
+                var text = string.Join(" ", document.GetPages().SelectMany(p => p.GetWords()).Select(w => w.Text));
+                Assert.Contains("FIXED DEPOSIT ADVICE", text);
+                Assert.Contains(Fd, text);
+                Assert.Contains(Math.Round(bank.Bank.Deposits.First(d => d.Number == Fd).MaturityValue).ToString("0"), text);
+            }
+            finally { File.Delete(pdf); }
+        }
+
+        [Fact]
+        public void ClosingADepositCreditsTheAccountAndShowsItClosed()
+        {
+            var screen = DepositMenu();
+            var balance = bank.Bank.Find(Savings).Account.Balance;
+            screen.Tap("View \nFD/RD");
+            screen.Tap(Fd);
+            Assert.Contains("Are you sure you want to close the deposit account?", screen.Tap("Deposit Closure"));
+            var done = screen.Answer("Yes");
+
+            var deposit = bank.Bank.Deposits.First(d => d.Number == Fd);
+            Assert.Equal("Closed", deposit.Status);
+            Assert.True(deposit.PaidOut > deposit.Deposited);
+            Assert.Equal(Math.Round(balance + deposit.PaidOut, 2), bank.Bank.Find(Savings).Account.Balance);
+            Assert.Contains($"Deposit account {Fd} closed. Rs. {deposit.PaidOut:0.00} credited to account {Savings}", done);
+
+            screen.Tap("OK");
+            screen.Back();
+            screen.Tap("View \nFD/RD");
+            Assert.Contains("Closed", screen.Tap(Fd));
+        }
+
+        // The rules the deposit jobs rest on.
+
+        [Fact]
+        public void ADepositIsClosedOnlyOnceAndOnlyWhenConfirmed()
+        {
+            var screen = DepositMenu();
+            screen.Tap("View \nFD/RD");
+            screen.Tap(Fd);
+            screen.Tap("Deposit Closure");
+            screen.Answer("No");
+            Assert.Equal("Active", bank.Bank.Deposits.First(d => d.Number == Fd).Status);
+
+            screen.Tap("Deposit Closure");
+            screen.Answer("Yes");
+            screen.Tap("OK");
+            var balance = bank.Bank.Find(Savings).Account.Balance;
+            screen.Back();
+            screen.Tap("View \nFD/RD");
+            screen.Tap(Fd);
+            screen.Tap("Deposit Closure");
+            Assert.Contains($"Deposit account {Fd} is already closed", screen.Answer("Yes"));
+            Assert.Equal(balance, bank.Bank.Find(Savings).Account.Balance);
+        }
+
+        [Fact]
+        public void OpenRdOffersPeriodsOfSixToHundredTwentyMonthsInStepsOfThree()
+        {
+            var screen = DepositMenu();
+            var form = screen.Tap("Open RD");
+            Assert.Contains("== OpenFD", form);
+            Assert.Contains("RECURRING DEP FI SCHEME", form);
+            var periods = form.Split('\n').First(l => l.StartsWith("[picker EntryMonths"));
+            Assert.EndsWith("items: " + string.Join(" | ", Enumerable.Range(2, 39).Select(i => i * 3)), periods);
+        }
+    }
+}

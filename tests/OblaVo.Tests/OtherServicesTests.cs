@@ -1,0 +1,146 @@
+using System.Linq;
+using Xamarin.Essentials;
+using Xamarin.Forms.TextPlatform;
+using Xunit;
+
+namespace OblaVo.Tests
+{
+    [Collection("Bank")]
+    public class OtherServicesTests
+    {
+        const string Savings = "001100100000101", Current = "001100200000102";
+        readonly BankFixture bank;
+        public OtherServicesTests(BankFixture bank) => this.bank = bank.Reset();
+
+        /// <summary>Asha logs in and opens the dashboard's services tab.</summary>
+        TextScreen Services()
+        {
+            var screen = AppHarness.Login(bank);
+            screen.Back();
+            screen.Tap("othersevices");
+            return screen;
+        }
+
+        [Fact]
+        public void RateOfInterestOpensTheBanksDepositAndLoanRates()
+        {
+            var screen = Services();
+            Assert.Contains("== Popup: ROIPopup", screen.Tap("Rate of Interest"));
+            Assert.Contains("== RateOfIntrestDeposit", screen.Tap("Deposit Rates"));
+            Assert.Contains("== Opened: http://bank.example/aspl/FixedDeposit.aspx", screen.Tap("Fixed term deposit Account"));
+            screen.Back();
+            screen.Tap("Rate of Interest");
+            Assert.Contains("== RateOfIntrest", screen.Tap("Loan Rates"));
+            Assert.Contains("page=fix_deposits", screen.Tap("Against Fixed\nDeposits"));
+        }
+
+        [Fact]
+        public void CalculatorsOpenTheBanksEmiRdAndTermDepositCalculators()
+        {
+            var screen = Services();
+            Assert.Contains("== CalculatorOptionScreen", screen.Tap("Calculators"));
+            Launcher.Opened.Clear();
+            screen.Tap("EMI \n Calculator");
+            screen.Tap("RD\nCalculator");
+            screen.Tap("Term Deposit\nCalculator");
+            Assert.Equal(new[] { "https://bank.example/calculators/emi-calculator", "https://bank.example/calculators/recurring_deposits_mv",
+                "https://bank.example/calculators/fixed-deposit-calculator" }, Launcher.Opened);
+        }
+
+        [Fact]
+        public void EnrolInPmsbyThenTheInquirySaysEnrolled()
+        {
+            var screen = Services();
+            screen.Tap("Social Security");
+            Assert.Contains("== PMSBY", screen.Tap("PMSBY"));
+            screen.Pick("accountlist", Savings);
+            screen.Type("nomineename", "Kiran Rao");
+            screen.Pick("nomineerel", "BROTHER");
+            screen.Type("nomineeadd1", "12 MG Road");
+            screen.Type("nomineeadd2", "Pune");
+            screen.Pick("nomiDob", "1992-04-15");
+            screen.Toggle("terms");
+            Assert.Contains("Nominee Minor: N", screen.Tap("Proceed"));
+            Assert.Contains($"You are enrolled in PMSBY. Premium of Rs. 20.00 debited from account {Savings}", screen.Answer("Yes"));
+
+            var enrolment = bank.Bank.Enrolments.Single();
+            Assert.Equal(("PMSBY", "100001", Savings, "Kiran Rao", "BRO", "15-04-1992"),
+                (enrolment.Scheme, enrolment.CustNo, enrolment.Account, enrolment.NomineeName, enrolment.NomineeRelation, enrolment.NomineeDob));
+            Assert.Equal(20, bank.Bank.Find(Savings).Account.Ledger.Last().Amount);
+
+            screen.Tap("OK");
+            Assert.Contains($"You are already enrolled in PMSBY through account {Savings}", screen.Tap("PMSBY"));
+        }
+
+        [Fact]
+        public void EnrolInPmjjbyWithAMinorNomineeAndAGuardian()
+        {
+            var screen = Services();
+            screen.Tap("Social Security");
+            Assert.Contains("== PMJJBYAdd", screen.Tap("PMJJBY"));
+            screen.Pick("accountlist", Current);
+            screen.Type("nomineename", "Kiran Rao");
+            screen.Pick("nomineerel", "SON");
+            screen.Type("nomineeadd1", "12 MG Road");
+            screen.Type("nomineeadd2", "Pune");
+            Assert.Contains("Guardian Details", screen.Pick("nomiDob", "2015-04-15"));
+            screen.Type("guardename", "Asha Rao");
+            screen.Pick("guardrel", "MOTHER");
+            screen.Pick("guardDob", "1980-01-01");
+            screen.Toggle("terms");
+            Assert.Contains("Nominee Minor: Y", screen.Tap("Proceed"));
+            Assert.Contains($"You are enrolled in PMJJBY. Premium of Rs. 436.00 debited from account {Current}", screen.Answer("Yes"));
+
+            var enrolment = bank.Bank.Enrolments.Single();
+            Assert.Equal(("PMJBY", "Y", "Asha Rao"), (enrolment.Scheme, enrolment.NomineeMinor, enrolment.GuardianName));
+            Assert.Equal(10000 - 436, bank.Bank.Find(Current).Account.Balance);
+
+            screen.Tap("OK");
+            Assert.Contains($"You are already enrolled in PMJJBY through account {Current}", screen.Tap("PMJJBY"));
+        }
+
+        [Fact]
+        public void ViewAndDeleteAStandingInstruction()
+        {
+            var screen = Services();
+            screen.Tap("Standing Instruction");
+            Assert.Contains("== ViewInstructionScreen", screen.Tap("Standing\nInstruction\nView"));
+            var list = screen.Pick("accountlist", "Both");
+            Assert.Contains("50001", list);
+            Assert.Contains("5000.00", list);
+
+            var view = screen.Tap("View");
+            Assert.Contains("== ModifyStandingInstruction", view);
+            Assert.Contains("[entry creditacc: " + Current + "]", view);
+            Assert.Contains("(o) Monthly", view);
+            Assert.Contains("[entry Executiondate: 05-01-2027]", view);
+            screen.Back();
+
+            Assert.Contains("Standing instruction 50001 deleted successfully", screen.Tap("Delete"));
+            Assert.Equal("Deleted", bank.Bank.StandingInstructions.Single().Status);
+            screen.Tap("OK");
+            screen.Tap("Standing Instruction");
+            screen.Tap("Standing\nInstruction\nView");
+            Assert.Contains("No standing instructions found", screen.Pick("accountlist", "Active"));
+            screen.Tap("OK");
+            screen.Tap("Standing\nInstruction\nView");
+            var deleted = screen.Pick("accountlist", "Deleted");
+            Assert.Contains("50001", deleted);
+            Assert.DoesNotContain("[Delete]", deleted);
+        }
+
+        // The rules the jobs rest on.
+
+        [Fact]
+        public void PmsbyFormAsksForTheNomineeBeforeAsking()
+        {
+            var screen = Services();
+            screen.Tap("Social Security");
+            screen.Tap("PMSBY");
+            screen.Pick("accountlist", Savings);
+            screen.Toggle("terms");
+            Assert.Contains("Please enter Nominee Name", screen.Tap("Proceed"));
+            Assert.Empty(bank.Bank.Enrolments);
+        }
+    }
+}
