@@ -104,7 +104,7 @@ namespace Android.App
         public static readonly List<SmsRecord> SmsStore = new List<SmsRecord>();
 
         /// <summary>Sends from <paramref name="sim"/>: delivered to the gateway and stored as sent (2), or stored as failed (5).</summary>
-        internal static bool SendSms(SimCard sim, string destination, string text)
+        public static bool SendSms(SimCard sim, string destination, string text)
         {
             bool ok = sim != null && !AirplaneMode && PostToGateway(sim.Number, destination, text);
             lock (SmsStore)
@@ -182,8 +182,15 @@ namespace Android.App
             lock (StartedActivities) StartedActivities.Add(intent);
             var scheme = intent.Data?.Scheme;
             if (intent.Action == Intent.ActionSendto && (scheme == "smsto" || scheme == "sms"))
-                SendSms(DefaultSim, intent.Data.SchemeSpecificPart, intent.Extras.TryGetValue("sms_body", out var body) ? body as string : "");
+            {
+                var body = intent.Extras.TryGetValue("sms_body", out var b) ? b as string : "";
+                if (ComposeSms != null) ComposeSms(intent.Data.SchemeSpecificPart, body);
+                else SendSms(DefaultSim, intent.Data.SchemeSpecificPart, body);
+            }
         }
+        /// <summary>The messaging app that an SMS intent opens (destination, text): it shows the message for the user to send
+        /// from the SIM they choose (see Xamarin.Forms' Android platform). Unset: the message goes at once from the default SIM.</summary>
+        public static Action<string, string> ComposeSms;
 
         static readonly List<(BroadcastReceiver Receiver, IntentFilter Filter)> receivers = new List<(BroadcastReceiver, IntentFilter)>();
         internal static void RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { lock (receivers) receivers.Add((receiver, filter)); }

@@ -10,6 +10,8 @@ namespace Android.Telephony
         readonly SimCard sim;
         internal TelephonyManager(SimCard sim) { this.sim = sim; }
         [System.Obsolete] public string DeviceId => sim?.Imei;
+        /// <summary>The IMEI of a SIM slot's radio (getDeviceId(int), which the app's dual-SIM helper calls by reflection).</summary>
+        [System.Obsolete] public string GetDeviceId(int slotIndex) => StandInDevice.Sims.FirstOrDefault(s => s.SlotIndex == slotIndex)?.Imei;
         public string SubscriberId => sim?.Imsi;
         public string Line1Number => sim?.Number;
     }

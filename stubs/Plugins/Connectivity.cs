@@ -21,10 +21,12 @@ namespace Plugin.Connectivity
         public static IConnectivity Current { get; } = new ConnectivityImplementation();
     }
 
-    // The device's links: Wi-Fi and mobile data unless a test changes them (none = aeroplane mode).
+    // The stand-in device's links: its Wi-Fi and mobile data, none in aeroplane mode.
     public class ConnectivityImplementation : IConnectivity
     {
-        public IEnumerable<ConnectionType> ConnectionTypes { get; set; } = new[] { ConnectionType.WiFi, ConnectionType.Cellular };
+        public IEnumerable<ConnectionType> ConnectionTypes =>
+            Android.App.StandInDevice.AirplaneMode ? new ConnectionType[0]
+            : new[] { ConnectionType.WiFi, ConnectionType.Cellular }.Where(t => t == ConnectionType.WiFi ? Android.App.StandInDevice.WifiConnected : Android.App.StandInDevice.MobileDataConnected).ToArray();
         public bool IsConnected => ConnectionTypes != null && ConnectionTypes.Any();
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Xamarin.Forms.Platform.Android (not served here): Forms.Init for Android, FormsAppCompatActivity, renderer bases.
 using System;
 using System.ComponentModel;
+using System.Linq;
 using AContext = global::Android.Content.Context;
 using AView = global::Android.Views.View;
 using AButton = global::Android.Widget.Button;
@@ -21,6 +22,7 @@ namespace Xamarin.Forms
             Context = activity ?? throw new ArgumentNullException(nameof(activity));
             Xamarin.Forms.Internals.Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowIncomingSms;
+            global::Android.App.StandInDevice.ComposeSms = ShowSmsCompose;
             IsInitialized = true;
         }
 
@@ -29,6 +31,21 @@ namespace Xamarin.Forms
         {
             foreach (var sms in global::Android.App.StandInDevice.ReceiveSms())
                 Xamarin.Forms.TextPlatform.Overlays.Show(new Xamarin.Forms.TextPlatform.Dialog("Notification", "SMS from " + sms.Sender, sms.Body) { Blocking = false, UntilNextAct = true });
+        }
+
+        // Android's messaging app opened by an SMS intent, on the text platform: the message goes when the user sends it,
+        // from the SIM they choose; Cancel (or back) leaves it unsent.
+        static void ShowSmsCompose(string destination, string text)
+        {
+            var sims = global::Android.App.StandInDevice.Sims.OrderBy(s => s.SlotIndex).ToList();
+            var buttons = sims.Select(s => $"Send from {s.CarrierName} SIM {s.SlotIndex + 1}").Concat(new[] { "Cancel" }).ToArray();
+            var compose = new Xamarin.Forms.TextPlatform.Dialog("Messages", "To " + destination, text, buttons) { Cancel = "Cancel" };
+            compose.Result.ContinueWith(t =>
+            {
+                int i = Array.IndexOf(buttons, t.Result);
+                if (i < sims.Count) global::Android.App.StandInDevice.SendSms(sims[i], destination, text);
+            }, System.Threading.Tasks.TaskContinuationOptions.OnlyOnRanToCompletion | System.Threading.Tasks.TaskContinuationOptions.ExecuteSynchronously);
+            Xamarin.Forms.TextPlatform.Overlays.Show(compose);
         }
     }
 

@@ -88,11 +88,11 @@ namespace Xamarin.Forms.TextPlatform
             DoTap(hit);
         });
 
-        // Types into an entry (by x:Name or placeholder) as a keyboard does: focus, clear, then key by key into the
-        // focused entry (the app may move the focus on, as PIN boxes do).
+        // Types into an entry (by x:Name, placeholder, or the caption of a field that holds one entry) as a keyboard does:
+        // focus, clear, then key by key into the focused entry (the app may move the focus on, as PIN boxes do).
         public string Type(string target, string text) => Act(() =>
         {
-            var entry = (InputView)Resolve(GetLayer(), target, e => e is InputView, e => (e as InputView)?.Placeholder, "type into");
+            var entry = (InputView)Resolve(GetLayer(), target, e => e is InputView, e => (e as InputView)?.Placeholder ?? (e as Label)?.Text, "type into");
             if (!entry.IsEnabled || entry.IsReadOnly) throw Refuse($"\"{target}\" does not take input");
             entry.Focus();
             if (!string.IsNullOrEmpty(entry.Text)) entry.Text = "";
@@ -229,8 +229,9 @@ namespace Xamarin.Forms.TextPlatform
             i.Title ?? i.CurrentItem?.Title ?? i.CurrentItem?.CurrentItem?.Title ?? (i.CurrentItem?.CurrentItem?.Content as Page)?.Title,
             i == shell.CurrentItem, () => { shell.CurrentItem = i; shell.FlyoutIsPresented = false; })).ToList();
 
-        // Finds the one element meant: by its shown label (then its nearest ancestor that fits), else by x:Name (then
-        // itself, its one fitting descendant, or its nearest fitting ancestor).
+        // Finds the one element meant: by its shown label (then its nearest ancestor that fits, or for a field's caption its
+        // entry), else by x:Name (then itself, its one fitting descendant, or its nearest fitting ancestor; typing into a
+        // control of several boxes, e.g. a PIN entry, starts in its first box).
         Element Resolve(Layer layer, string target, Func<Element, bool> fits, Func<Element, string> label, string verb)
         {
             if (layer.Dialog != null) throw Refuse($"{layer.Dialog.Kind} \"{layer.Dialog.Title}\" is open: answer it first");
@@ -244,8 +245,10 @@ namespace Xamarin.Forms.TextPlatform
                 var shown = all.Where(e => string.Equals(label(e)?.Trim(), key, cmp)).ToList();
                 var named = all.Where(e => names.TryGetValue(e, out var n) && string.Equals(n, key, cmp)).ToList();
                 List<Element> hits;
-                if (shown.Count > 0) hits = shown.Select(Up).ToList();
-                else if (named.Count > 0) hits = named.Select(e => fits(e) ? e : Single(Visible(e).Where(fits)) ?? Up(e)).ToList();
+                if (verb == "type into") shown = shown.Where(e => !(e is Label) || Caption(e) != null).ToList();
+                if (shown.Count > 0) hits = shown.Select(e => Up(e) ?? Caption(e)).ToList();
+                else if (named.Count > 0) hits = named.Select(e => fits(e) ? e : Single(Visible(e).Where(fits)) ?? Up(e)
+                    ?? (verb == "type into" ? Visible(e).FirstOrDefault(fits) : null)).ToList();
                 else continue;
                 hits = hits.Where(h => h != null).Distinct().ToList();
                 if (hits.Count == 1) return hits[0];
@@ -254,6 +257,10 @@ namespace Xamarin.Forms.TextPlatform
             }
             throw Refuse($"Nothing called \"{target}\" to {verb}");
         }
+
+        // The one entry of the nearest container around a caption (a field's label) that holds one.
+        static Element Caption(Element label) => !(label is Label) ? null
+            : Ancestors(label).TakeWhile(a => !(a is Page)).Select(a => Single(Visible(a).Where(e => e is InputView))).FirstOrDefault(x => x != null);
 
         static T Single<T>(IEnumerable<T> items) where T : class { var l = items.Take(2).ToList(); return l.Count == 1 ? l[0] : null; }
         static IEnumerable<Element> Ancestors(Element e) { for (; e != null; e = e.Parent) yield return e; }

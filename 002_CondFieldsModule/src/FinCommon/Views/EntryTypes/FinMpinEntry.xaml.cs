@@ -46,11 +46,13 @@ namespace PrineRo.Components
             propertyChanged: (b, o, n) => ((FinMpinEntry)b).OnFinFocusChanged((bool)n));
         public bool FinFocus { get => (bool)GetValue(FinFocusProperty); set => SetValue(FinFocusProperty, value); }
 
-        public string GetPin() => MpinTextOne + MpinTextTwo + MpinTextThree + MpinTextFour;
+        // The PIN once all four boxes hold a digit, else null (the pages check for null: "Please enter the ... PIN").
+        public string GetPin() => Digits().Length == boxes.Length ? Digits() : null;
+        string Digits() => MpinTextOne + MpinTextTwo + MpinTextThree + MpinTextFour;
 
         private void OnPinChanged(string pin)
         {
-            if (pin == GetPin()) return;
+            if (pin == Digits()) return;
             for (int i = 0; i < boxes.Length; i++) boxes[i].Text = i < pin.Length ? pin[i].ToString() : "";
         }
 
@@ -71,10 +73,10 @@ namespace PrineRo.Components
                 return;
             }
             SetValue(texts[i], text);
-            Pin = GetPin();
+            Pin = Digits();
             if (text.Length == 0) return;
             if (i < boxes.Length - 1) boxes[i + 1].Focus();
-            else if (GetPin().Length == boxes.Length) { boxes[i].Unfocus(); FinTextValueEntered?.Invoke(this, EventArgs.Empty); }
+            else if (Digits().Length == boxes.Length) { boxes[i].Unfocus(); FinTextValueEntered?.Invoke(this, EventArgs.Empty); }
         }
     }
 }
