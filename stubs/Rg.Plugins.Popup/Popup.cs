@@ -104,7 +104,7 @@ namespace Rg.Plugins.Popup.Services
                 if (stack.Count == 0) throw new IndexOutOfRangeException("No Page in PopupStack");
                 top = stack[stack.Count - 1].Key;
             }
-            Remove(top);
+            Remove(top, animate);
             return Task.CompletedTask;
         }
 
@@ -120,7 +120,9 @@ namespace Rg.Plugins.Popup.Services
             return Task.CompletedTask;
         }
 
-        void Remove(PopupPage page)
+        // An animated close leaves the page on the window (its Parent) until the animation has run: code that goes on
+        // right after an un-awaited PopAsync(true) still navigates through the popup's Navigation.
+        void Remove(PopupPage page, bool animate = false)
         {
             PageOverlay overlay;
             lock (stack)
@@ -132,7 +134,8 @@ namespace Rg.Plugins.Popup.Services
             }
             Overlays.Hide(overlay);
             page.SendDisappearing();
-            page.Parent = null;
+            if (!animate) page.Parent = null;
+            else MainLoop.Post(() => { if (!PopupStack.Contains(page)) page.Parent = null; });
         }
     }
 }

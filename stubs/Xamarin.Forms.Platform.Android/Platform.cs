@@ -19,6 +19,8 @@ namespace Xamarin.Forms
         public static void Init(AContext activity, global::Android.OS.Bundle bundle = null)
         {
             Context = activity ?? throw new ArgumentNullException(nameof(activity));
+            // .NET's Personal/MyDocuments folder, which Xamarin.Android maps to the app's files: the stand-in device's.
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", global::Android.App.StandInDevice.FilesDir);
             Xamarin.Forms.Internals.Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowIncomingSms;
             IsInitialized = true;

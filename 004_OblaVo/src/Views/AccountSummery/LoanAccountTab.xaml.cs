@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Acr.UserDialogs;
 using ElveTro.Models;
-using OblaVo.Globals;
-using OblaVo.Views.OtherServices;
-using PrineRo.FHttpClient;
+using OblaVo.ViewModels;
+using OblaVo.Views.AccountAggregater;
 using PrineRo.FHttpClient.AppState;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -20,10 +18,10 @@ namespace OblaVo.Views.AccountSummery
         public LoanAccountTab()
         {
             InitializeComponent();
-            foreach (var account in AppState.Current.LoginResponse.AccountDetailslst)
-                if (account.AcctType == "LAA")
-                    accounts.Add(account.PrdAcctId15Digit);
+            foreach (var account in AccountSummeryviewModel.LoanAccList)
+                accounts.Add(account.ResponseAccountNumber);
             list.ItemsSource = accounts;
+            if (accounts.Count > 0) new LoanviewViewModel().ViewLoan();
         }
 
         async void Backbutton_Clicked(object sender, EventArgs e)
@@ -33,22 +31,9 @@ namespace OblaVo.Views.AccountSummery
 
         async void List_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            var accountnumber = e.Item as string;
-            AppState.AccNumber = accountnumber;
+            AppState.AccNumber = e.Item as string;
             AppState.SavingAccountView = "FromLoanTab";
-            try
-            {
-                UserDialogs.Instance.ShowLoading("");
-                var request = new FSwitchCustApiDetailsRequest { customerNumber = AppState.Current.LoginResponse.CustomerNumber, AccountNo = accountnumber };
-                cbsresponse = await new RestClient().Invoke<FSwitchCustApiDetailsRequest, CbsCustApiDetailsResponse>(request, HeaderGlobal.Headers);
-                UserDialogs.Instance.HideLoading();
-                await Navigation.PushAsync(new DetailedAccViewScreen(cbsresponse, accountnumber));
-            }
-            catch (RestClientException ex)
-            {
-                UserDialogs.Instance.HideLoading();
-                await DisplayAlert("Error", ex.Message, "OK");
-            }
+            await Navigation.PushAsync(new AccountAggregaterDataview());
         }
     }
 }

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Acr.UserDialogs;
 using ElveTro.Models;
 using OblaVo.Globals;
+using OblaVo.ViewModels;
 using OblaVo.Views.OtherServices;
 using PrineRo.FHttpClient;
 using PrineRo.FHttpClient.AppState;
@@ -20,9 +22,9 @@ namespace OblaVo.Views.AccountSummery
         public SavingAccountTab()
         {
             InitializeComponent();
-            foreach (var account in AppState.Current.LoginResponse.AccountDetailslst)
-                if (account.AcctType == "SBA" || account.AcctType == "CAA" || account.AcctType == "ODA")
-                    accounts.Add(account.PrdAcctId15Digit);
+            foreach (var account in AccountSummeryviewModel.account_list.Concat(AccountSummeryviewModel.Currentaccount_list)
+                         .Concat(AccountSummeryviewModel.OverDraftaccount_list).Concat(AccountSummeryviewModel.CashCreditaccount_list))
+                accounts.Add(account.ResponseAccountNumber);
             list.ItemsSource = accounts;
         }
 

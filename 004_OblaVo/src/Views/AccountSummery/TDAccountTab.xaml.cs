@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ElveTro.Models;
 using OblaVo.ViewModels;
 using OblaVo.Views.OtherServices.FD;
@@ -17,8 +18,15 @@ namespace OblaVo.Views.AccountSummery
         public TDAccountTab()
         {
             InitializeComponent();
+            list.ItemsSource = AccountSummeryviewModel.TDaccount_list.Select(a => a.ResponseAccountNumber).ToList();
+        }
+
+        // The deposits' details are read when the tab is shown.
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            if (AccountSummeryviewModel.TDaccount_list.Count == 0) return;
             FDRDOptionsViewModel.DontCallAPIFlag = "1";
-            list.ItemsSource = vm.FDLIst;
             vm.ViewFD();
         }
 
@@ -29,7 +37,8 @@ namespace OblaVo.Views.AccountSummery
 
         async void List_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            if (!(e.Item is RecordList deposit)) return;
+            var deposit = vm.FDLIst.FirstOrDefault(d => d.AccNo == e.Item as string);
+            if (deposit == null) return;
             FDLIst = deposit;
             AppState.AccNumber = deposit.AccNo;
             AppState.FDAccountView = "SingleaccountView";

@@ -220,7 +220,7 @@ namespace OblaVo.ViewModels
                 return;
             }
 
-            FSwitchEmailStatementRequest request = new FSwitchEmailStatementRequest();
+            FSwitchEmailStatementRequest request = new FSwitchEmailStatementRequest { EmailId = storeloginresponse.EmailId, Subject = "Account Statement", Body = PrimaryAccountNumber + "|" + Fromdate + "|" + Tilldate };
             try
             {
 
@@ -234,7 +234,7 @@ namespace OblaVo.ViewModels
                         if (fresponse.Error.Code == 0)
                         {
                             ResponseStatusresponse = JsonConvert.DeserializeObject<ResponseStatus>(fresponse.Body);
-                            if (Emailstatementresponse != null)
+                            if (ResponseStatusresponse != null)
                             {
                                 UserDialogs.Instance.HideLoading();
                                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new PrineRo.Popup.SuccessPopup("Send Successfully", 0));
