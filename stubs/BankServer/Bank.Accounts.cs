@@ -12,7 +12,7 @@ namespace BankServer
         /// <summary>The e-mails the bank has sent (statements), oldest first.</summary>
         public List<Mail> Mails { get; set; } = new List<Mail>();
         /// <summary>The bank's tax deduction account number, printed on TDS certificates.</summary>
-        public string Tan { get; set; }
+        public string Tan { get; set; } = "PNEO01234B";
     }
 
     public partial class BankAccount
