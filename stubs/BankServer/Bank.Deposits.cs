@@ -11,7 +11,8 @@ namespace BankServer
         public List<Deposit> Deposits { get; set; } = new List<Deposit>();
     }
 
-    /// <summary>A term deposit: an FD (Amount put in once) or an RD (Amount each month; Deposited so far). Rate is % a year.</summary>
+    /// <summary>The terms of a term deposit, whose money is the balance of the customer's deposit account (type TDA) of the
+    /// same Number: an FD (Amount put in once) or an RD (Amount each month). Rate is % a year.</summary>
     public partial class Deposit
     {
         /// <summary>The schemes the app offers, by code (OpenFD's productscheme_FinSelectionIndexChanged).</summary>
@@ -27,7 +28,6 @@ namespace BankServer
         public string Number { get; set; }
         public string Scheme { get; set; }
         public double Amount { get; set; }
-        public double Deposited { get; set; }
         public double Rate { get; set; }
         public int Months { get; set; }
         public int Days { get; set; }
@@ -45,17 +45,18 @@ namespace BankServer
         public DateTime MaturityDate => OpenDate.AddMonths(Months).AddDays(Days);
 
         /// <summary>Simple interest on what was deposited, at a rate, from opening to a day.</summary>
-        public double Interest(DateTime until, double rate) => Math.Round(Deposited * rate / 100 * Math.Max(0, (until.Date - OpenDate.Date).Days) / 365, 2);
+        public double Interest(double deposited, DateTime until, double rate) => Math.Round(deposited * rate / 100 * Math.Max(0, (until.Date - OpenDate.Date).Days) / 365, 2);
 
         /// <summary>What the deposit pays at maturity, compounded quarterly: once for an FD, per instalment for an RD.</summary>
         public double MaturityValue => Math.Round(Recurring
             ? Enumerable.Range(1, Months).Sum(k => Amount * Math.Pow(1 + Rate / 400, k / 3.0))
             : Amount * Math.Pow(1 + Rate / 400, (Months + Days / 30.0) / 3), 2);
 
-        /// <summary>Deposited plus the interest earned so far (nothing once closed).</summary>
-        public double Outstanding => Status == "Closed" ? 0 : Deposited + Interest(DateTime.Now < MaturityDate ? DateTime.Now : MaturityDate, Rate);
+        /// <summary>What was deposited plus the interest earned so far (nothing once closed).</summary>
+        public double Outstanding(double deposited) => Status == "Closed" ? 0 : deposited + Interest(deposited, DateTime.Now < MaturityDate ? DateTime.Now : MaturityDate, Rate);
 
         /// <summary>What closing today pays: before maturity the interest so far at the rate less the penalty, else the maturity value.</summary>
-        public double ClosureAmount => DateTime.Now >= MaturityDate ? MaturityValue : Math.Round(Deposited + Interest(DateTime.Now, Math.Max(0, Rate - PrematurePenalty)), 2);
+        public double ClosureAmount(double deposited) =>
+            DateTime.Now >= MaturityDate ? MaturityValue : Math.Round(deposited + Interest(deposited, DateTime.Now, Math.Max(0, Rate - PrematurePenalty)), 2);
     }
 }

@@ -11,7 +11,7 @@ namespace OblaVo.Tests
     [Collection("Bank")]
     public class DepositTests
     {
-        const string Fd = "001100300000103", Savings = "001100100000101";
+        const string Fd = "001100700000104", Savings = "001100100000101";
         readonly BankFixture bank;
         public DepositTests(BankFixture bank) => this.bank = bank.Reset();
 
@@ -32,14 +32,13 @@ namespace OblaVo.Tests
             var list = screen.Tap("View \nFD/RD");
             Assert.Contains("== FDViewScreen", list);
             Assert.Contains(Fd, list);
-            Assert.Contains("001100300000104", list);
 
             var details = screen.Tap(Fd);
             Assert.Contains("== DetailedFDViewScreen", details);
             Assert.Contains("KLDGP", details);
-            Assert.Contains("7.10%", details);
+            Assert.Contains("7.00%", details);
             Assert.Contains("₹1,00,000.00", details);
-            Assert.Contains("02-06-2030", details);
+            Assert.Contains("10-01-2027", details);
 
             StandInDevice.StartedActivities.Clear();
             Assert.Contains("Receipt Generated Successfully", screen.Tap("Download Advice"));
@@ -69,7 +68,8 @@ namespace OblaVo.Tests
 
             var deposit = bank.Bank.Deposits.First(d => d.Number == Fd);
             Assert.Equal("Closed", deposit.Status);
-            Assert.True(deposit.PaidOut > deposit.Deposited);
+            Assert.True(deposit.PaidOut > 100000);
+            Assert.Equal(0, bank.Bank.Find(Fd).Account.Balance);
             Assert.Equal(Math.Round(balance + deposit.PaidOut, 2), bank.Bank.Find(Savings).Account.Balance);
             Assert.Contains($"Deposit account {Fd} closed. Rs. {deposit.PaidOut:0.00} credited to account {Savings}", done);
 

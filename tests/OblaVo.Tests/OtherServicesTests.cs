@@ -21,6 +21,18 @@ namespace OblaVo.Tests
             return screen;
         }
 
+        /// <summary>"Add Standing Instruction" with a debit account and a monthly period on day 20 for 12 months.</summary>
+        TextScreen AddStandingInstruction()
+        {
+            var screen = Services();
+            screen.Tap("Standing Instruction");
+            Assert.Contains("== StandingInstructions", screen.Tap("Add Standing\nInstruction"));
+            screen.Pick("accountlist", Savings);
+            screen.Type("Days", "20");
+            screen.Type("period", "12");
+            return screen;
+        }
+
         [Fact]
         public void RateOfInterestOpensTheBanksDepositAndLoanRates()
         {
@@ -100,6 +112,25 @@ namespace OblaVo.Tests
         }
 
         [Fact]
+        public void AddAMonthlyStandingInstructionToAnOwnAccount()
+        {
+            var screen = AddStandingInstruction();
+            screen.Pick("transferlist", "Own Account");
+            screen.Pick("creditacc", Current + "   (CAA)");
+            screen.Type("BeneAmount", "2500");
+            screen.Type("reamrk", "Savings");
+            Assert.Contains("Credit Account Number : " + Current, screen.Tap("Proceed"));
+            var done = screen.Answer("Yes");
+
+            var si = bank.Bank.StandingInstructions.Last();
+            Assert.Equal(("50002", Savings, Current, 2500.0, "M", "12", "Savings", "Active"),
+                (si.SiNo, si.DebitAcctNo, si.CreditAcctNo, si.Amount, si.Frequency, si.Period, si.Remarks, si.Status));
+            Assert.Equal(20, si.StartDate.Day);
+            Assert.True(si.StartDate > System.DateTime.Today && si.EndDate == si.StartDate.AddMonths(12));
+            Assert.Contains($"Standing instruction 50002 added successfully. First payment on {si.StartDate:dd-MM-yyyy}", done);
+        }
+
+        [Fact]
         public void ViewAndDeleteAStandingInstruction()
         {
             var screen = Services();
@@ -130,6 +161,16 @@ namespace OblaVo.Tests
         }
 
         // The rules the jobs rest on.
+
+        [Fact]
+        public void AStandingInstructionNeedsAnAmount()
+        {
+            var screen = AddStandingInstruction();
+            screen.Pick("transferlist", "Own Account");
+            screen.Pick("creditacc", Current + "   (CAA)");
+            Assert.Contains("Please Enter Amount", screen.Tap("Proceed"));
+            Assert.Single(bank.Bank.StandingInstructions);
+        }
 
         [Fact]
         public void PmsbyFormAsksForTheNomineeBeforeAsking()

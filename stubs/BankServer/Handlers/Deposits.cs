@@ -14,7 +14,7 @@ namespace BankServer
             {
                 var customer = bank.Caller(headers, request.CustNo);
                 if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
-                return Ok(new CbsFDViewDto { CustNo = customer.CustNo, RecordLists = bank.Deposits.Where(d => d.CustNo == customer.CustNo).Select(d => DepositRecord(bank, customer, d)).ToList() });
+                return Ok(new CbsFDViewDto { CustNo = customer.CustNo, RecordLists = bank.Deposits.Where(d => d.CustNo == customer.CustNo && bank.Find(d.Number).Account != null).Select(d => DepositRecord(bank, customer, d)).ToList() });
             });
 
             registry.Handle<FSwitchDepClosureRequest>((request, headers) =>
@@ -26,10 +26,12 @@ namespace BankServer
                 if (deposit == null) return Fail(Failed, "Invalid deposit account number");
                 if (deposit.Status == "Closed") return Fail(Failed, $"Deposit account {deposit.Number} is already closed");
                 var (_, repay) = bank.Find(deposit.RepayAccount);
-                if (repay == null) return Fail(Failed, "The deposit's repayment account is not open. Please visit your branch");
-                deposit.PaidOut = deposit.ClosureAmount;
-                deposit.Status = "Closed";
+                var (_, account) = bank.Find(deposit.Number);
+                if (repay == null || repay.Status != "Active" || account == null) return Fail(Failed, "The deposit cannot be closed online. Please visit your branch");
+                deposit.PaidOut = deposit.ClosureAmount(account.Balance);
+                deposit.Status = account.Status = "Closed";
                 deposit.ClosedOn = DateTime.Now;
+                account.Post("D", account.Balance, "Deposit closed, paid to " + repay.Number);
                 repay.Post("C", deposit.PaidOut, "Closure of deposit " + deposit.Number, deposit.Number);
                 return Ok(new ResponseStatus { resultCode = 0 }, $"Deposit account {deposit.Number} closed. Rs. {deposit.PaidOut:0.00} credited to account {repay.Number}");
             });
@@ -38,17 +40,20 @@ namespace BankServer
         /// <summary>A deposit as the FD view lists it (RecordList); amounts the advice spells out in words are whole rupees.</summary>
         static RecordList DepositRecord(Bank bank, Customer customer, Deposit d)
         {
-            var interest = d.Status == "Closed" ? d.PaidOut - d.Deposited : d.Outstanding - d.Deposited;
+            var account = bank.Find(d.Number).Account;
+            var deposited = d.Status == "Closed" ? account.Ledger.Where(e => e.Type == "C").Sum(e => e.Amount) : account.Balance;
+            var interest = d.Status == "Closed" ? d.PaidOut - deposited : d.Outstanding(deposited) - deposited;
             return new RecordList
             {
                 CustNo = d.CustNo, AccNo = d.Number, LongName = customer.Name, AccountProduct = d.Scheme, FDPrdDisc = Deposit.Schemes.GetValueOrDefault(d.Scheme),
-                BrchCd = bank.Find(d.RepayAccount).Account?.BranchCode.ToString(), accountType = "Term Deposit",
-                PricplAmt = d.Amount, DepositAmount = d.Deposited.ToString("0"), EMIAmount = d.Recurring ? d.Amount : 0, InstallMentAmt = d.Recurring ? d.Amount.ToString("0.00") : null,
-                RateOfInterest = d.Rate, ROI = d.Rate, OutStandingBal = Math.Round(d.Outstanding, 2),
+                BrchCd = account.BranchCode.ToString(), BranchName = account.BranchName, accountType = "Term Deposit",
+                PricplAmt = d.Amount, DepositAmount = deposited.ToString("0"), EMIAmount = d.Recurring ? d.Amount : 0, InstallMentAmt = d.Recurring ? d.Amount.ToString("0.00") : null,
+                RateOfInterest = d.Rate, ROI = d.Rate, OutStandingBal = Math.Round(d.Outstanding(deposited), 2),
                 MaturityValue = d.MaturityValue, MaturityValueAmount = d.MaturityValue.ToString("0"), MaturityDate = d.MaturityDate.ToString("dd-MM-yyyy"),
                 OpenDate = d.OpenDate.ToString("dd-MM-yyyy"), DepositPeriodMonths = d.Months.ToString(), DepositPeriodDays = d.Days.ToString(),
                 interestProvisionAmt = Math.Round(interest, 2).ToString("0.00"), interestPaidAmt = d.Status == "Closed" ? Math.Round(interest, 2).ToString("0.00") : "0.00", overDueAmount = "0.00",
-                Nominee = d.Nominee, RepayAccountNo = d.RepayAccount, AutoRenewal = d.AutoRenewal, ReceiptStatus = d.Status
+                Nominee = d.Nominee, RepayAccountNo = d.RepayAccount, AutoRenewal = d.AutoRenewal, ReceiptStatus = d.Status,
+                JointHolder1 = account.JointHolders.ElementAtOrDefault(0), JointHolder2 = account.JointHolders.ElementAtOrDefault(1), JointHolder3 = account.JointHolders.ElementAtOrDefault(2)
             };
         }
     }

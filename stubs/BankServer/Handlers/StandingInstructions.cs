@@ -50,10 +50,6 @@ namespace BankServer
         static FResponse InstructionReply(string message) =>
             Ok(new CbsStandingInstructionResponse { ResponseStatus = new ResponseStatus { resultCode = 0, Message = message } }, message);
 
-        /// <summary>A date as the app sends it (dd-MM-yyyy, or dd/MM/yyyy).</summary>
-        static DateTime? SiDate(string text) =>
-            DateTime.TryParseExact(text?.Trim(), new[] { "dd-MM-yyyy", "dd/MM/yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : null;
-
         static FResponse AddInstruction(Bank bank, Customer customer, FSwitchStandingInstructionRequest request)
         {
             if (!customer.Accounts.Any(a => a.Number == request.DebitAcctNo)) return Fail(Failed, "Invalid debit account number");
@@ -61,8 +57,8 @@ namespace BankServer
             if (request.CreditAcctNo == request.DebitAcctNo) return Fail(Failed, "Debit and credit account cannot be the same");
             if (!(request.Amount > 0)) return Fail(Failed, "Invalid amount");
             if (!new[] { "D", "M", "Q", "H", "Y" }.Contains(request.Frequency)) return Fail(Failed, "Invalid frequency");
-            var start = SiDate(request.StartDate);
-            var end = SiDate(request.EndDate);
+            var start = Dates.Parse(request.StartDate);
+            var end = Dates.Parse(request.EndDate);
             if (start == null || end == null) return Fail(Failed, "Invalid start or end date");
             if (start < DateTime.Today) return Fail(Failed, "Start date cannot be in the past");
             if (end < start) return Fail(Failed, "End date cannot be before start date");
@@ -70,7 +66,7 @@ namespace BankServer
             {
                 SiNo = (bank.StandingInstructions.Select(s => int.TryParse(s.SiNo, out var n) ? n : 0).DefaultIfEmpty(50000).Max() + 1).ToString(),
                 CustNo = customer.CustNo, DebitAcctNo = request.DebitAcctNo, CreditAcctNo = request.CreditAcctNo, Amount = request.Amount, Frequency = request.Frequency,
-                StartDate = start.Value, EndDate = end.Value, NextExecutionDate = SiDate(request.NextExecutionDate) ?? start.Value, Period = request.SIPeriod,
+                StartDate = start.Value, EndDate = end.Value, NextExecutionDate = Dates.Parse(request.NextExecutionDate) ?? start.Value, Period = request.SIPeriod,
                 Remarks = request.Remarks, Created = DateTime.Now
             };
             bank.StandingInstructions.Add(si);
