@@ -21,7 +21,19 @@ namespace Xamarin.Forms
             Context = activity ?? throw new ArgumentNullException(nameof(activity));
             Xamarin.Forms.Internals.Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowIncomingSms;
+            if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowOpened;
+            lock (Xamarin.Essentials.Launcher.Opened) opened = Xamarin.Essentials.Launcher.Opened.Count;
             IsInitialized = true;
+        }
+
+        static int opened;
+
+        // What the app had the phone open (a browser, the dialer, maps, the share sheet), shown until the user's next act.
+        static void ShowOpened()
+        {
+            lock (Xamarin.Essentials.Launcher.Opened)
+                for (; opened < Xamarin.Essentials.Launcher.Opened.Count; opened++)
+                    Xamarin.Forms.TextPlatform.Overlays.Show(new Xamarin.Forms.TextPlatform.Dialog("Opened", Xamarin.Essentials.Launcher.Opened[opened], null) { Blocking = false, UntilNextAct = true });
         }
 
         // Android's notification of an incoming SMS, on the text platform: shown until the user's next act.

@@ -19,6 +19,7 @@ namespace Xamarin.Forms.TextPlatform
             public Dialog Dialog;
             public Element Root;
             public List<Extra> Extras = new List<Extra>();
+            public Extra Menu;
         }
 
         sealed class Extra
@@ -81,8 +82,10 @@ namespace Xamarin.Forms.TextPlatform
                 layer.Dialog.Answer(target);
                 return;
             }
+            if (layer.Menu != null && target == MenuText) { layer.Menu.Act(); return; }
             var extra = layer.Extras.Where(x => x.Text == target).ToList();
             if (extra.Count == 1) { extra[0].Act(); return; }
+            if (layer.Root != null && Browser.Follow(Visible(layer.Root).OfType<WebView>(), target)) return;
             var hit = Resolve(layer, target, Tappable, TextOf, "tap");
             if (!IsEnabled(hit)) throw Refuse($"\"{target}\" is disabled");
             DoTap(hit);
@@ -217,6 +220,7 @@ namespace Xamarin.Forms.TextPlatform
             var layer = new Layer { Root = Application.VisiblePage };
             foreach (var p in chain)
             {
+                if (p is Shell fs && HasMenu(fs)) layer.Menu = new Extra(MenuText, false, () => fs.FlyoutIsPresented = true);
                 if (p is TabbedPage tp)
                     foreach (var c in tp.Children) layer.Extras.Add(new Extra(c.Title, c == tp.CurrentPage, () => tp.CurrentPage = c));
                 if (p is Shell sh && sh.CurrentItem?.Items.Count > 1)
@@ -224,6 +228,11 @@ namespace Xamarin.Forms.TextPlatform
             }
             return layer;
         }
+
+        // The nav bar's flyout icon of a Shell: on the root page of its section, unless the page hides the bar or the flyout.
+        const string MenuText = "Menu";
+        static bool HasMenu(Shell shell) => shell.CurrentPage is Page page && shell.CurrentItem.CurrentItem.RootedStack.Pages.Count == 1
+            && Shell.GetNavBarIsVisible(page) && Shell.GetFlyoutBehavior(page) == FlyoutBehavior.Flyout && Shell.GetFlyoutBehavior(shell) == FlyoutBehavior.Flyout;
 
         static List<Extra> FlyoutItems(Shell shell) => shell.Items.Where(i => Shell.GetFlyoutItemIsVisible(i)).Select(i => new Extra(
             i.Title ?? i.CurrentItem?.Title ?? i.CurrentItem?.CurrentItem?.Title ?? (i.CurrentItem?.CurrentItem?.Content as Page)?.Title,
@@ -354,6 +363,7 @@ namespace Xamarin.Forms.TextPlatform
             {
                 sb.AppendLine($"== {Header(page)} ==");
                 var layer = GetLayerSafe();
+                if (layer?.Root == page && layer.Menu != null) sb.AppendLine($"[{MenuText}]");
                 if (layer?.Root == page && layer.Extras.Count > 0) sb.AppendLine("tabs: " + string.Join(" ", layer.Extras.Select(x => "[" + x.Text + (x.Current ? "*" : "") + "]")));
                 RenderTree(page, sb, "");
                 var shell = Application.VisiblePageChain.OfType<Shell>().FirstOrDefault(s => s.FlyoutIsPresented);
@@ -391,6 +401,7 @@ namespace Xamarin.Forms.TextPlatform
                 var line = e is Span ? null : Describe(e, names);
                 var inner = ind;
                 if (line != null) { sb.Append(ind).AppendLine(line); if (!(e is Label) && Children(e).Any()) inner += "  "; }
+                if (e is WebView web) foreach (var l in Browser.Lines(web)) sb.Append(ind).Append("  ").AppendLine(l);
                 if (e is Label || e is Button || e is RadioButton) return;
                 bool rows = e is ListView || e is ItemsView;
                 foreach (var c in Children(e).ToList())
@@ -427,7 +438,9 @@ namespace Xamarin.Forms.TextPlatform
                 case Slider s: return $"[slider{Id(name)}: {s.Value.ToString(CultureInfo.InvariantCulture)}]" + off;
                 case ActivityIndicator a: return a.IsRunning ? "(busy)" : null;
                 case WebView w: return $"[web {w.Url}]";
-                case Image im: return HasTap(im) ? $"[image {name ?? im.Source?.ToString()}]" + off : null;
+                case Image im:
+                    var picture = Pictures.Describe(im.Source);
+                    return HasTap(im) ? $"[image {name ?? im.Source?.ToString()}]" + (picture == null ? "" : " " + picture) + off : picture;
                 case TextCell t: return string.IsNullOrEmpty(t.Detail) ? t.Text : t.Text + " / " + t.Detail;
                 default: return HasTap(e) ? $"[tap {name ?? Visible(e).Select(TextOf).FirstOrDefault(x => !string.IsNullOrEmpty(x)) ?? e.GetType().Name}]" + off : null;
             }

@@ -13,7 +13,22 @@ namespace PrineRo.Components
             InitializeComponent();
         }
 
-        public event EventHandler Tapped;
+        TapGestureRecognizer tap;
+        EventHandler tapped;
+
+        // The text takes taps only when someone listens to them.
+        public event EventHandler Tapped
+        {
+            add
+            {
+                tapped += value;
+                if (tap != null) return;
+                tap = new TapGestureRecognizer();
+                tap.Tapped += TapGestureRecognizer_Tapped;
+                finLabel.GestureRecognizers.Add(tap);
+            }
+            remove { tapped -= value; }
+        }
 
         static BindableProperty Create<T>(string name, T defaultValue, Action<Label, T> changed)
             => BindableProperty.Create(name, typeof(T), typeof(FinTypography), defaultValue, propertyChanged: (b, o, n) => changed(((FinTypography)b).finLabel, (T)n));
@@ -42,7 +57,7 @@ namespace PrineRo.Components
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            Tapped?.Invoke(this, e);
+            tapped?.Invoke(this, e);
         }
     }
 }
