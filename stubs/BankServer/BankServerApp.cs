@@ -25,6 +25,7 @@ namespace BankServer
             app.MapPost("/sms", (Sms sms) => { lock (bank) bank.Sms.Add(sms); return Results.Ok(); });
             // The messages the gateway has for a phone number, oldest first: the phone picks up its new ones.
             app.MapGet("/sms", (string recipient) => { lock (bank) return Results.Json(bank.Sms.Where(s => s.Recipient == recipient).ToList()); });
+            Handlers.AccountAggregatorPages(app, bank);
             app.MapPost("/{type}", async (string type, HttpRequest http) =>
             {
                 if (!handlers.TryGetValue(type, out var handle))
@@ -35,7 +36,7 @@ namespace BankServer
                 foreach (var property in typeof(FSwitchInputHeaders).GetProperties())
                     if (http.Headers.TryGetValue(property.Name, out var value)) property.SetValue(headers, value.ToString());
                 FResponse response;
-                lock (bank) response = handle(request, headers);
+                lock (bank) { bank.BaseUrl = $"{http.Scheme}://{http.Host}/"; response = handle(request, headers); }
                 return Results.Content(JsonConvert.SerializeObject(response), "application/json");
             });
             return (app, bank);

@@ -30,6 +30,9 @@ namespace BankServer
             Auth(registry, bank);
             Otp(registry, bank);
             Accounts(registry, bank);
+            Profile(registry, bank);
+            AccountAggregator(registry, bank);
+            Misc(registry, bank);
             return registry;
         }
 
