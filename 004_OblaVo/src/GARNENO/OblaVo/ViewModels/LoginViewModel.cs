@@ -343,7 +343,7 @@ namespace PrineRo.ViewModels
         public async void OnClickHelp(object obj)
         {
             WelcomeScreen.commingFrom = "contactLogin";
-            Application.Current.MainPage = new ContactUsScreen();
+            Application.Current.MainPage = new NavigationPage(new ContactUsScreen());
         }
         public async void OnLoginClicked(object obj)
         {

@@ -33,6 +33,7 @@ namespace OblaVo.ViewModels
         {
             TSession.sessionTimeOut(AppState.setOlderDate);
             AppState.setOlderDate = DateTime.Now;
+            PrineRo.Views.WelcomeScreen.commingFrom = "FAQ";
             await NavigationService.PushAsync(new Faq());
         }
 

@@ -9,6 +9,9 @@ namespace OblaVo.Views.OtherServices
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ContactUsScreen : ContentPage
     {
+        // Opened from the login screen (else from the app's menu); the FAQ's page sets commingFrom anew.
+        readonly bool fromLogin = WelcomeScreen.commingFrom == "contactLogin";
+
         public ContactUsScreen()
         {
             InitializeComponent();
@@ -17,10 +20,16 @@ namespace OblaVo.Views.OtherServices
 
         async void Backbutton_Clicked(object sender, EventArgs e)
         {
-            if (WelcomeScreen.commingFrom == "contactLogin")
+            if (fromLogin)
                 Application.Current.MainPage = new LoginScreen();
             else
                 await Navigation.PopAsync();
+        }
+
+        protected override bool OnBackButtonPressed()
+        {
+            Backbutton_Clicked(this, EventArgs.Empty);
+            return true;
         }
     }
 }

@@ -36,6 +36,7 @@ namespace OblaVo.ViewModels
         public UpdateEmailViwModel()
         {
             UpdateEmail = new Command(onClickUpdatEmail);
+            custno = AppState.Current.LoginResponse.CustomerNumber;
         }
         async void onClickUpdatEmail(object obj)
         {

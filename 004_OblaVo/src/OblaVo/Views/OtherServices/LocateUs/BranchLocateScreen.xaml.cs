@@ -25,12 +25,24 @@ namespace OblaVo.Views.OtherServices.LocateUs
         {
             base.OnAppearing();
             if (vm.StateList_Data.Count == 0)
+            {
                 await vm.MainFunc("BRANCH");
+                statePicker.ItemsSource = vm.StateList_Data;
+            }
         }
 
-        void State_SelectedIndexchanged(object sender, EventArgs e) => vm.StateChanged(statePicker.SelectedValue, "BRANCH");
+        // The view model's lists are copies made on reading: each picker takes its list once the step before has filled it.
+        void State_SelectedIndexchanged(object sender, EventArgs e)
+        {
+            vm.StateChanged(statePicker.SelectedValue, "BRANCH");
+            cityPicker.ItemsSource = vm.CityList_Data;
+        }
 
-        void City_SelectedIndexchanged(object sender, EventArgs e) => vm.CityChanged(cityPicker.SelectedValue, "BRANCH");
+        void City_SelectedIndexchanged(object sender, EventArgs e)
+        {
+            vm.CityChanged(cityPicker.SelectedValue, "BRANCH");
+            branchPicker.ItemsSource = vm.BranchList_Data;
+        }
 
         void Branch_SelectedIndexchanged(object sender, EventArgs e)
         {
