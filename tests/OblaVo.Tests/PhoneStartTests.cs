@@ -32,6 +32,7 @@ namespace OblaVo.Tests
         [Fact]
         public void InstalledFromThePlayStoreTheAppLoadsAndShowsTheWelcomeScreen()
         {
+            AppHarness.FreshDevice(); // a new phone, whatever the tests before left on it
             StandInDevice.SetInstaller("com.android.vending");
             try
             {
