@@ -86,7 +86,8 @@ namespace Xamarin.Forms.TextPlatform
             var extra = layer.Extras.Where(x => x.Text == target).ToList();
             if (extra.Count == 1) { extra[0].Act(); return; }
             if (layer.Root != null && Browser.Follow(Visible(layer.Root).OfType<WebView>(), target)) return;
-            var hit = Resolve(layer, target, Tappable, TextOf, "tap");
+            // An image without a name is shown, and tapped, by its source.
+            var hit = Resolve(layer, target, Tappable, e => TextOf(e) ?? (e as Image)?.Source?.ToString() ?? (e as ImageButton)?.Source?.ToString(), "tap");
             if (!IsEnabled(hit)) throw Refuse($"\"{target}\" is disabled");
             DoTap(hit);
         });
