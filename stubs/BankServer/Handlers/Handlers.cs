@@ -31,6 +31,9 @@ namespace BankServer
             Otp(registry, bank);
             Accounts(registry, bank);
             Onboarding(registry, bank);
+            Profile(registry, bank);
+            AccountAggregator(registry, bank);
+            Misc(registry, bank);
             return registry;
         }
 
