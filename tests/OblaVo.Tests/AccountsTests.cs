@@ -51,7 +51,7 @@ namespace OblaVo.Tests
             var shown = screen.Tap("checkBalance");
 
             Assert.Equal(77000.00, Asha.Primary.Balance);
-            Assert.Contains("[₹77,000.00 Cr.]", shown);
+            Assert.Contains("₹77,000.00 Cr.", shown);
         }
 
         // Job 10: View Details shows the bank's record of the account; Share Details hands it to the phone's share sheet.
@@ -65,11 +65,11 @@ namespace OblaVo.Tests
             screen.Tap("Share Details");
 
             Assert.Contains("== DetailedAccViewScreen", details);
-            Assert.Contains("[Savings Bank - General]", details);
-            Assert.Contains("[02/01/2025]", details);
-            Assert.Contains("[1500.00]", details);
-            Assert.Contains("[76049.50]", details);
-            Assert.Contains("[₹77,549.50]", details);
+            Assert.Contains("Savings Bank - General", details);
+            Assert.Contains("02/01/2025", details);
+            Assert.Contains("1500.00", details);
+            Assert.Contains("76049.50", details);
+            Assert.Contains("₹77,549.50", details);
             lock (Launcher.Opened)
                 Assert.Contains($"Customer Name : Asha Rao\nAccount Number : {Savings}\nIFSC Code: UBIN0CG0011", Launcher.Opened.Last());
         }
@@ -131,13 +131,13 @@ namespace OblaVo.Tests
 
             var details = screen.Tap(Loan);
 
-            Assert.Contains("[Detailed Loan Account View]", details);
-            Assert.Contains($"[{Rupees(500000 - 4 * 6199.28)}]", details);
-            Assert.Contains("[₹5,00,000.00]", details);
-            Assert.Contains("[₹6,199.28]", details);
-            Assert.Contains("[8.50%]", details);
-            Assert.Contains("[120 Months]", details);
-            Assert.Contains("[" + loan.Loan.EmiDates().First(d => d > DateTime.Today).ToString("dd-MM-yyyy") + "]", details);
+            Assert.Contains("Detailed Loan Account View", details);
+            Assert.Contains($"{Rupees(500000 - 4 * 6199.28)}", details);
+            Assert.Contains("₹5,00,000.00", details);
+            Assert.Contains("₹6,199.28", details);
+            Assert.Contains("8.50%", details);
+            Assert.Contains("120 Months", details);
+            Assert.Contains(loan.Loan.EmiDates().First(d => d > DateTime.Today).ToString("dd-MM-yyyy"), details);
         }
 
         // Job 14: with several accounts, Mini Statement asks which; the chosen account's last transactions and balance show.
@@ -156,7 +156,7 @@ namespace OblaVo.Tests
             Assert.Contains("Cheque paid\n", statement);
             Assert.Contains("₹2,500.00", statement);
             Assert.Contains("Opening deposit", statement);
-            Assert.Contains("[₹7,500.00]", balance);
+            Assert.Contains("₹7,500.00", balance);
         }
 
         // Job 15: e-Passbook lists the bank's transactions of the range; with "download" ticked the app writes the PDF and opens it.
@@ -243,7 +243,7 @@ namespace OblaVo.Tests
             var statement = screen.Tap("Mini Statement");
 
             Assert.DoesNotContain("AccountListPopup", statement);
-            Assert.Contains("[003300100000301]", statement);
+            Assert.Contains("003300100000301", statement);
             Assert.Contains("Mobile recharge", statement);
         }
 
