@@ -33,6 +33,18 @@ namespace OblaVo.Tests
             return screen;
         }
 
+        /// <summary>"Apply for Loan" → Housing Loan, with the state and city of a branch picked.</summary>
+        TextScreen LoanApplication()
+        {
+            var screen = Services();
+            Assert.Contains("== ApplyForLoanScreen", screen.Tap("Apply for Loan"));
+            Assert.Contains("[entry UserMob: 9876543210]", screen.Tap("housing"));
+            screen.Pick("stateAtmPicker", "Maharashtra");
+            Assert.Contains("items: Mumbai | Pune", screen.Render());
+            screen.Pick("cityAtmPicker", "Pune");
+            return screen;
+        }
+
         [Fact]
         public void RateOfInterestOpensTheBanksDepositAndLoanRates()
         {
@@ -57,6 +69,20 @@ namespace OblaVo.Tests
             screen.Tap("Term Deposit\nCalculator");
             Assert.Equal(new[] { "https://bank.example/calculators/emi-calculator", "https://bank.example/calculators/recurring_deposits_mv",
                 "https://bank.example/calculators/fixed-deposit-calculator" }, Launcher.Opened);
+        }
+
+        [Fact]
+        public void ApplyForAHousingLoanAtAPreferredBranch()
+        {
+            var screen = LoanApplication();
+            screen.Pick("branchAtmPicker", "Pune Camp");
+            screen.Toggle("TAndCCheckBox");
+            Assert.Contains("Housing Loanhas been accepted successFully", screen.Tap("Proceed"));
+            screen.Answer("OK");
+
+            var lead = bank.Bank.LoanLeads.Single();
+            Assert.Equal(("100001", "Housing Loan", "Asha Rao", "9876543210", "Pune", "Maharashtra", "Pune Camp"),
+                (lead.CustNo, lead.LoanType, lead.Name, lead.Mobile, lead.City, lead.State, lead.Branch));
         }
 
         [Fact]
@@ -161,6 +187,19 @@ namespace OblaVo.Tests
         }
 
         // The rules the jobs rest on.
+
+        [Fact]
+        public void ALoanApplicationNeedsABranchAndTheConsent()
+        {
+            var screen = LoanApplication();
+            screen.Toggle("TAndCCheckBox");
+            Assert.Contains("Please select branch", screen.Tap("Proceed"));
+            screen.Toggle("TAndCCheckBox");
+            screen.Pick("branchAtmPicker", "Pune Camp");
+            Assert.Contains("Please accept terms and conditions", screen.Tap("Proceed"));
+            screen.Answer("Ok");
+            Assert.Empty(bank.Bank.LoanLeads);
+        }
 
         [Fact]
         public void AStandingInstructionNeedsAnAmount()

@@ -17,6 +17,7 @@ namespace BankServer
                 var key = (request.Key ?? "").Split('|');
                 if (key.Length < 7 || key.Take(3).Concat(key.Skip(4)).Any(string.IsNullOrWhiteSpace)) return Fail(Failed, "Incomplete loan application");
                 if (key[2] != customer.MobileNo) return Fail(Failed, "The mobile number is not registered for the customer");
+                if (!bank.Branches.Any(b => b.BranchName == key[6] && b.City == key[4] && b.State == key[5])) return Fail(Failed, "Invalid branch");
                 var lead = new LoanLead
                 {
                     AppNo = "LN" + (1001 + bank.LoanLeads.Count), CustNo = customer.CustNo, LoanType = key[0].Trim(), Name = key[1], Mobile = key[2],
