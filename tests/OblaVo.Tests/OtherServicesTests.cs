@@ -1,5 +1,4 @@
 using System.Linq;
-using Xamarin.Essentials;
 using Xamarin.Forms.TextPlatform;
 using Xunit;
 
@@ -63,12 +62,9 @@ namespace OblaVo.Tests
         {
             var screen = Services();
             Assert.Contains("== CalculatorOptionScreen", screen.Tap("Calculators"));
-            Launcher.Opened.Clear();
-            screen.Tap("EMI \n Calculator");
-            screen.Tap("RD\nCalculator");
-            screen.Tap("Term Deposit\nCalculator");
-            Assert.Equal(new[] { "https://bank.example/calculators/emi-calculator", "https://bank.example/calculators/recurring_deposits_mv",
-                "https://bank.example/calculators/fixed-deposit-calculator" }, Launcher.Opened);
+            Assert.Contains("== Opened: https://bank.example/calculators/emi-calculator", screen.Tap("EMI \n Calculator"));
+            Assert.Contains("== Opened: https://bank.example/calculators/recurring_deposits_mv", screen.Tap("RD\nCalculator"));
+            Assert.Contains("== Opened: https://bank.example/calculators/fixed-deposit-calculator", screen.Tap("Term Deposit\nCalculator"));
         }
 
         [Fact]
