@@ -30,6 +30,8 @@ namespace BankServer
             Auth(registry, bank);
             Otp(registry, bank);
             Accounts(registry, bank);
+            Cheques(registry, bank);
+            Cards(registry, bank);
             return registry;
         }
 

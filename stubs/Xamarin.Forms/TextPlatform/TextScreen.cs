@@ -88,11 +88,11 @@ namespace Xamarin.Forms.TextPlatform
             DoTap(hit);
         });
 
-        // Types into an entry (by x:Name or placeholder) as a keyboard does: focus, clear, then key by key into the
-        // focused entry (the app may move the focus on, as PIN boxes do).
+        // Types into an entry (by x:Name, placeholder or its field's label) as a keyboard does: focus, clear, then key by
+        // key into the focused entry (the app may move the focus on, as PIN boxes do).
         public string Type(string target, string text) => Act(() =>
         {
-            var entry = (InputView)Resolve(GetLayer(), target, e => e is InputView, e => (e as InputView)?.Placeholder, "type into");
+            var entry = (InputView)Resolve(GetLayer(), target, e => e is InputView, e => e is InputView i ? (string.IsNullOrEmpty(i.Placeholder) ? FieldLabel(i) : i.Placeholder) : null, "type into");
             if (!entry.IsEnabled || entry.IsReadOnly) throw Refuse($"\"{target}\" does not take input");
             entry.Focus();
             if (!string.IsNullOrEmpty(entry.Text)) entry.Text = "";
@@ -253,6 +253,19 @@ namespace Xamarin.Forms.TextPlatform
                 throw Refuse($"\"{target}\" is ambiguous: {hits.Count} things to {verb} ({string.Join(", ", hits.Select(h => Describe(h, names) ?? h.GetType().Name))})");
             }
             throw Refuse($"Nothing called \"{target}\" to {verb}");
+        }
+
+        // The label of the field an entry is the only input of (a label beside it, as text fields show their name).
+        static string FieldLabel(InputView input)
+        {
+            for (Element a = input.Parent; a != null && !(a is Page); a = a.Parent)
+            {
+                var shown = Visible(a).ToList();
+                if (shown.OfType<InputView>().Count() > 1) return null;
+                var label = shown.OfType<Label>().Select(l => l.Text).FirstOrDefault(t => !string.IsNullOrEmpty(t));
+                if (label != null) return label;
+            }
+            return null;
         }
 
         static T Single<T>(IEnumerable<T> items) where T : class { var l = items.Take(2).ToList(); return l.Count == 1 ? l[0] : null; }

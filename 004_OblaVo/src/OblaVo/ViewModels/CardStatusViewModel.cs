@@ -174,6 +174,8 @@ namespace PrineRo.ViewModels
             PrineRo.Helpers.TSession.sessionTimeOut(PrineRo.FHttpClient.AppState.AppState.setOlderDate);
             PrineRo.FHttpClient.AppState.AppState.setOlderDate = DateTime.Now;
             updatedcarddata.CardNo = cardresponse.CardNo;
+            updatedcarddata.expDt = ExpiryDate;
+            updatedcarddata.cOffSet = CVVEntry;
             updatedcarddata.otp = "";
             try
             {

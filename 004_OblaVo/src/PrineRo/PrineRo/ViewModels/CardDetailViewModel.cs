@@ -143,7 +143,7 @@ namespace PrineRo.ViewModels
         {
             TSession.sessionTimeOut(FHttpClient.AppState.AppState.setOlderDate);
             FHttpClient.AppState.AppState.setOlderDate = DateTime.Now;
-            await NavigationService.PushAsync(new CardTransactionsScreen());
+            await NavigationService.PushAsync(new CardTransactionsScreen(cardresponse.AccountNo));
         }
 
        

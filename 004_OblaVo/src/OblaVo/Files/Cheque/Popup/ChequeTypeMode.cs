@@ -5,6 +5,7 @@ namespace PrineRo.Popup
         ChequeRequest,
         StopRequest,
         FateofCheque,
-        Request
+        // The cheque-book pages create the view model with ChequeRequest; its command handles Request: one mode.
+        Request = ChequeRequest
     }
 }

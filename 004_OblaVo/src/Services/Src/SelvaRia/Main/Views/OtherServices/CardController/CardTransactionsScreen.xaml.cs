@@ -7,10 +7,10 @@ namespace OblaVo.Views.OtherServices.CardController
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CardTransactionsScreen : ContentPage
     {
-        public CardTransactionsScreen()
+        public CardTransactionsScreen(string accountnumber)
         {
             InitializeComponent();
-            InitializeScreen("001234500012345");
+            InitializeScreen(accountnumber);
         }
 
         private void InitializeScreen(string accountnumber)
