@@ -65,6 +65,9 @@ namespace Xamarin.Forms.TextPlatform
             lock (gate) timers.Add(new Tick { Due = Now + interval, Interval = interval, Callback = callback });
         }
 
+        // Async handlers pending now are not waited for by later acts (those of an app that has been replaced).
+        internal static void ForgetPending() => stuck = Volatile.Read(ref operations);
+
         internal static void BeginBusy() => Interlocked.Increment(ref busy);
         internal static void EndBusy() { Interlocked.Decrement(ref busy); wake.Set(); }
 

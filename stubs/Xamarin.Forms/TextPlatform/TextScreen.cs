@@ -56,9 +56,11 @@ namespace Xamarin.Forms.TextPlatform
         public static TextScreen Start(Application app) => Start(() => app);
 
         // Makes the app on the main loop (so its constructor's async work is tracked), starts it, waits until idle.
+        // What an app started earlier still has pending (a countdown, an alert nobody answered) is not waited for.
         public static TextScreen Start(Func<Application> create)
         {
             Install();
+            MainLoop.ForgetPending();
             MainLoop.Invoke(() => { var app = create(); Attach(app); app.SendStart(); });
             return Current;
         }
