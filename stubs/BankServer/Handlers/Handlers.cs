@@ -30,6 +30,7 @@ namespace BankServer
             Auth(registry, bank);
             Otp(registry, bank);
             Accounts(registry, bank);
+            Bbps(registry, bank);
             return registry;
         }
 

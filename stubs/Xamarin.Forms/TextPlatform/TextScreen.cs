@@ -239,6 +239,17 @@ namespace Xamarin.Forms.TextPlatform
             var inLayer = new HashSet<Element>(all);
             Element Up(Element e) => Ancestors(e).TakeWhile(inLayer.Contains).FirstOrDefault(fits);
             var key = (target ?? "").Trim();
+            // "Row text > target": the target within the one list row (or item view) that shows the row text.
+            int gt = key.IndexOf(" > ", StringComparison.Ordinal);
+            if (gt > 0)
+            {
+                var row = key.Substring(0, gt).Trim();
+                var rows = all.Where(e => TextOf(e)?.Trim() == row).Select(e => Ancestors(e).FirstOrDefault(a => a is Cell || a.Parent is ItemsView))
+                    .Where(r => r != null).Distinct().ToList();
+                if (rows.Count != 1) throw Refuse($"\"{row}\" is in {rows.Count} list rows, not one");
+                all = Visible(rows[0]).ToList();
+                key = key.Substring(gt + 3).Trim();
+            }
             foreach (var cmp in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
             {
                 var shown = all.Where(e => string.Equals(label(e)?.Trim(), key, cmp)).ToList();

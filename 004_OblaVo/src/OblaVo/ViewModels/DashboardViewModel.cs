@@ -932,8 +932,8 @@ namespace OblaVo.ViewModels
             AppState.setOlderDate = DateTime.Now;
             if (PrineRo.Views.DashboardScreen.DashCheck == "1")
             {
-
-                await AlertService.ShowDisplayAlert(PrineRo.FHttpClient.AppState.AppState.BankName, "This Service is Under Developement", "OK", " ");
+                PrineRo.Views.DashboardScreen.DashCheck = null;
+                await NavigationService.PushAsync(new PrineRo.Views.OtherServices.BillPaymentScreen());
             }
         }
         private async void TpinChangeStatement(object obj)

@@ -27,8 +27,8 @@ namespace OblaVo.Views.BBPS
         public BBPSOfilnePaymentScreen(string billername,string biller_id,string CustomerParameters)
         {
             InitializeComponent();
-            BillerName = billername;
-            this.biller_id = biller_id;
+            BillerName = BbpsDetailsScreen.billername = billername;
+            this.biller_id = BbpsDetailsScreen.billerid = biller_id;
             CustumParam = CustomerParameters;
             InitializePage();
         }

@@ -63,9 +63,9 @@ namespace OblaVo.ViewModels
                         {
                             if (fresponse.Error.Code == 0)
                             {
-                                SendTransactionStatusDtoresponse = JsonConvert.DeserializeObject<SendTransactionStatusDto>(fresponse.Body);
+                                TransactionIdresponse = JsonConvert.DeserializeObject<SendTransactionStatusDto>(fresponse.Body);
                                
-                                if (SendTransactionStatusDtoresponse != null)
+                                if (TransactionIdresponse != null)
                                 {
                                     
                                     BindIdTransctionDetails();
@@ -150,7 +150,7 @@ namespace OblaVo.ViewModels
                         {
                             if (fresponse.Error.Code == 0)
                             {
-                                SendTransactionStatusDtoresponse = JsonConvert.DeserializeObject<SendTransactionStatusDto>(fresponse.Body);
+                                Mobileresponse = JsonConvert.DeserializeObject<SendTransactionStatusDto>(fresponse.Body);
                                 
                                 
                                 if (Mobileresponse != null)
