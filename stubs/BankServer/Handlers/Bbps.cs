@@ -60,19 +60,18 @@ namespace BankServer
 
         static void Bbps(Registry registry, Bank bank)
         {
-            var bbps = bank.Bbps;
             bool Mine(BbpsPayment p, Customer c) => p.CustNo == c.CustNo;
             bool Refers(BbpsPayment p, string id) => !string.IsNullOrWhiteSpace(id) && new[] { p.TransactionRefId, p.PaymentRefId, p.TransactionId }.Contains(id.Trim());
 
             registry.Handle<FSwitchBBPSAccountDetailsRequest>((request, headers) =>
-                bank.Caller(headers) == null ? Fail(InvalidCustomer, "Invalid customer") : Ok(bbps.Accounts));
+                bank.Caller(headers) == null ? Fail(InvalidCustomer, "Invalid customer") : Ok(bank.Bbps.Accounts));
 
             registry.Handle<FSwitchBillerCategoryRequest>((request, headers) =>
-                request.Key != "BILLERCATEGORY" ? Fail(Failed, "Invalid Key") : Ok(bbps.Categories));
+                request.Key != "BILLERCATEGORY" ? Fail(Failed, "Invalid Key") : Ok(bank.Bbps.Categories));
 
             registry.Handle<FSwitchGetBillersByCategoryRequest>((request, headers) =>
             {
-                var billers = bbps.Billers.Where(b => b.CategoryId.ToString(CultureInfo.InvariantCulture) == request.CategoryId?.Trim()
+                var billers = bank.Bbps.Billers.Where(b => b.CategoryId.ToString(CultureInfo.InvariantCulture) == request.CategoryId?.Trim()
                     && (string.IsNullOrEmpty(request.BillerName) || b.Name.Contains(request.BillerName, StringComparison.OrdinalIgnoreCase)));
                 return Ok(billers.Select((b, i) => new Biller
                 {
@@ -92,7 +91,7 @@ namespace BankServer
 
             registry.Handle<BillDeskRetrieveBillerByBillerIdRequest>((request, headers) =>
             {
-                var biller = bbps.Biller(request.BillerId);
+                var biller = bank.Bbps.Biller(request.BillerId);
                 if (biller == null) return Fail(Failed, "Invalid biller id");
                 return Ok(new BillDeskRetrieveBillerByBillerIdResponse
                 {
@@ -124,13 +123,13 @@ namespace BankServer
 
             registry.Handle<FSwitchGetCustomerParamsByBillerIdRequest>((request, headers) =>
             {
-                var biller = bbps.Biller(request.billerId);
+                var biller = bank.Bbps.Biller(request.billerId);
                 return biller == null ? Fail(Failed, "Invalid biller id") : Ok(biller.Params);
             });
 
             registry.Handle<FSwitchGetPaymentAmountExactnessByBillerIdRequest>((request, headers) =>
             {
-                var biller = bbps.Biller(request.BillerId);
+                var biller = bank.Bbps.Biller(request.BillerId);
                 return biller == null ? Fail(Failed, "Invalid biller id")
                     : Ok(new PaymentExactnessByBillerIdDto { BillerId = biller.BillerId, PaymentAmtExactness = biller.Exactness });
             });
@@ -139,7 +138,7 @@ namespace BankServer
             {
                 var customer = bank.Caller(headers);
                 if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
-                var biller = bbps.Biller(request.BillerId);
+                var biller = bank.Bbps.Biller(request.BillerId);
                 if (biller == null) return Fail(Failed, "Invalid biller id");
                 if (biller.Status != "ACTIVE") return Fail(Failed, biller.Name + " is not active");
                 var auth = request.auth ?? new List<BillDeskAuthenticator>();
@@ -152,7 +151,7 @@ namespace BankServer
                 if (biller.Fetch == "MANDATORY" && bill == null)
                     return Fail(Failed, $"No bill is due with {biller.Name} for {biller.Params[0].name.Split('|')[0]} {values[0]}");
                 var fetch = new BbpsFetch { ValidationId = Bank.Reference("OBV", 12), BillerId = biller.BillerId, Params = key, BillNumber = bill?.BillNumber, CustNo = customer.CustNo, Date = DateTime.Now };
-                bbps.Fetches.Add(fetch);
+                bank.Bbps.Fetches.Add(fetch);
                 var authenticators = biller.Params.Select((p, i) => new AuthenticatorsBillFetch { seq = (i + 1).ToString(), parameter_name = p.name.Split('|')[0], value = values[i] }).ToList();
                 return Ok(new BillFetchResponse
                 {
@@ -188,9 +187,9 @@ namespace BankServer
             {
                 var customer = bank.Caller(headers);
                 if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
-                var fetch = bbps.Fetches.FirstOrDefault(f => f.ValidationId == request.validationid && f.CustNo == customer.CustNo);
+                var fetch = bank.Bbps.Fetches.FirstOrDefault(f => f.ValidationId == request.validationid && f.CustNo == customer.CustNo);
                 if (fetch == null) return Fail(Failed, "Invalid validation id: please fetch the bill again");
-                var biller = bbps.Biller(fetch.BillerId);
+                var biller = bank.Bbps.Biller(fetch.BillerId);
                 var bill = biller.Bills.FirstOrDefault(b => b.BillNumber == fetch.BillNumber && b.Params == fetch.Params);
                 if (bill?.PaidBy != null) return Fail(Failed, $"Bill {bill.BillNumber} is already paid");
                 if (!TryMoney(request.payment_amount, out var amount)) return Fail(Failed, "Invalid payment amount");
@@ -211,7 +210,7 @@ namespace BankServer
                     Period = bill?.Period, BillAmount = bill?.Amount ?? amount, Amount = amount, Fee = fee, Channel = "MOBB", Mode = request.payment_type,
                     Rrn = rrn, Date = DateTime.Now
                 };
-                bbps.Payments.Add(payment);
+                bank.Bbps.Payments.Add(payment);
                 if (bill != null) bill.PaidBy = payment.TransactionRefId;
                 return Ok(new MobMakePaymentRespMakePayment
                 {
@@ -237,14 +236,14 @@ namespace BankServer
             {
                 var customer = bank.Caller(headers);
                 if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
-                if (request.FromPrdAcctId != bbps.Accounts.GetValueOrDefault("BBPSFROMACC") || request.ToPrdAcctId != bbps.Accounts.GetValueOrDefault("BBPSTOACCNUM"))
+                if (request.FromPrdAcctId != bank.Bbps.Accounts.GetValueOrDefault("BBPSFROMACC") || request.ToPrdAcctId != bank.Bbps.Accounts.GetValueOrDefault("BBPSTOACCNUM"))
                     return Fail(Failed, "Invalid BBPS GL account");
                 if (!TryMoney(request.VcrAmt, out var amount)) return Fail(Failed, "Invalid amount");
-                if (string.IsNullOrEmpty(request.RRN) || bbps.Postings.Any(p => p.Rrn == request.RRN) || !bank.BbpsCredited(customer, request.RRN, amount))
+                if (string.IsNullOrEmpty(request.RRN) || bank.Bbps.Postings.Any(p => p.Rrn == request.RRN) || !bank.BbpsCredited(customer, request.RRN, amount))
                     return Fail(Failed, $"No transfer {request.RRN} of {Money(amount)} to the BBPS account to post");
                 bank.BbpsPost(request.RRN, amount, request.Narration);
                 var posting = new BbpsPosting { PaymentRefId = Bank.Reference("PR", 12), Rrn = request.RRN, Amount = amount, CustNo = customer.CustNo };
-                bbps.Postings.Add(posting);
+                bank.Bbps.Postings.Add(posting);
                 return Ok(new ImpsBillPaymentDto { PaymentRefId = posting.PaymentRefId, CbsResponse = "SUCCESS" });
             });
 
@@ -253,10 +252,10 @@ namespace BankServer
             {
                 var customer = bank.Caller(headers);
                 if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
-                var posting = bbps.Postings.FirstOrDefault(p => p.PaymentRefId == request.ReferenceId && p.CustNo == customer.CustNo);
+                var posting = bank.Bbps.Postings.FirstOrDefault(p => p.PaymentRefId == request.ReferenceId && p.CustNo == customer.CustNo);
                 if (posting == null) return Fail(Failed, "Invalid payment reference id");
                 if (posting.UsedBy != null) return Fail(Failed, $"Payment {posting.PaymentRefId} is already sent to the biller");
-                var biller = bbps.Biller(request.BillerId);
+                var biller = bank.Bbps.Biller(request.BillerId);
                 if (biller == null) return Fail(Failed, "Invalid biller id");
                 var values = (request.CustomerParameters ?? "").Split('|');
                 var error = ParamsError(biller, values);
@@ -274,7 +273,7 @@ namespace BankServer
                     BillNumber = bill?.BillNumber, BillDate = bill?.BillDate, DueDate = bill?.DueDate, Period = bill?.Period, BillAmount = bill?.Amount ?? amount,
                     Amount = amount, Fee = fee, Channel = request.PaymentChannel, Mode = request.PaymentMode, Rrn = posting.Rrn, Date = DateTime.Now
                 };
-                bbps.Payments.Add(payment);
+                bank.Bbps.Payments.Add(payment);
                 posting.UsedBy = payment.TransactionRefId;
                 if (bill != null) bill.PaidBy = payment.TransactionRefId;
                 return Ok(new BBPSSendBillPaymentRequestOfflineCBSResponse
@@ -292,8 +291,8 @@ namespace BankServer
             {
                 var customer = bank.Caller(headers);
                 if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
-                var saved = bbps.Saved.FirstOrDefault(b => b.CustNo == customer.CustNo && b.Name == request.BeneficiaryName.Trim());
-                if (saved == null) bbps.Saved.Add(saved = new BbpsSaved { CustNo = customer.CustNo, Name = request.BeneficiaryName.Trim() });
+                var saved = bank.Bbps.Saved.FirstOrDefault(b => b.CustNo == customer.CustNo && b.Name == request.BeneficiaryName.Trim());
+                if (saved == null) bank.Bbps.Saved.Add(saved = new BbpsSaved { CustNo = customer.CustNo, Name = request.BeneficiaryName.Trim() });
                 saved.Json = request.Json;
                 saved.Date = DateTime.Now;
                 return Ok(new ResponseStatus { resultCode = 0, Message = saved.Name + " is saved to your billers" });
@@ -303,7 +302,7 @@ namespace BankServer
             {
                 var customer = bank.Caller(headers);
                 if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
-                return Ok(bbps.Saved.Where(b => b.CustNo == customer.CustNo).Select(b => new BeneficiaryDetails
+                return Ok(bank.Bbps.Saved.Where(b => b.CustNo == customer.CustNo).Select(b => new BeneficiaryDetails
                 {
                     BeneficiaryName = b.Name, MobileNo = customer.MobileNo, JsonUrl = b.Json, LogDateTime = b.Date.ToString("dd/MM/yyyy HH:mm:ss")
                 }).ToList());
@@ -313,9 +312,9 @@ namespace BankServer
             {
                 var customer = bank.Caller(headers);
                 if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
-                var saved = bbps.Saved.FirstOrDefault(b => b.CustNo == customer.CustNo && b.Name == request.BeneficiaryName.Trim());
+                var saved = bank.Bbps.Saved.FirstOrDefault(b => b.CustNo == customer.CustNo && b.Name == request.BeneficiaryName.Trim());
                 if (saved == null) return Fail(Failed, "No saved biller " + request.BeneficiaryName);
-                bbps.Saved.Remove(saved);
+                bank.Bbps.Saved.Remove(saved);
                 return Ok(new ResponseStatus { resultCode = 0, Message = saved.Name + " is deleted" });
             });
 
@@ -326,13 +325,13 @@ namespace BankServer
                 if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
                 List<BbpsPayment> found;
                 if (request.StatusBy == "1")
-                    found = bbps.Payments.Where(p => Mine(p, customer) && Refers(p, request.StatusParameter)).ToList();
+                    found = bank.Bbps.Payments.Where(p => Mine(p, customer) && Refers(p, request.StatusParameter)).ToList();
                 else if (request.StatusBy == "2")
                 {
                     var from = Day(request.FromDate, "yyyy-MM-dd");
                     var to = Day(request.ToDate, "yyyy-MM-dd");
                     if (from == null || to == null || from > to) return Fail(Failed, "Invalid date range");
-                    found = bbps.Payments.Where(p => Mine(p, customer) && (p.Mobile == request.StatusParameter || p.CustomerMobile == request.StatusParameter)
+                    found = bank.Bbps.Payments.Where(p => Mine(p, customer) && (p.Mobile == request.StatusParameter || p.CustomerMobile == request.StatusParameter)
                         && p.Date.Date >= from && p.Date.Date <= to).ToList();
                 }
                 else return Fail(Failed, "Invalid search type");
@@ -348,7 +347,7 @@ namespace BankServer
                 var from = string.IsNullOrEmpty(request.FromDate) ? DateTime.MinValue : Day(request.FromDate, "dd/MM/yyyy");
                 var to = string.IsNullOrEmpty(request.ToDate) ? DateTime.MaxValue : Day(request.ToDate, "dd/MM/yyyy");
                 if (from == null || to == null) return Fail(Failed, "Invalid date");
-                var found = bbps.Payments.Where(p => Mine(p, customer) && p.Date.Date >= from && p.Date.Date <= to
+                var found = bank.Bbps.Payments.Where(p => Mine(p, customer) && p.Date.Date >= from && p.Date.Date <= to
                     && (string.IsNullOrEmpty(request.AgentId) || Refers(p, request.AgentId))
                     && (string.IsNullOrEmpty(request.CustomerMobileNumber) || p.BillerId == request.CustomerMobileNumber.Trim() || p.CustomerMobile == request.CustomerMobileNumber.Trim()))
                     .OrderByDescending(p => p.Date).ToList();
@@ -365,7 +364,7 @@ namespace BankServer
             {
                 var customer = bank.Caller(headers);
                 if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
-                var payment = bbps.Payments.FirstOrDefault(p => Mine(p, customer) && Refers(p, request.TransactionRefId));
+                var payment = bank.Bbps.Payments.FirstOrDefault(p => Mine(p, customer) && Refers(p, request.TransactionRefId));
                 if (payment == null) return Fail(Failed, "Invalid transaction reference id " + request.TransactionRefId);
                 if (string.IsNullOrWhiteSpace(request.Disposition)) return Fail(Failed, "Please select the complaint reason");
                 return Ok(bank.BbpsComplain("Transaction", customer, payment.TransactionRefId, null, request.Disposition, request.Description));
@@ -384,7 +383,7 @@ namespace BankServer
             {
                 var customer = bank.Caller(headers);
                 if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
-                var complaint = bbps.Complaints.FirstOrDefault(c => c.CustNo == customer.CustNo && c.ComplaintId == request.ComplaintId?.Trim()
+                var complaint = bank.Bbps.Complaints.FirstOrDefault(c => c.CustNo == customer.CustNo && c.ComplaintId == request.ComplaintId?.Trim()
                     && (string.IsNullOrEmpty(request.ComplaintType) || string.Equals(c.Type, request.ComplaintType.Trim(), StringComparison.OrdinalIgnoreCase)));
                 if (complaint == null) return Fail(Failed, $"No {request.ComplaintType?.ToLower()} complaint {request.ComplaintId}".Replace("  ", " "));
                 return Ok(new Complaint { ComplaintId = complaint.ComplaintId, ComplaintStatus = complaint.Status, OpenComplaint = complaint.Status == "RESOLVED" ? "N" : "Y" });
