@@ -132,7 +132,9 @@ namespace Rg.Plugins.Popup.Services
             }
             Overlays.Hide(overlay);
             page.SendDisappearing();
-            page.Parent = null;
+            // As on Android, the page leaves the window once its closing animation is over: code that runs on right after
+            // the (unawaited) pop still navigates from it.
+            Device.BeginInvokeOnMainThread(() => { if (!PopupStack.Contains(page)) page.Parent = null; });
         }
     }
 }

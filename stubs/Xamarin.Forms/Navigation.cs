@@ -114,7 +114,17 @@ namespace Xamarin.Forms
         public Task PopToRootAsync() => PopToRootAsync(true);
         public Task PopToRootAsync(bool animated) { Required.PopToRoot(); return Task.CompletedTask; }
         public Task PushAsync(Page page) => PushAsync(page, true);
-        public Task PushAsync(Page page, bool animated) { Required.Push(page); return Task.CompletedTask; }
+        public Task PushAsync(Page page, bool animated)
+        {
+            var stack = Required;
+            // Shell pushes by going to the new page's route, which holds none of the modal pages shown over it: they close.
+            if (!(Ancestors().FirstOrDefault(e => e is NavigationPage || e is ShellSection || e is Shell) is NavigationPage))
+                while (Modals.Count > 0) PopModalAsync(false);
+            stack.Push(page);
+            return Task.CompletedTask;
+        }
+
+        IEnumerable<Element> Ancestors() { for (var e = element; e != null; e = e.Parent) yield return e; }
         public Task PushModalAsync(Page page) => PushModalAsync(page, true);
 
         public Task PushModalAsync(Page page, bool animated)

@@ -33,6 +33,7 @@ namespace OblaVo.Tests
         public void InstalledFromThePlayStoreTheAppLoadsAndShowsTheWelcomeScreen()
         {
             StandInDevice.SetInstaller("com.android.vending");
+            AppHarness.FreshDevice(); // a new phone: no customer registered on it by an earlier test
             try
             {
                 var screen = AndroidPhone.Launch().Render();

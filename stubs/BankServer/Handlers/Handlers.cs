@@ -30,6 +30,8 @@ namespace BankServer
             Auth(registry, bank);
             Otp(registry, bank);
             Accounts(registry, bank);
+            Transfers(registry, bank);
+            Payees(registry, bank);
             return registry;
         }
 

@@ -48,7 +48,7 @@ namespace Xamarin.Forms.TextPlatform
         // Quiet period after which the app counts as idle, and how long to wait for it at most.
         public static TimeSpan Settle { get; set; } = TimeSpan.FromMilliseconds(50);
         public static TimeSpan IdleTimeout { get; set; } = TimeSpan.FromSeconds(60);
-        // How long an act waits for async handlers that only wait on time (a countdown) while no progress is shown.
+        // How long an act waits for new async handlers that only wait on time (a countdown) while no progress is shown.
         public static TimeSpan Patience { get; set; } = TimeSpan.FromSeconds(3);
         public static bool IsMainThread => thread == Thread.CurrentThread;
         public static int PendingTimers { get { lock (gate) return timers.Count; } }
@@ -94,10 +94,11 @@ namespace Xamarin.Forms.TextPlatform
                     Action next = null;
                     lock (gate) if (queue.Count > 0) next = queue.Dequeue();
                     if (next != null) { next(); continue; }
-                    bool working = Volatile.Read(ref busy) > 0 || Volatile.Read(ref operations) > stuck && !Overlays.AwaitUser
-                        && (DateTime.UtcNow - start < Patience || Overlays.ShowsProgress);
+                    bool waiting = Volatile.Read(ref operations) > stuck && !Overlays.AwaitUser;
+                    bool working = Volatile.Read(ref busy) > 0 || waiting && (DateTime.UtcNow - start < Patience || Overlays.ShowsProgress);
                     if (wake.WaitOne(working ? TimeSpan.FromMilliseconds(50) : Settle)) continue;
-                    if (!working) { lock (gate) if (queue.Count == 0) return; continue; }
+                    // A countdown waited out once is not waited for again by later acts (nor by the rendering after this one).
+                    if (!working) { lock (gate) if (queue.Count == 0) { if (waiting) stuck = operations; return; } continue; }
                     if (DateTime.UtcNow <= deadline) continue;
                     stuck = operations;   // reported once; later acts do not wait for these again
                     throw new TimeoutException($"The app is not idle after {IdleTimeout.TotalSeconds}s: {operations} async handler(s), {busy} outside call(s) pending.");

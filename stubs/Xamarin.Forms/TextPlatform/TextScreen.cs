@@ -249,6 +249,7 @@ namespace Xamarin.Forms.TextPlatform
                 else continue;
                 hits = hits.Where(h => h != null).Distinct().ToList();
                 if (hits.Count == 1) return hits[0];
+                if (hits.Count(IsEnabled) == 1) return hits.First(IsEnabled); // of two alike, the one the user can act on
                 if (hits.Count == 0) throw Refuse($"\"{target}\" is on screen but there is nothing to {verb} there");
                 throw Refuse($"\"{target}\" is ambiguous: {hits.Count} things to {verb} ({string.Join(", ", hits.Select(h => Describe(h, names) ?? h.GetType().Name))})");
             }
