@@ -34,6 +34,8 @@ namespace BankServer
             Profile(registry, bank);
             AccountAggregator(registry, bank);
             Misc(registry, bank);
+            Transfers(registry, bank);
+            Payees(registry, bank);
             return registry;
         }
 
