@@ -15,17 +15,18 @@ namespace BankServer
         BankAccount BbpsGl => Find(Bbps.Accounts.GetValueOrDefault("BBPSGLACCNUM")).Account;
         BankAccount BbpsSettlement => Find(Bbps.Accounts.GetValueOrDefault("BBPSTOACCNUM")).Account;
 
-        /// <summary>True if the transfer rrn moved amount from one of the customer's accounts into the BBPS GL account.</summary>
-        public bool BbpsCredited(Customer customer, string rrn, double amount) =>
-            BbpsGl?.Ledger.Any(e => e.Type == "C" && e.InstrumentNo == rrn && Math.Abs(e.Amount - amount) < 0.005) == true
-            && customer.Accounts.Any(a => a.Ledger.Any(e => e.Type == "D" && e.InstrumentNo == rrn && Math.Abs(e.Amount - amount) < 0.005));
+        /// <summary>A transfer the customer made into the BBPS GL account that no bill payment has used yet, of those that fit.</summary>
+        Transfer BbpsTransfer(Customer customer, Func<Transfer, bool> fits) =>
+            Transfers.FirstOrDefault(t => t.CustNo == customer.CustNo && t.To == Bbps.Accounts.GetValueOrDefault("BBPSGLACCNUM") && t.Status == "COMPLETED" && fits(t)
+                && !Bbps.Payments.Any(p => p.Rrn == t.Rrn) && !Bbps.Postings.Any(p => p.Rrn == t.Rrn));
 
-        /// <summary>The transfer (its RRN) that moved amount from the account into the BBPS GL account and that no bill payment has used yet, or null.</summary>
+        /// <summary>True if the transfer rrn moved amount from the customer into the BBPS GL account and is not used yet.</summary>
+        public bool BbpsCredited(Customer customer, string rrn, double amount) =>
+            BbpsTransfer(customer, t => t.Rrn == rrn && Math.Abs(t.Amount - amount) < 0.005) != null;
+
+        /// <summary>The RRN of an unused transfer of amount from the account into the BBPS GL account, or null.</summary>
         public string BbpsDebit(Customer customer, string account, double amount) =>
-            customer.Accounts.FirstOrDefault(a => a.Number == account)?.Ledger
-                .Where(e => e.Type == "D" && !string.IsNullOrEmpty(e.InstrumentNo) && Math.Abs(e.Amount - amount) < 0.005)
-                .Select(e => e.InstrumentNo)
-                .FirstOrDefault(rrn => BbpsCredited(customer, rrn, amount) && !Bbps.Payments.Any(p => p.Rrn == rrn) && !Bbps.Postings.Any(p => p.Rrn == rrn));
+            BbpsTransfer(customer, t => t.From == account && Math.Abs(t.Amount - amount) < 0.005)?.Rrn;
 
         /// <summary>Posts an offline payment's amount from the BBPS GL account to the settlement account.</summary>
         public void BbpsPost(string rrn, double amount, string narration)

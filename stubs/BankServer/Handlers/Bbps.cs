@@ -11,8 +11,6 @@ namespace BankServer
 {
     public static partial class Handlers
     {
-        static string Money(double amount) => amount.ToString("0.00", CultureInfo.InvariantCulture);
-
         static bool TryMoney(string text, out double amount) =>
             double.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out amount) && amount > 0;
 
@@ -239,7 +237,7 @@ namespace BankServer
                 if (request.FromPrdAcctId != bank.Bbps.Accounts.GetValueOrDefault("BBPSFROMACC") || request.ToPrdAcctId != bank.Bbps.Accounts.GetValueOrDefault("BBPSTOACCNUM"))
                     return Fail(Failed, "Invalid BBPS GL account");
                 if (!TryMoney(request.VcrAmt, out var amount)) return Fail(Failed, "Invalid amount");
-                if (string.IsNullOrEmpty(request.RRN) || bank.Bbps.Postings.Any(p => p.Rrn == request.RRN) || !bank.BbpsCredited(customer, request.RRN, amount))
+                if (!bank.BbpsCredited(customer, request.RRN, amount))
                     return Fail(Failed, $"No transfer {request.RRN} of {Money(amount)} to the BBPS account to post");
                 bank.BbpsPost(request.RRN, amount, request.Narration);
                 var posting = new BbpsPosting { PaymentRefId = Bank.Reference("PR", 12), Rrn = request.RRN, Amount = amount, CustNo = customer.CustNo };

@@ -30,6 +30,12 @@ namespace BankServer
             Auth(registry, bank);
             Otp(registry, bank);
             Accounts(registry, bank);
+            Onboarding(registry, bank);
+            Profile(registry, bank);
+            AccountAggregator(registry, bank);
+            Misc(registry, bank);
+            Transfers(registry, bank);
+            Payees(registry, bank);
             Bbps(registry, bank);
             return registry;
         }
