@@ -29,6 +29,123 @@ namespace OblaVo.Tests
             return screen.Tap(biller);
         }
 
+        /// <summary>On My Beneficiaries, Pay on a saved (offline) biller, confirmed: BBPSOfilnePaymentScreen filled in and paid.</summary>
+        static string PaySaved(TextScreen screen, string biller, string amount, string tpin = "5678")
+        {
+            Assert.Contains("== Alert: Confirmation Screen", screen.Tap(biller + " > Pay"));
+            Assert.Contains("== BBPSOfilnePaymentScreen", screen.Answer("Yes"));
+            screen.Type("Amount", amount);
+            screen.Pick("accountlist", "001100100000101");
+            screen.Type("validateTpin", tpin);
+            return screen.Tap("payment");
+        }
+
+        [Fact]
+        public void ABillIsFetchedAndPaidFromAnAccount()
+        {
+            var screen = BillPayments();
+            ChooseBiller(screen, "Electricity", "MSE", "MSEDCL Maharashtra");
+            screen.Type("Text1", "170012345678");
+            var bill = screen.Tap("Fetch Bill");
+            Assert.Contains("== BillResponce", bill);
+            Assert.Contains("Asha Rao", bill);
+            Assert.Contains("MS2501170012", bill);
+            Assert.Contains("[entry Amount: 1245.50]", screen.Tap("Proceed to Pay"));
+            screen.Pick("accountlist", "001100100000101");
+            screen.Type("validateTpin", "5678");
+            Assert.Contains("Bill Amount: INR 1245.50", screen.Tap("Pay"));
+            var receipt = screen.Answer("Yes");
+
+            Assert.Contains("== Popup: BBPSPaymentSuccessPopup", receipt);
+            Assert.Contains("Payment SUCCESS", receipt);
+            Assert.Contains("Bill number: MS2501170012", receipt);
+            Assert.Contains("Total paid: 1245.50", receipt);
+            var payment = bank.Bank.Bbps.Payments.Last();
+            Assert.Contains("Transaction ref: " + payment.TransactionRefId, receipt);
+            Assert.Equal(("MSED00000MAH01", "170012345678", 1245.50), (payment.BillerId, payment.Params, payment.Amount));
+            Assert.Equal(payment.TransactionRefId, bank.Bank.Bbps.Biller("MSED00000MAH01").Bills[0].PaidBy);
+            var debit = bank.Bank.ByCustNo("100001").Primary.Ledger.Last();
+            Assert.Equal(("D", 1245.50, payment.Rrn), (debit.Type, debit.Amount, debit.InstrumentNo));
+            Assert.Equal(1245.50, bank.Bank.Find("009900100000001").Account.Balance);
+        }
+
+        [Fact]
+        public void AnOfflineBillerIsPaidWithoutAFetchThroughTheBbpsAccounts()
+        {
+            var screen = BillPayments();
+            screen.Tap("My Beneficiaries");
+            var receipt = PaySaved(screen, "Bharat Gas (BPCL)", "1105.50");
+
+            Assert.Contains("== BBPSBillReceiptScreen", receipt);
+            Assert.Contains("Bharat Gas (BPCL)", receipt);
+            Assert.Contains("1105.50", receipt);
+            Assert.Contains("SUCCESS", receipt);
+            var payment = bank.Bank.Bbps.Payments.Last();
+            Assert.Contains(payment.TransactionRefId, receipt);
+            Assert.Equal(("BPCL00000NAT01", "4512367", 1105.50), (payment.BillerId, payment.Params, payment.Amount));
+            Assert.Equal(payment.PaymentRefId, bank.Bank.Bbps.Postings.Single().PaymentRefId);
+            Assert.Equal(1105.50, bank.Bank.ByCustNo("100001").Primary.Ledger.Last(e => e.Type == "D").Amount);
+            Assert.Equal(0, bank.Bank.Find("009900100000001").Account.Balance);
+            Assert.Equal(1105.50, bank.Bank.Find("009900200000002").Account.Balance);
+        }
+
+        [Fact]
+        public void SavedBillersAreListedPaidFromSavedFromTheReceiptAndDeleted()
+        {
+            var screen = BillPayments();
+            var saved = screen.Tap("My Beneficiaries");
+            Assert.Contains("Pune Municipal Corporation - Water", saved);
+            Assert.Contains("Bharat Gas (BPCL)", saved);
+            screen.Tap("Bharat Gas (BPCL) > Delete Payee");
+            Assert.Contains("Payee Deleted Successfully", screen.Answer("Ok"));
+            screen.Answer("OK");
+
+            var receipt = PaySaved(screen, "Pune Municipal Corporation - Water", "1800");
+            Assert.Contains("PMC2425W0456", receipt);
+            Assert.Contains("is saved to your billers", screen.Tap("Save Beneficiary"));
+            screen.Tap("OK");
+            screen.Tap("Back To Home");
+            var list = screen.Tap("Bill Payment");
+            Assert.Contains("Pune Municipal Corporation - Water", list);
+            Assert.DoesNotContain("Bharat Gas (BPCL)", list);
+
+            var water = bank.Bank.Bbps.Saved.Single();
+            Assert.Equal("Pune Municipal Corporation - Water", water.Name);
+            Assert.Contains("'Type':'Direct'", water.Json);
+            Assert.Contains("'CustomerParameters':'PUN0045678'", water.Json);
+            Assert.NotNull(bank.Bank.Bbps.Biller("PMCW00000PUN01").Bills[0].PaidBy);
+        }
+
+        [Fact]
+        public void APaymentIsFoundByItsTransactionIdAndInTheHistoryByDate()
+        {
+            var screen = BillPayments();
+            screen.Tap("My Beneficiaries");
+            var reference = Regex.Match(PaySaved(screen, "Pune Municipal Corporation - Water", "1800"), @"\bOB\d{12}\b").Value;
+            screen.Tap("Back To Home");
+            screen.Tap("Bill Payment");
+
+            screen.Tap("transactionSearch");
+            screen.Pick("Transsearch", "By Transaction Id");
+            screen.Type("Transid", reference);
+            var found = screen.Tap("transIdbtn");
+            Assert.Contains("== SearchTransactionDetailsScreen", found);
+            Assert.Contains(reference, found);
+            Assert.Contains("1800.00", found);
+            Assert.Contains("SUCCESS", found);
+            screen.Back();
+
+            screen.Tap("History");
+            screen.Toggle("By Date");
+            screen.Pick("fromdate", "2025-01-01");
+            var history = screen.Tap("Payhisbydtebtn");
+            Assert.Contains("== BillPaymentHistoryScreen", history);
+            Assert.Contains("Pune Municipal Corporation - Water", history);
+            Assert.Contains("MSEDCL Maharashtra", history);
+            Assert.Contains("2500.50", history);
+            Assert.Equal(2, bank.Bank.Bbps.Payments.Count);
+        }
+
         [Fact]
         public void ComplaintsAreRegisteredForAPaymentAndAServiceAndTrackedByTheirId()
         {
@@ -105,6 +222,48 @@ namespace OblaVo.Tests
             Assert.Contains("Please check your value", answer);
             Assert.Contains("== BbpsDetailsScreen", answer);
             Assert.Empty(bank.Bank.Bbps.Fetches);
+        }
+
+        [Fact]
+        public void AWrongTpinPaysNothing()
+        {
+            var screen = BillPayments();
+            ChooseBiller(screen, "Electricity", "MSE", "MSEDCL Maharashtra");
+            screen.Type("Text1", "170012345678");
+            screen.Tap("Fetch Bill");
+            screen.Tap("Proceed to Pay");
+            screen.Pick("accountlist", "001100100000101");
+            screen.Type("validateTpin", "1111");
+            screen.Tap("Pay");
+            var answer = screen.Answer("Yes");
+            Assert.Contains("== Popup: ErrorPopup", answer);
+            Assert.Contains("Invalid TPIN", answer);
+            Assert.Single(bank.Bank.Bbps.Payments);
+            Assert.Null(bank.Bank.Bbps.Biller("MSED00000MAH01").Bills[0].PaidBy);
+            Assert.Equal(5, bank.Bank.ByCustNo("100001").Primary.Ledger.Count);
+        }
+
+        [Fact]
+        public void AnOfflinePaymentBeyondTheBalanceIsRefused()
+        {
+            var screen = BillPayments();
+            screen.Tap("My Beneficiaries");
+            Assert.Contains("Insufficient balance", PaySaved(screen, "Pune Municipal Corporation - Water", "95000"));
+            screen.Answer("OK");
+            Assert.Empty(bank.Bank.Bbps.Postings);
+            Assert.Null(bank.Bank.Bbps.Biller("PMCW00000PUN01").Bills[0].PaidBy);
+            Assert.Equal(5, bank.Bank.ByCustNo("100001").Primary.Ledger.Count);
+        }
+
+        [Fact]
+        public void AnOfflinePaymentWithoutATpinIsStoppedByThePage()
+        {
+            var screen = BillPayments();
+            screen.Tap("My Beneficiaries");
+            var answer = PaySaved(screen, "Pune Municipal Corporation - Water", "1800", tpin: "");
+            Assert.Contains("== BBPSOfilnePaymentScreen", answer);
+            Assert.Contains("Please Enter TPIN", answer);
+            Assert.Empty(bank.Bank.Transfers.Where(t => t.To == "009900100000001"));
         }
 
         [Fact]

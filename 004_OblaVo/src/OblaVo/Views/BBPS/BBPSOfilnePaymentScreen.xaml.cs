@@ -29,7 +29,8 @@ namespace OblaVo.Views.BBPS
             InitializeComponent();
             BillerName = BbpsDetailsScreen.billername = billername;
             this.biller_id = BbpsDetailsScreen.billerid = biller_id;
-            CustumParam = CustomerParameters;
+            CustumParam = BBPSViewModel.customerparameters_ = CustomerParameters;
+            BBPSViewModel.addPayeeType = BilPaymentType.Direct.ToString();
             InitializePage();
         }
 
