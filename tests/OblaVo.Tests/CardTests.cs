@@ -41,6 +41,14 @@ namespace OblaVo.Tests
             return screen.Tap("Submit OTP");
         }
 
+        static string SetGreenPin(TextScreen screen, string expiry)
+        {
+            screen.Type("Expiry Date (MM/YY)", expiry);
+            screen.Type("Enter New  Pin", "4321");
+            screen.Type("Confirm New Pin", "4321");
+            return screen.Tap("Change Pin");
+        }
+
         static string Withdraw(TextScreen screen, string amount, string tpin)
         {
             screen.Pick("accountlist", "001100100000101");
@@ -60,7 +68,7 @@ namespace OblaVo.Tests
             Assert.True(Card.Blocked);
             screen.Tap("OK");
             screen.Tap("othersevices");
-            Assert.Contains("[BLOCKED]", screen.Tap("Card Controller"));
+            Assert.Contains("001100100000101\nBLOCKED\n", screen.Tap("Card Controller").Replace("\r", ""));
         }
 
         [Fact]
@@ -109,6 +117,20 @@ namespace OblaVo.Tests
             Assert.Contains("Updated: ATM limit Rs. 30000", result);
             Assert.Contains("Current Limit: ₹30,000.00", result);
             Assert.Equal(30000, Card.AtmLimit);
+        }
+
+        [Fact]
+        public void SettingTheGreenPinOfTheCardFoundByMobileValidation()
+        {
+            var screen = Open("Set Green PIN");
+            Assert.Contains("[entry maskcardnumber: 4591XXXXXXXX1001]", screen.Render());
+            var sms = SetGreenPin(screen, "08/29");
+            screen.Type("Enter OTP", AppHarness.Otp(sms));
+
+            var result = screen.Tap("Submit");
+
+            Assert.Contains("The PIN of your card 459156XXXXXX1001 is set", result);
+            Assert.Equal(Bank.Hash("4321"), Card.PinHash);
         }
 
         [Fact]
@@ -189,6 +211,14 @@ namespace OblaVo.Tests
             Assert.Contains("Limit should not exceed 50000", result);
             Assert.DoesNotContain("Enter OTP", screen.Tap("Change Limit"));
             Assert.Equal(20000, Card.AtmLimit);
+        }
+
+        [Fact]
+        public void AGreenPinNeedsTheCardsExpiry()
+        {
+            Assert.Contains("Invalid card expiry date", SetGreenPin(Open("Set Green PIN"), "09/29"));
+            Assert.DoesNotContain(bank.Bank.Sms, m => m.Text.Contains("setting the PIN"));
+            Assert.Null(Card.PinHash);
         }
 
         [Fact]

@@ -30,6 +30,13 @@ namespace BankServer
             Auth(registry, bank);
             Otp(registry, bank);
             Accounts(registry, bank);
+            Onboarding(registry, bank);
+            Profile(registry, bank);
+            AccountAggregator(registry, bank);
+            Misc(registry, bank);
+            Transfers(registry, bank);
+            Payees(registry, bank);
+            Bbps(registry, bank);
             Cheques(registry, bank);
             Cards(registry, bank);
             return registry;
