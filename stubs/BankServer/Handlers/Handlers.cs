@@ -34,6 +34,11 @@ namespace BankServer
             Profile(registry, bank);
             AccountAggregator(registry, bank);
             Misc(registry, bank);
+            Transfers(registry, bank);
+            Payees(registry, bank);
+            Bbps(registry, bank);
+            Cheques(registry, bank);
+            Cards(registry, bank);
             Deposits(registry, bank);
             Loans(registry, bank);
             StandingInstructions(registry, bank);

@@ -57,9 +57,11 @@ namespace Xamarin.Forms.TextPlatform
         public static TextScreen Start(Application app) => Start(() => app);
 
         // Makes the app on the main loop (so its constructor's async work is tracked), starts it, waits until idle.
+        // What an app started earlier still has pending (a countdown, an alert nobody answered) is not waited for.
         public static TextScreen Start(Func<Application> create)
         {
             Install();
+            MainLoop.ForgetPending();
             MainLoop.Invoke(() => { var app = create(); Attach(app); app.SendStart(); });
             return Current;
         }
@@ -250,6 +252,17 @@ namespace Xamarin.Forms.TextPlatform
             var inLayer = new HashSet<Element>(all);
             Element Up(Element e) => Ancestors(e).TakeWhile(inLayer.Contains).FirstOrDefault(fits);
             var key = (target ?? "").Trim();
+            // "Row text > target": the target within the one list row (or item view) that shows the row text.
+            int gt = key.IndexOf(" > ", StringComparison.Ordinal);
+            if (gt > 0)
+            {
+                var row = key.Substring(0, gt).Trim();
+                var rows = all.Where(e => TextOf(e)?.Trim() == row).Select(e => Ancestors(e).FirstOrDefault(a => a is Cell || a.Parent is ItemsView))
+                    .Where(r => r != null).Distinct().ToList();
+                if (rows.Count != 1) throw Refuse($"\"{row}\" is in {rows.Count} list rows, not one");
+                all = Visible(rows[0]).ToList();
+                key = key.Substring(gt + 3).Trim();
+            }
             foreach (var cmp in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
             {
                 var shown = all.Where(e => string.Equals(label(e)?.Trim(), key, cmp)).ToList();
@@ -262,6 +275,7 @@ namespace Xamarin.Forms.TextPlatform
                 else continue;
                 hits = hits.Where(h => h != null).Distinct().ToList();
                 if (hits.Count == 1) return hits[0];
+                if (hits.Count(IsEnabled) == 1) return hits.First(IsEnabled); // of two alike, the one the user can act on
                 if (hits.Count == 0) throw Refuse($"\"{target}\" is on screen but there is nothing to {verb} there");
                 throw Refuse($"\"{target}\" is ambiguous: {hits.Count} things to {verb} ({string.Join(", ", hits.Select(h => Describe(h, names) ?? h.GetType().Name))})");
             }
