@@ -41,7 +41,9 @@ namespace OblaVo.Tests
             Assert.Contains("10-01-2027", details);
 
             StandInDevice.StartedActivities.Clear();
-            Assert.Contains("Receipt Generated Successfully", screen.Tap("Download Advice"));
+            var generated = screen.Tap("Download Advice");
+            Assert.Contains("Receipt Generated Successfully", generated);
+            Assert.DoesNotContain("Popup", generated);
             screen.Answer("Yes");
             var opened = StandInDevice.StartedActivities.Last();
             var pdf = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Path.GetFileName(opened.Data.Path));
@@ -50,7 +52,9 @@ namespace OblaVo.Tests
                 using var document = PdfDocument.Open(pdf);
                 var text = string.Join(" ", document.GetPages().SelectMany(p => p.GetWords()).Select(w => w.Text));
                 Assert.Contains("FIXED DEPOSIT ADVICE", text);
-                Assert.Contains(Fd, text);
+                Assert.Contains("Account No.: " + Fd, text);
+                Assert.Contains("Customer Address: 12 MG Road", text);
+                Assert.Contains("Branch Code: 11", text);
                 Assert.Contains(Math.Round(bank.Bank.Deposits.First(d => d.Number == Fd).MaturityValue).ToString("0"), text);
             }
             finally { File.Delete(pdf); }
