@@ -15,7 +15,7 @@ namespace Xamarin.Forms
         internal readonly List<Page> ModalStack = new List<Page>();
         List<Page> visibleChain = new List<Page>();
 
-        public Application() { Current = this; }
+        public Application() { Current = this; VisualElement.FocusedElement = null; } // a new app has nothing focused (an earlier app's field gets no Unfocused)
 
         public static Application Current { get => current; set => current = value; }
 

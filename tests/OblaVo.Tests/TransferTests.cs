@@ -8,18 +8,35 @@ namespace OblaVo.Tests
     [Collection("Bank")]
     public class TransferTests
     {
-        const string AshaSavings = "001100100000101", AshaCurrent = "001100200000102", Meera = "003300100000301";
+        const string AshaSavings = "001100100000101", AshaCurrent = "001100200000102", Meera = "003300100000301", Farhan = "005500100000501";
+        const string ToMeera = "Meera Iyer   (003300100000301)";
         readonly BankFixture bank;
         public TransferTests(BankFixture bank) => this.bank = bank.Reset();
 
         double Balance(string account) => bank.Bank.Find(account).Account.Balance;
 
-        /// <summary>Logs the customer in, closes the advertisement and opens "Transfer Money".</summary>
-        TextScreen TransferPage(string custNo = "100001")
+        /// <summary>Logs the customer in and closes the advertisement: the dashboard.</summary>
+        TextScreen Dashboard(string custNo = "100001")
         {
             var screen = AppHarness.Login(bank, custNo);
             screen.Back();
+            return screen;
+        }
+
+        /// <summary>The dashboard's "Transfer Money".</summary>
+        TextScreen TransferPage(string custNo = "100001")
+        {
+            var screen = Dashboard(custNo);
             Assert.Contains("== TransferPage", screen.Tap("Transfer Money"));
+            return screen;
+        }
+
+        /// <summary>The dashboard's "NEFT / RTGS" (under "View more services").</summary>
+        TextScreen NeftRtgs(string custNo = "100001")
+        {
+            var screen = Dashboard(custNo);
+            screen.Tap("View more services");
+            Assert.Contains("== NEFTRTGSOptionScreen", screen.Tap("NEFT / RTGS"));
             return screen;
         }
 
@@ -42,13 +59,40 @@ namespace OblaVo.Tests
             return screen.Tap("Proceed");
         }
 
+        /// <summary>IMPS Transfer from Asha's savings to a typed account and IFSC (the bank and the holder are looked up).</summary>
+        static string ImpsTo(TextScreen screen, string account, string ifsc, string amount)
+        {
+            screen.Tap("IMPS\n Transfer");
+            screen.Tap(AshaSavings);
+            Assert.Contains("Quick fund transfer of upto Rs. 50000/-", screen.Render());
+            screen.Tap("OK");
+            screen.Type("BeneAccNo", account);
+            screen.Type("BeneIFSC", ifsc);
+            return screen.Type("ammount", amount);
+        }
+
+        [Fact]
+        public void TheTransferPageListsTheChosenAccountsRecentTransfers()
+        {
+            var screen = TransferPage();
+            var hub = screen.Render();
+            var seeded = bank.Bank.Transfers.Single();
+            Assert.Equal((AshaSavings, "Ravi Kumar", 750.0), (seeded.From, seeded.Name, seeded.Amount));
+            Assert.Contains("To Ravi Kumar (IMPS)", hub);
+            Assert.Contains("20-01-2025", hub);
+            Assert.Contains("₹750.00", hub);
+
+            Assert.DoesNotContain("Ravi Kumar", screen.Pick("accountlist", AshaCurrent));
+            Assert.Contains("To Ravi Kumar (IMPS)", screen.Pick("accountlist", AshaSavings));
+        }
+
         [Fact]
         public void WithinBankTransferToAPayeeMovesTheMoneyAndGivesAReceipt()
         {
             var screen = TransferPage();
             double asha = Balance(AshaSavings), meera = Balance(Meera);
 
-            var review = WithinBankToPayee(screen, AshaSavings, "Meera Iyer   (003300100000301)", "1500");
+            var review = WithinBankToPayee(screen, AshaSavings, ToMeera, "1500");
             Assert.Contains("== ReviewFransfer", review);
             Assert.Contains("₹1,500.00", review);
             Assert.Contains("Transferred Successfully!", ConfirmWithTpin(screen, "5678"));
@@ -66,17 +110,110 @@ namespace OblaVo.Tests
             Assert.Contains(Launcher.Opened.Skip(shared), o => o.StartsWith("share file: Save:"));
             Assert.Contains("== DashboardScreen", screen.Tap("Back To Home"));
 
-            // The transfer is next in the account's recent transfers and its mini statement.
-            var hub = screen.Tap("Transfer Money");
-            Assert.Contains("To Meera Iyer (Within bank)", hub);
+            // The transfer is next among the account's recent transfers.
+            Assert.Contains("To Meera Iyer (Within bank)", screen.Tap("Transfer Money"));
         }
+
+        [Fact]
+        public void ImpsToAnotherBankLooksUpTheBankAndTheHolderThenDebitsTheAccount()
+        {
+            var screen = TransferPage();
+            double asha = Balance(AshaSavings);
+            var looked = ImpsTo(screen, "50100123456789", "HDFC0001234", "2500");
+            Assert.Contains("[entry bnkname: HDFC Bank]", looked);
+            Assert.Contains("[entry BeneName: Vikram Shah]", looked);
+            screen.Type("remark", "Books");
+            Assert.Contains("== ReviewTransferInter", screen.Tap("Proceed"));
+            Assert.Contains("Transferred Successfully!", ConfirmWithTpin(screen, "5678"));
+
+            var transfer = bank.Bank.Transfers.Last();
+            Assert.Equal(("INTER", "50100123456789", "HDFC0001234", "Vikram Shah"), (transfer.Mode, transfer.To, transfer.Ifsc, transfer.Name));
+            Assert.Equal(asha - 2500, Balance(AshaSavings));
+            Assert.Contains(transfer.Rrn, screen.Tap("View Receipt"));
+        }
+
+        [Fact]
+        public void NeftToARegisteredPayeeDebitsTheAccountAndShowsTheUtr()
+        {
+            var screen = NeftRtgs();
+            double asha = Balance(AshaSavings);
+            screen.Tap("NEFT");
+            screen.Tap(AshaSavings);
+            screen.Pick("stack", "Lakshmi Nair   (30987654321)");
+            screen.Type("amt", "3000");
+            screen.Type("remark", "Fees");
+            Assert.Contains("== ReviewTransferNEFT", screen.Tap("Proceed"));
+            Assert.Contains("Transferred Successfully!", ConfirmWithTpin(screen, "5678"));
+
+            var transfer = bank.Bank.Transfers.Last();
+            Assert.Equal(("NEFT", "30987654321", "SBIN0005678", 3000.0), (transfer.Mode, transfer.To, transfer.Ifsc, transfer.Amount));
+            Assert.Equal(asha - 3000, Balance(AshaSavings));
+            var receipt = screen.Tap("View Receipt");
+            Assert.Contains("UTR Number", receipt);
+            Assert.Contains(transfer.Rrn, receipt);
+        }
+
+        [Fact]
+        public void RtgsOfTwoLakhOrMoreToARegisteredPayee()
+        {
+            var screen = NeftRtgs("100005");
+            double farhan = Balance(Farhan);
+            Assert.Contains("== RTGSFundTransferScreen", screen.Tap("RTGS"));
+            screen.Pick("stack", "Arjun Mehta   (099901500123)");
+            screen.Type("amt", "150000");
+            screen.Type("remark", "Machinery");
+            Assert.Contains("Minimum amount should be  2,00,000", screen.Tap("Proceed"));
+            screen.Type("amt", "250000");
+            Assert.Contains("== ReviewTransferRTGS", screen.Tap("Proceed"));
+            Assert.Contains("Transferred Successfully!", ConfirmWithTpin(screen, "5678"));
+
+            var transfer = bank.Bank.Transfers.Last();
+            Assert.Equal(("RTGS", "099901500123", 250000.0), (transfer.Mode, transfer.To, transfer.Amount));
+            Assert.Equal(farhan - 250000, Balance(Farhan));
+            Assert.Contains(transfer.Rrn, screen.Tap("View Receipt"));
+        }
+
+        [Fact]
+        public void TheNeftRtgsStatusListsTheAccountsTransfersWithUtrAndStatus()
+        {
+            var asha = bank.Bank.ByCustNo("100001");
+            BankServer.Transfer neft;
+            lock (bank.Bank) neft = bank.Bank.Transfer(asha, "NEFT", AshaSavings, "30987654321", 3000, asha.TpinHash, "SBIN0005678").Transfer;
+            var screen = NeftRtgs();
+
+            Assert.Contains("== Popup: NeftrtgsPopup", screen.Tap("NEFT/RTGS Status"));
+            screen.Pick("accountlist", AshaSavings);
+            screen.Tap("Confirm");
+            var status = screen.Back();
+            Assert.Contains("== NeftRtgsStatusScreen", status);
+            Assert.Contains(neft.Rrn, status);
+            Assert.Contains("30987654321", status);
+            Assert.Contains("COMPLETED", status);
+        }
+
+        [Fact]
+        public void TheTransferLimitIsShownAndChanged()
+        {
+            var screen = Dashboard();
+            screen.Tap("View more payments");
+            var limits = screen.Tap("Set Transfer Limit");
+            Assert.Contains("== FundTransferLimit", limits);
+            Assert.Contains("500000.00", limits);
+            Assert.Contains("1000000.00", limits);
+            screen.Type("newLimit", "1000");
+            screen.Type("confirmNewLimit", "1000");
+            Assert.Contains("Transfer limit updated successfully", screen.Tap("Proceed"));
+            Assert.Equal(1000, bank.Bank.LimitsOf(bank.Bank.ByCustNo("100001")).Single().Current);
+        }
+
+        // Rules and errors the transfers rest on.
 
         [Fact]
         public void AWrongTpinIsRefusedAndMovesNothing()
         {
             var screen = TransferPage();
             double asha = Balance(AshaSavings);
-            WithinBankToPayee(screen, AshaSavings, "Meera Iyer   (003300100000301)", "1500");
+            WithinBankToPayee(screen, AshaSavings, ToMeera, "1500");
 
             var refused = ConfirmWithTpin(screen, "1111");
             Assert.Contains("== Popup: ErrorPopup", refused);
@@ -92,11 +229,44 @@ namespace OblaVo.Tests
         public void AnAmountOverTheBalanceIsRefused()
         {
             var screen = TransferPage();
-            WithinBankToPayee(screen, AshaCurrent, "Meera Iyer   (003300100000301)", "20000");
+            WithinBankToPayee(screen, AshaCurrent, ToMeera, "20000");
 
-            var refused = ConfirmWithTpin(screen, "5678");
-            Assert.Contains("Insufficient balance", refused);
+            Assert.Contains("Insufficient balance", ConfirmWithTpin(screen, "5678"));
             Assert.Equal(10000, Balance(AshaCurrent));
+        }
+
+        [Fact]
+        public void AnAmountOverTheDailyLimitIsRefused()
+        {
+            bank.Bank.LimitsOf(bank.Bank.ByCustNo("100001")).Single().Current = 1000;
+            var screen = TransferPage();
+            double asha = Balance(AshaSavings);
+            WithinBankToPayee(screen, AshaSavings, ToMeera, "1500");
+
+            Assert.Contains("Amount exceeds your daily Mobile Banking Fund Transfer limit. Remaining limit: 1000.00", ConfirmWithTpin(screen, "5678"));
+            Assert.Equal(asha, Balance(AshaSavings));
+        }
+
+        [Fact]
+        public void ImpsWithoutAPayeeStopsAtFiftyThousandAndAtAnUnknownAccount()
+        {
+            var screen = TransferPage();
+            ImpsTo(screen, "50100123456789", "HDFC0001234", "60000");
+            screen.Type("remark", "Car");
+            // The VM sets "Please register the beneficary to tansfer more than 50,000." on the amount field, whose IsError
+            // binding the page's OnAppearing dropped (it sets ammount.IsError itself): the page stays, nothing shown.
+            Assert.Contains("== ImpsAccountTransfer", screen.Tap("Proceed"));
+
+            screen.Type("BeneAccNo", "11112222333");
+            Assert.Contains("Beneficiary account not found", screen.Type("BeneIFSC", "HDFC0001234"));
+            Assert.Single(bank.Bank.Transfers);
+        }
+
+        [Fact]
+        public void OwnAccountTransferNeedsASecondAccount()
+        {
+            var screen = TransferPage("100003");
+            Assert.Contains("No linked accounts found", screen.Tap("Own Account\n Transfer"));
         }
     }
 }

@@ -230,7 +230,7 @@ namespace Xamarin.Forms.TextPlatform
             i == shell.CurrentItem, () => { shell.CurrentItem = i; shell.FlyoutIsPresented = false; })).ToList();
 
         // Finds the one element meant: by its shown label (then its nearest ancestor that fits), else by x:Name (then
-        // itself, its one fitting descendant, or its nearest fitting ancestor).
+        // itself, its one fitting descendant, or its nearest fitting ancestor). "X#2" means the second X on screen.
         Element Resolve(Layer layer, string target, Func<Element, bool> fits, Func<Element, string> label, string verb)
         {
             if (layer.Dialog != null) throw Refuse($"{layer.Dialog.Kind} \"{layer.Dialog.Title}\" is open: answer it first");
@@ -239,6 +239,8 @@ namespace Xamarin.Forms.TextPlatform
             var inLayer = new HashSet<Element>(all);
             Element Up(Element e) => Ancestors(e).TakeWhile(inLayer.Contains).FirstOrDefault(fits);
             var key = (target ?? "").Trim();
+            int nth = 0, hash = key.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(key.Substring(hash + 1), out nth) && nth > 0) key = key.Substring(0, hash).Trim(); else nth = 0;
             foreach (var cmp in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
             {
                 var shown = all.Where(e => string.Equals(label(e)?.Trim(), key, cmp)).ToList();
@@ -248,10 +250,11 @@ namespace Xamarin.Forms.TextPlatform
                 else if (named.Count > 0) hits = named.Select(e => fits(e) ? e : Single(Visible(e).Where(fits)) ?? Up(e)).ToList();
                 else continue;
                 hits = hits.Where(h => h != null).Distinct().ToList();
+                if (nth > 0 && nth <= hits.Count) return hits[nth - 1];
                 if (hits.Count == 1) return hits[0];
                 if (hits.Count(IsEnabled) == 1) return hits.First(IsEnabled); // of two alike, the one the user can act on
                 if (hits.Count == 0) throw Refuse($"\"{target}\" is on screen but there is nothing to {verb} there");
-                throw Refuse($"\"{target}\" is ambiguous: {hits.Count} things to {verb} ({string.Join(", ", hits.Select(h => Describe(h, names) ?? h.GetType().Name))})");
+                throw Refuse($"\"{target}\" is ambiguous: {hits.Count} things to {verb} ({string.Join(", ", hits.Select(h => Describe(h, names) ?? h.GetType().Name))}; \"{key}#2\" is the second)");
             }
             throw Refuse($"Nothing called \"{target}\" to {verb}");
         }

@@ -25,6 +25,9 @@ namespace OblaVo.ViewModels
         public Command View { get; set; }
         public Command BackHomeCommand { get; set; }
         public Command BackTranHomeCommand { get; set; }
+        // The receipt's "Save Beneficiary" button binds this: the command is TransferPageViewModel's.
+        public Command SaveBeneficaryCommand => saveBeneficary ?? (saveBeneficary = new TransferPageViewModel(false).SaveBeneficaryCommand);
+        Command saveBeneficary;
 
         public MoneyTransferViewModel(string FromAccNo, string BenName, string BenAccNo, string Amount, string transactionType, string IFSC, string Remark, string RRN, string RedirectedFrom)
         {

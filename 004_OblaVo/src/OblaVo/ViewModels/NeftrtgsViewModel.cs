@@ -102,6 +102,8 @@ namespace OblaVo.ViewModels
         public Command ViewRtgsCommand { get; } = null;
 
         public Command ManageBeneCommand { get; } = null;
+        // Opens the NEFT/RTGS status popup (its account picker, then NeftrtgsCommand).
+        public Command NeftrtgsStatusCommand => new Command(async () => await AlertService.ShowPopup(new PrineRo.Popup.NeftrtgsPopup()));
         #endregion
         public string SelectedAccountNumber
         {

@@ -18,7 +18,7 @@ namespace PrineRo.Components
         protected void Attach(Entry entry, Label label, Label error, View down = null)
         {
             this.entry = entry; this.label = label; this.error = error; this.down = down;
-            entry.TextChanged += (s, e) => { EntryText = e.NewTextValue; TextChanged?.Invoke(this, e); };
+            entry.TextChanged += (s, e) => { EntryText = e.NewTextValue; TextChanged?.Invoke(s, e); }; // the sender is the entry (callers set its Text)
             entry.Focused += (s, e) => Focused?.Invoke(this, e);
             entry.Unfocused += (s, e) => { UnFocused?.Invoke(this, e); Unfocused?.Invoke(this, e); };
         }

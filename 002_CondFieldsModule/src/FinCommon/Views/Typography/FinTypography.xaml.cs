@@ -42,7 +42,15 @@ namespace PrineRo.Components
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            Tapped?.Invoke(this, e);
+            if (Tapped != null) { Tapped(this, e); return; }
+            // A tap the text does not take goes on to the nearest view around it that takes taps (the tile it labels).
+            for (var p = Parent; p != null; p = p.Parent)
+                foreach (var g in (p as View)?.GestureRecognizers ?? new System.Collections.Generic.List<IGestureRecognizer>())
+                    if (g is TapGestureRecognizer tap && tap.Command != null)
+                    {
+                        if (tap.Command.CanExecute(tap.CommandParameter)) tap.Command.Execute(tap.CommandParameter);
+                        return;
+                    }
         }
     }
 }
