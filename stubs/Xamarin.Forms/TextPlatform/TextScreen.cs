@@ -19,6 +19,7 @@ namespace Xamarin.Forms.TextPlatform
             public Dialog Dialog;
             public Element Root;
             public List<Extra> Extras = new List<Extra>();
+            public Extra Menu;
         }
 
         sealed class Extra
@@ -81,18 +82,21 @@ namespace Xamarin.Forms.TextPlatform
                 layer.Dialog.Answer(target);
                 return;
             }
+            if (layer.Menu != null && target == MenuText) { layer.Menu.Act(); return; }
             var extra = layer.Extras.Where(x => x.Text == target).ToList();
             if (extra.Count == 1) { extra[0].Act(); return; }
-            var hit = Resolve(layer, target, Tappable, TextOf, "tap");
+            if (layer.Root != null && Browser.Follow(Visible(layer.Root).OfType<WebView>(), target)) return;
+            // An image without a name is shown, and tapped, by its source.
+            var hit = Resolve(layer, target, Tappable, e => TextOf(e) ?? (e as Image)?.Source?.ToString() ?? (e as ImageButton)?.Source?.ToString(), "tap");
             if (!IsEnabled(hit)) throw Refuse($"\"{target}\" is disabled");
             DoTap(hit);
         });
 
-        // Types into an entry (by x:Name or placeholder) as a keyboard does: focus, clear, then key by key into the
-        // focused entry (the app may move the focus on, as PIN boxes do).
+        // Types into an entry (by x:Name, placeholder, or the caption of a field that holds one entry) as a keyboard does:
+        // focus, clear, then key by key into the focused entry (the app may move the focus on, as PIN boxes do).
         public string Type(string target, string text) => Act(() =>
         {
-            var entry = (InputView)Resolve(GetLayer(), target, e => e is InputView, e => (e as InputView)?.Placeholder, "type into");
+            var entry = (InputView)Resolve(GetLayer(), target, e => e is InputView, e => (e as InputView)?.Placeholder ?? (e as Label)?.Text, "type into");
             if (!entry.IsEnabled || entry.IsReadOnly) throw Refuse($"\"{target}\" does not take input");
             entry.Focus();
             if (!string.IsNullOrEmpty(entry.Text)) entry.Text = "";
@@ -217,6 +221,7 @@ namespace Xamarin.Forms.TextPlatform
             var layer = new Layer { Root = Application.VisiblePage };
             foreach (var p in chain)
             {
+                if (p is Shell fs && HasMenu(fs)) layer.Menu = new Extra(MenuText, false, () => fs.FlyoutIsPresented = true);
                 if (p is TabbedPage tp)
                     foreach (var c in tp.Children) layer.Extras.Add(new Extra(c.Title, c == tp.CurrentPage, () => tp.CurrentPage = c));
                 if (p is Shell sh && sh.CurrentItem?.Items.Count > 1)
@@ -225,12 +230,18 @@ namespace Xamarin.Forms.TextPlatform
             return layer;
         }
 
+        // The nav bar's flyout icon of a Shell: on the root page of its section, unless the page hides the bar or the flyout.
+        const string MenuText = "Menu";
+        static bool HasMenu(Shell shell) => shell.CurrentPage is Page page && shell.CurrentItem.CurrentItem.RootedStack.Pages.Count == 1
+            && Shell.GetNavBarIsVisible(page) && Shell.GetFlyoutBehavior(page) == FlyoutBehavior.Flyout && Shell.GetFlyoutBehavior(shell) == FlyoutBehavior.Flyout;
+
         static List<Extra> FlyoutItems(Shell shell) => shell.Items.Where(i => Shell.GetFlyoutItemIsVisible(i)).Select(i => new Extra(
             i.Title ?? i.CurrentItem?.Title ?? i.CurrentItem?.CurrentItem?.Title ?? (i.CurrentItem?.CurrentItem?.Content as Page)?.Title,
             i == shell.CurrentItem, () => { shell.CurrentItem = i; shell.FlyoutIsPresented = false; })).ToList();
 
-        // Finds the one element meant: by its shown label (then its nearest ancestor that fits), else by x:Name (then
-        // itself, its one fitting descendant, or its nearest fitting ancestor). "X#2" means the second X on screen.
+        // Finds the one element meant: by its shown label (then its nearest ancestor that fits, or for a field's caption its
+        // entry), else by x:Name (then itself, its one fitting descendant, or its nearest fitting ancestor; typing into a
+        // control of several boxes, e.g. a PIN entry, starts in its first box). "X#2" means the second X on screen.
         Element Resolve(Layer layer, string target, Func<Element, bool> fits, Func<Element, string> label, string verb)
         {
             if (layer.Dialog != null) throw Refuse($"{layer.Dialog.Kind} \"{layer.Dialog.Title}\" is open: answer it first");
@@ -246,8 +257,10 @@ namespace Xamarin.Forms.TextPlatform
                 var shown = all.Where(e => string.Equals(label(e)?.Trim(), key, cmp)).ToList();
                 var named = all.Where(e => names.TryGetValue(e, out var n) && string.Equals(n, key, cmp)).ToList();
                 List<Element> hits;
-                if (shown.Count > 0) hits = shown.Select(Up).ToList();
-                else if (named.Count > 0) hits = named.Select(e => fits(e) ? e : Single(Visible(e).Where(fits)) ?? Up(e)).ToList();
+                if (verb == "type into") shown = shown.Where(e => !(e is Label) || Caption(e) != null).ToList();
+                if (shown.Count > 0) hits = shown.Select(e => Up(e) ?? Caption(e)).ToList();
+                else if (named.Count > 0) hits = named.Select(e => fits(e) ? e : Single(Visible(e).Where(fits)) ?? Up(e)
+                    ?? (verb == "type into" ? Visible(e).FirstOrDefault(fits) : null)).ToList();
                 else continue;
                 hits = hits.Where(h => h != null).Distinct().ToList();
                 if (nth > 0 && nth <= hits.Count) return hits[nth - 1];
@@ -258,6 +271,10 @@ namespace Xamarin.Forms.TextPlatform
             }
             throw Refuse($"Nothing called \"{target}\" to {verb}");
         }
+
+        // The one entry of the nearest container around a caption (a field's label) that holds one.
+        static Element Caption(Element label) => !(label is Label) ? null
+            : Ancestors(label).TakeWhile(a => !(a is Page)).Select(a => Single(Visible(a).Where(e => e is InputView))).FirstOrDefault(x => x != null);
 
         static T Single<T>(IEnumerable<T> items) where T : class { var l = items.Take(2).ToList(); return l.Count == 1 ? l[0] : null; }
         static IEnumerable<Element> Ancestors(Element e) { for (; e != null; e = e.Parent) yield return e; }
@@ -358,6 +375,7 @@ namespace Xamarin.Forms.TextPlatform
             {
                 sb.AppendLine($"== {Header(page)} ==");
                 var layer = GetLayerSafe();
+                if (layer?.Root == page && layer.Menu != null) sb.AppendLine($"[{MenuText}]");
                 if (layer?.Root == page && layer.Extras.Count > 0) sb.AppendLine("tabs: " + string.Join(" ", layer.Extras.Select(x => "[" + x.Text + (x.Current ? "*" : "") + "]")));
                 RenderTree(page, sb, "");
                 var shell = Application.VisiblePageChain.OfType<Shell>().FirstOrDefault(s => s.FlyoutIsPresented);
@@ -395,6 +413,7 @@ namespace Xamarin.Forms.TextPlatform
                 var line = e is Span ? null : Describe(e, names);
                 var inner = ind;
                 if (line != null) { sb.Append(ind).AppendLine(line); if (!(e is Label) && Children(e).Any()) inner += "  "; }
+                if (e is WebView web) foreach (var l in Browser.Lines(web)) sb.Append(ind).Append("  ").AppendLine(l);
                 if (e is Label || e is Button || e is RadioButton) return;
                 bool rows = e is ListView || e is ItemsView;
                 foreach (var c in Children(e).ToList())
@@ -431,7 +450,9 @@ namespace Xamarin.Forms.TextPlatform
                 case Slider s: return $"[slider{Id(name)}: {s.Value.ToString(CultureInfo.InvariantCulture)}]" + off;
                 case ActivityIndicator a: return a.IsRunning ? "(busy)" : null;
                 case WebView w: return $"[web {w.Url}]";
-                case Image im: return HasTap(im) ? $"[image {name ?? im.Source?.ToString()}]" + off : null;
+                case Image im:
+                    var picture = Pictures.Describe(im.Source);
+                    return HasTap(im) ? $"[image {name ?? im.Source?.ToString()}]" + (picture == null ? "" : " " + picture) + off : picture;
                 case TextCell t: return string.IsNullOrEmpty(t.Detail) ? t.Text : t.Text + " / " + t.Detail;
                 default: return HasTap(e) ? $"[tap {name ?? Visible(e).Select(TextOf).FirstOrDefault(x => !string.IsNullOrEmpty(x)) ?? e.GetType().Name}]" + off : null;
             }

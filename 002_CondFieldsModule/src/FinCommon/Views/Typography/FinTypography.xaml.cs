@@ -13,7 +13,22 @@ namespace PrineRo.Components
             InitializeComponent();
         }
 
-        public event EventHandler Tapped;
+        TapGestureRecognizer tap;
+        EventHandler tapped;
+
+        // The text takes taps only when someone listens to them.
+        public event EventHandler Tapped
+        {
+            add
+            {
+                tapped += value;
+                if (tap != null) return;
+                tap = new TapGestureRecognizer();
+                tap.Tapped += TapGestureRecognizer_Tapped;
+                finLabel.GestureRecognizers.Add(tap);
+            }
+            remove { tapped -= value; }
+        }
 
         static BindableProperty Create<T>(string name, T defaultValue, Action<Label, T> changed)
             => BindableProperty.Create(name, typeof(T), typeof(FinTypography), defaultValue, propertyChanged: (b, o, n) => changed(((FinTypography)b).finLabel, (T)n));
@@ -42,15 +57,7 @@ namespace PrineRo.Components
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            if (Tapped != null) { Tapped(this, e); return; }
-            // A tap the text does not take goes on to the nearest view around it that takes taps (the tile it labels).
-            for (var p = Parent; p != null; p = p.Parent)
-                foreach (var g in (p as View)?.GestureRecognizers ?? new System.Collections.Generic.List<IGestureRecognizer>())
-                    if (g is TapGestureRecognizer tap && tap.Command != null)
-                    {
-                        if (tap.Command.CanExecute(tap.CommandParameter)) tap.Command.Execute(tap.CommandParameter);
-                        return;
-                    }
+            tapped?.Invoke(this, e);
         }
     }
 }
