@@ -39,11 +39,11 @@ namespace OblaVo.Tests
         {
             screen.Tap("IMPS\nBeneficiary");
             Assert.Contains("Add Within Bank Beneficiary", screen.Tap("Within Bank\nBeneficiary#1"));
-            screen.Type("frame#1", name);
-            screen.Type("frame#2", account);
-            screen.Type("frame#3", account);
-            screen.Pick("frame", "Saving Bank Account");
-            screen.Type("frame#4", tpin);
+            screen.Type("Enter Beneficiary Name", name);
+            screen.Type("Enter Beneficiary Account Number", account);
+            screen.Type("Confirm Beneficiary Account Number", account);
+            screen.Pick("Account Type", "Saving Bank Account");
+            screen.Type("Enter TPIN", tpin);
             screen.Tap("Add Beneficiary");
             return OtpRequested(screen);
         }
@@ -53,7 +53,7 @@ namespace OblaVo.Tests
         {
             var screen = ManageBeneficiary();
             var otp = AppHarness.Otp(AddWithinBank(screen, "Ravi Kumar", "002200100000201", "5678"));
-            screen.Type("frame", otp);
+            screen.Type("Enter OTP", otp);
             Assert.Contains("Beneficiary added successfully", screen.Tap("Submit"));
 
             var payee = Asha.Payees.Single(p => p.accountNumber == "002200100000201");
@@ -69,15 +69,15 @@ namespace OblaVo.Tests
             var screen = ManageBeneficiary();
             screen.Tap("IMPS\nBeneficiary");
             screen.Tap("Other Bank\nBeneficiary#1");
-            screen.Type("frame#1", "099901500123");
-            screen.Type("frame#2", "099901500123");
-            screen.Type("frame#3", "ICIC0000999");
+            screen.Type("Enter Beneficiary Account Number", "099901500123");
+            screen.Type("Confirm Beneficiary Account Number", "099901500123");
+            screen.Type("Enter Beneficiary IFSC Code", "ICIC0000999");
             var validated = screen.Tap("Validate Account Number");
             Assert.Contains("ICICI Bank", validated);
             Assert.Contains("Payee name as per beneficiary bank \nArjun Mehta", validated);
-            screen.Type("frame#6", "5678");
+            screen.Type("Enter TPIN", "5678");
             screen.Tap("Add Beneficiary");
-            screen.Type("frame", AppHarness.Otp(OtpRequested(screen)));
+            screen.Type("Enter OTP", AppHarness.Otp(OtpRequested(screen)));
             Assert.Contains("Beneficiary added successfully", screen.Tap("Submit"));
 
             var payee = Asha.Payees.Single(p => p.accountNumber == "099901500123");
@@ -97,7 +97,7 @@ namespace OblaVo.Tests
             screen.Type("address", "Pune");
             screen.Type("tpin", "5678");
             screen.Tap("Add Beneficiary#2");
-            screen.Type("frame", AppHarness.Otp(OtpRequested(screen)));
+            screen.Type("Enter OTP", AppHarness.Otp(OtpRequested(screen)));
             Assert.Contains("Beneficiary added successfully", screen.Tap("Submit"));
 
             var payee = Asha.NeftPayees.Single(p => p.BenefAccNo == "50100123456789");
@@ -132,7 +132,7 @@ namespace OblaVo.Tests
         {
             var screen = ManageBeneficiary();
             var otp = AppHarness.Otp(AddWithinBank(screen, "Ravi Kumar", "002200100000201", "5678"));
-            screen.Type("frame", otp == "111111" ? "222222" : "111111");
+            screen.Type("Enter OTP", otp == "111111" ? "222222" : "111111");
             Assert.Contains("Invalid OTP", screen.Tap("Submit"));
             Assert.DoesNotContain(Asha.Payees, p => p.accountNumber == "002200100000201");
         }
@@ -143,19 +143,19 @@ namespace OblaVo.Tests
             var screen = ManageBeneficiary();
             screen.Tap("IMPS\nBeneficiary");
             screen.Tap("Within Bank\nBeneficiary#1");
-            screen.Type("frame#1", "Ravi Kumar");
-            screen.Type("frame#2", "002200100000201");
-            screen.Type("frame#3", "002200100000201");
-            screen.Pick("frame", "Saving Bank Account");
-            screen.Type("frame#4", "1111");
+            screen.Type("Enter Beneficiary Name", "Ravi Kumar");
+            screen.Type("Enter Beneficiary Account Number", "002200100000201");
+            screen.Type("Confirm Beneficiary Account Number", "002200100000201");
+            screen.Pick("Account Type", "Saving Bank Account");
+            screen.Type("Enter TPIN", "1111");
             Assert.Contains("Invalid TPIN", screen.Tap("Add Beneficiary"));
 
             Assert.Contains("== ManageBeneficiary", screen.Tap("OK"));
             screen.Tap("Within Bank\nBeneficiary#1");
-            screen.Type("frame#1", "Nobody Known");
-            screen.Type("frame#2", "009900100000999");
-            screen.Type("frame#3", "009900100000999");
-            Assert.Contains("Invalid account number", screen.Pick("frame", "Saving Bank Account"));
+            screen.Type("Enter Beneficiary Name", "Nobody Known");
+            screen.Type("Enter Beneficiary Account Number", "009900100000999");
+            screen.Type("Confirm Beneficiary Account Number", "009900100000999");
+            Assert.Contains("Invalid account number", screen.Pick("Account Type", "Saving Bank Account"));
             Assert.DoesNotContain(bank.Bank.Sms, s => s.Text.Contains("beneficiary"));
             Assert.Equal(3, Asha.Payees.Count);
         }

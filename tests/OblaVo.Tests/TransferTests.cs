@@ -44,7 +44,7 @@ namespace OblaVo.Tests
         static string ConfirmWithTpin(TextScreen screen, string tpin)
         {
             Assert.Contains("== SetPrimaryAccPopup", screen.Tap("Confirm & Pay"));
-            screen.Type("frame", tpin);
+            screen.Type("Enter TPIN", tpin);
             return screen.Tap("Proceed");
         }
 
@@ -84,6 +84,30 @@ namespace OblaVo.Tests
 
             Assert.DoesNotContain("Ravi Kumar", screen.Pick("accountlist", AshaCurrent));
             Assert.Contains("To Ravi Kumar (IMPS)", screen.Pick("accountlist", AshaSavings));
+        }
+
+        [Fact]
+        public void OwnAccountTransferMovesMoneyBetweenTheCustomersAccounts()
+        {
+            var screen = TransferPage();
+            double current = Balance(AshaCurrent), savings = Balance(AshaSavings);
+            screen.Tap("Own Account\n Transfer");
+            var form = screen.Tap(AshaCurrent);
+            Assert.Contains("== OwnAccountFundTransferScreen", form);
+            Assert.DoesNotContain("(TDA)", form);
+            screen.Pick("accountlist", AshaSavings + "   (SBA)");
+            screen.Type("Amount", "2000");
+            screen.Type("Remarks", "Savings");
+            Assert.Contains("== ReviewTransferOwnAccount", screen.Tap("Proceed"));
+            Assert.Contains("Transferred Successfully!", ConfirmWithTpin(screen, "5678"));
+
+            var transfer = bank.Bank.Transfers.Last();
+            Assert.Equal(("INTRA", AshaCurrent, AshaSavings, "Asha Rao"), (transfer.Mode, transfer.From, transfer.To, transfer.Name));
+            Assert.Equal(current - 2000, Balance(AshaCurrent));
+            Assert.Equal(savings + 2000, Balance(AshaSavings));
+            var receipt = screen.Tap("View Receipt");
+            Assert.Contains(transfer.Rrn, receipt);
+            Assert.Contains("== DashboardScreen", screen.Tap("Back To Home"));
         }
 
         [Fact]
