@@ -110,7 +110,7 @@ namespace OblaVo.Tests
             var screen = ManageBeneficiary();
             screen.Tap("IMPS\nBeneficiary");
             Assert.Contains("Meera Iyer", screen.Tap("Within Bank\nBeneficiary#2"));
-            Assert.Contains("Do you want to delete this beneficiary", screen.Tap("Delete Payee#2"));
+            Assert.Contains("Do you want to delete this beneficiary", screen.Tap("Meera Iyer > Delete Payee"));
             Assert.Contains("Payee Deleted Successfully", screen.Answer("Ok"));
             Assert.DoesNotContain(Asha.Payees, p => p.payeeName == "Meera Iyer");
             screen.Tap("OK");

@@ -36,6 +36,7 @@ namespace BankServer
             Misc(registry, bank);
             Transfers(registry, bank);
             Payees(registry, bank);
+            Bbps(registry, bank);
             return registry;
         }
 

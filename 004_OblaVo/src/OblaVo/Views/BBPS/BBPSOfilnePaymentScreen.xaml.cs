@@ -27,9 +27,10 @@ namespace OblaVo.Views.BBPS
         public BBPSOfilnePaymentScreen(string billername,string biller_id,string CustomerParameters)
         {
             InitializeComponent();
-            BillerName = billername;
-            this.biller_id = biller_id;
-            CustumParam = CustomerParameters;
+            BillerName = BbpsDetailsScreen.billername = billername;
+            this.biller_id = BbpsDetailsScreen.billerid = biller_id;
+            CustumParam = BBPSViewModel.customerparameters_ = CustomerParameters;
+            BBPSViewModel.addPayeeType = BilPaymentType.Direct.ToString();
             InitializePage();
         }
 
