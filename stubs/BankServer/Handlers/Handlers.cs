@@ -37,6 +37,8 @@ namespace BankServer
             Transfers(registry, bank);
             Payees(registry, bank);
             Bbps(registry, bank);
+            Cheques(registry, bank);
+            Cards(registry, bank);
             return registry;
         }
 
