@@ -74,7 +74,7 @@ namespace Xamarin.Forms.TextPlatform
         }
 
         // Async handlers pending now are not waited for by later acts (those of an app that has been replaced).
-        internal static void ForgetPending() => stuck = Volatile.Read(ref operations);
+        internal static void ForgetPending() => MarkStuck();
 
         internal static void BeginBusy() => Interlocked.Increment(ref busy);
         internal static void EndBusy() { Interlocked.Decrement(ref busy); wake.Set(); }
