@@ -34,7 +34,6 @@ namespace OblaVo.Tests
         {
             AppHarness.FreshDevice(); // a new phone, whatever the tests before left on it
             StandInDevice.SetInstaller("com.android.vending");
-            AppHarness.FreshDevice(); // a new phone: no customer registered on it by an earlier test
             try
             {
                 var screen = AndroidPhone.Launch().Render();

@@ -23,10 +23,13 @@ namespace Xamarin.Forms.TextPlatform
                     done.Wait();
                 }
             }
-            public override void OperationStarted() => Interlocked.Increment(ref operations);
+            // The async void handlers begun during one run (an act): pending, and whether they have been waited out.
+            public int Operations;
+            public bool Stuck;
+            public override void OperationStarted() => Interlocked.Increment(ref Operations);
             public override void OperationCompleted()
             {
-                if (Interlocked.Decrement(ref operations) < stuck) stuck = operations;
+                Interlocked.Decrement(ref Operations);
                 wake.Set();
             }
             public override SynchronizationContext CreateCopy() => this;
@@ -36,13 +39,18 @@ namespace Xamarin.Forms.TextPlatform
         static readonly Queue<Action> queue = new Queue<Action>();
         static readonly List<Tick> timers = new List<Tick>();
         static readonly AutoResetEvent wake = new AutoResetEvent(false);
-        static int operations, busy, stuck;
+        static int busy;
+        // One context per run, so that handlers waited out once (a countdown) are told apart from those begun later.
+        static readonly List<LoopContext> contexts = new List<LoopContext>();
+        static LoopContext context = new LoopContext();
+        static int Pending => contexts.Where(c => !c.Stuck).Sum(c => Volatile.Read(ref c.Operations));
+        static void MarkStuck() { foreach (var c in contexts) if (Volatile.Read(ref c.Operations) > 0) c.Stuck = true; }
         static Thread thread;
 
         static MainLoop() { HttpWatch.Install(); }
 
         // The main thread's context: async void handlers and awaits on the main thread come back here.
-        public static SynchronizationContext Context { get; } = new LoopContext();
+        public static SynchronizationContext Context => context;
         // Virtual time: advanced only by Advance (the user's "wait"), it drives Device timers.
         public static TimeSpan Now { get; private set; }
         // Quiet period after which the app counts as idle, and how long to wait for it at most.
@@ -66,7 +74,7 @@ namespace Xamarin.Forms.TextPlatform
         }
 
         // Async handlers pending now are not waited for by later acts (those of an app that has been replaced).
-        internal static void ForgetPending() => stuck = Volatile.Read(ref operations);
+        internal static void ForgetPending() => MarkStuck();
 
         internal static void BeginBusy() => Interlocked.Increment(ref busy);
         internal static void EndBusy() { Interlocked.Decrement(ref busy); wake.Set(); }
@@ -87,7 +95,9 @@ namespace Xamarin.Forms.TextPlatform
             if (IsMainThread) return;
             var previous = SynchronizationContext.Current;
             thread = Thread.CurrentThread;
-            SynchronizationContext.SetSynchronizationContext(Context);
+            contexts.RemoveAll(c => Volatile.Read(ref c.Operations) == 0);
+            contexts.Add(context = new LoopContext());
+            SynchronizationContext.SetSynchronizationContext(context);
             try
             {
                 var start = DateTime.UtcNow;
@@ -97,14 +107,15 @@ namespace Xamarin.Forms.TextPlatform
                     Action next = null;
                     lock (gate) if (queue.Count > 0) next = queue.Dequeue();
                     if (next != null) { next(); continue; }
-                    bool waiting = Volatile.Read(ref operations) > stuck && !Overlays.AwaitUser;
+                    bool waiting = Pending > 0 && !Overlays.AwaitUser;
                     bool working = Volatile.Read(ref busy) > 0 || waiting && (DateTime.UtcNow - start < Patience || Overlays.ShowsProgress);
                     if (wake.WaitOne(working ? TimeSpan.FromMilliseconds(50) : Settle)) continue;
                     // A countdown waited out once is not waited for again by later acts (nor by the rendering after this one).
-                    if (!working) { lock (gate) if (queue.Count == 0) { if (waiting) stuck = operations; return; } continue; }
+                    if (!working) { lock (gate) if (queue.Count == 0) { if (waiting) MarkStuck(); return; } continue; }
                     if (DateTime.UtcNow <= deadline) continue;
-                    stuck = operations;   // reported once; later acts do not wait for these again
-                    throw new TimeoutException($"The app is not idle after {IdleTimeout.TotalSeconds}s: {operations} async handler(s), {busy} outside call(s) pending.");
+                    var pending = Pending;
+                    MarkStuck();   // reported once; later acts do not wait for these again
+                    throw new TimeoutException($"The app is not idle after {IdleTimeout.TotalSeconds}s: {pending} async handler(s), {busy} outside call(s) pending.");
                 }
             }
             finally

@@ -243,7 +243,7 @@ namespace Xamarin.Forms.TextPlatform
 
         // Finds the one element meant: by its shown label (then its nearest ancestor that fits, or for a field's caption its
         // entry), else by x:Name (then itself, its one fitting descendant, or its nearest fitting ancestor; typing into a
-        // control of several boxes, e.g. a PIN entry, starts in its first box).
+        // control of several boxes, e.g. a PIN entry, starts in its first box). "X#2" means the second X on screen.
         Element Resolve(Layer layer, string target, Func<Element, bool> fits, Func<Element, string> label, string verb)
         {
             if (layer.Dialog != null) throw Refuse($"{layer.Dialog.Kind} \"{layer.Dialog.Title}\" is open: answer it first");
@@ -263,6 +263,8 @@ namespace Xamarin.Forms.TextPlatform
                 all = Visible(rows[0]).ToList();
                 key = key.Substring(gt + 3).Trim();
             }
+            int nth = 0, hash = key.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(key.Substring(hash + 1), out nth) && nth > 0) key = key.Substring(0, hash).Trim(); else nth = 0;
             foreach (var cmp in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
             {
                 var shown = all.Where(e => string.Equals(label(e)?.Trim(), key, cmp)).ToList();
@@ -274,10 +276,11 @@ namespace Xamarin.Forms.TextPlatform
                     ?? (verb == "type into" ? Visible(e).FirstOrDefault(fits) : null)).ToList();
                 else continue;
                 hits = hits.Where(h => h != null).Distinct().ToList();
+                if (nth > 0 && nth <= hits.Count) return hits[nth - 1];
                 if (hits.Count == 1) return hits[0];
                 if (hits.Count(IsEnabled) == 1) return hits.First(IsEnabled); // of two alike, the one the user can act on
                 if (hits.Count == 0) throw Refuse($"\"{target}\" is on screen but there is nothing to {verb} there");
-                throw Refuse($"\"{target}\" is ambiguous: {hits.Count} things to {verb} ({string.Join(", ", hits.Select(h => Describe(h, names) ?? h.GetType().Name))})");
+                throw Refuse($"\"{target}\" is ambiguous: {hits.Count} things to {verb} ({string.Join(", ", hits.Select(h => Describe(h, names) ?? h.GetType().Name))}; \"{key}#2\" is the second)");
             }
             throw Refuse($"Nothing called \"{target}\" to {verb}");
         }
