@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Linq;
 using BankServer;
 using Xamarin.Forms.TextPlatform;
@@ -8,18 +7,11 @@ using Xunit;
 namespace OblaVo.Tests
 {
     [Collection("Bank")]
-    public class ChequeTests : IDisposable
+    public class ChequeTests
     {
         readonly BankFixture bank;
-        readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
-        public ChequeTests(BankFixture bank)
-        {
-            this.bank = bank.Reset();
-            CultureInfo.CurrentCulture = new CultureInfo("en-IN"); // the phone's locale: the app reads dates as dd/MM/yyyy
-        }
-
-        public void Dispose() => CultureInfo.CurrentCulture = culture;
+        public ChequeTests(BankFixture bank) => this.bank = bank.Reset();
 
         BankAccount Savings => bank.Bank.ByCustNo("100001").Accounts[0];
 
