@@ -47,16 +47,24 @@ namespace Plugin.Fingerprint
         // The request the sensor is showing now (null when none), for the text platform to show.
         public static AuthenticationRequestConfiguration Pending { get; private set; }
 
+        // The prompt on the text platform: the user touches the sensor with an enrolled finger, or cancels.
+        public const string Touch = "Touch the sensor", Cancel = "Cancel";
+        static Xamarin.Forms.TextPlatform.Dialog prompt;
+
         // The user's answer to the pending request: true = a known finger; false = cancelled. False if nothing was pending.
         public static bool Answer(bool authenticated)
         {
             TaskCompletionSource<FingerprintAuthenticationResult> done;
+            Xamarin.Forms.TextPlatform.Dialog shown;
             lock (gate)
             {
                 done = waiting;
                 waiting = null;
                 Pending = null;
+                shown = prompt;
+                prompt = null;
             }
+            shown?.Close();
             return done != null && done.TrySetResult(new FingerprintAuthenticationResult { Authenticated = authenticated });
         }
 
@@ -69,6 +77,11 @@ namespace Plugin.Fingerprint
                 waiting = tcs;
                 Pending = request;
             }
+            var dialog = new Xamarin.Forms.TextPlatform.Dialog("Fingerprint", request.Title, request.Reason, Touch, Cancel) { Cancel = Cancel };
+            lock (gate) prompt = dialog;
+            dialog.Result.ContinueWith(t => { bool mine; lock (gate) mine = waiting == tcs; if (mine) Answer(t.Result == Touch); },
+                TaskContinuationOptions.OnlyOnRanToCompletion | TaskContinuationOptions.ExecuteSynchronously);
+            Xamarin.Forms.TextPlatform.Overlays.Show(dialog);
             if (token.CanBeCanceled)
                 token.Register(() => { bool mine; lock (gate) mine = waiting == tcs; if (mine) Answer(false); });
             return tcs.Task;

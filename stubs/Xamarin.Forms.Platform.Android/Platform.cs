@@ -22,6 +22,7 @@ namespace Xamarin.Forms
             Context = activity ?? throw new ArgumentNullException(nameof(activity));
             Xamarin.Forms.Internals.Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowIncomingSms;
+            if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.UserInteraction += () => (Context as global::Android.App.Activity)?.OnUserInteraction();
             global::Android.App.StandInDevice.ComposeSms = ShowSmsCompose;
             IsInitialized = true;
         }

@@ -35,7 +35,8 @@ namespace OblaVo.Tests
         }
 
         /// <summary>A customer who registered on this phone earlier (the device state the app itself stores at registration:
-        /// Settings.IsLogin, the customer and mobile numbers, the name) starts the app and types the MPIN on LoginScreen.</summary>
+        /// Settings.IsLogin, the customer and mobile numbers, the name) starts the app and types the MPIN on LoginScreen
+        /// (none: stays there).</summary>
         public static TextScreen Login(BankFixture bank, string custNo = "100001", string mpin = "1234")
         {
             var customer = bank.Bank.ByCustNo(custNo);
@@ -46,7 +47,7 @@ namespace OblaVo.Tests
             SecureStorage.SetAsync("UserName", customer.Name);
             var screen = Start();
             Assert.Contains("== LoginScreen", screen.Render());
-            screen.Type("mpinOne", mpin);
+            if (mpin != null) screen.Type("mpinOne", mpin);
             return screen;
         }
 

@@ -23,10 +23,11 @@ namespace Xamarin.Forms.TextPlatform
                     done.Wait();
                 }
             }
-            public override void OperationStarted() => Interlocked.Increment(ref operations);
+            // Counted while this is the current app's context (see Abandon).
+            public override void OperationStarted() { if (this == context) Interlocked.Increment(ref operations); }
             public override void OperationCompleted()
             {
-                if (Interlocked.Decrement(ref operations) < stuck) stuck = operations;
+                if (this == context && Interlocked.Decrement(ref operations) < stuck) stuck = operations;
                 wake.Set();
             }
             public override SynchronizationContext CreateCopy() => this;
@@ -37,12 +38,14 @@ namespace Xamarin.Forms.TextPlatform
         static readonly List<Tick> timers = new List<Tick>();
         static readonly AutoResetEvent wake = new AutoResetEvent(false);
         static int operations, busy, stuck;
+        static bool quiet;
         static Thread thread;
 
         static MainLoop() { HttpWatch.Install(); }
 
         // The main thread's context: async void handlers and awaits on the main thread come back here.
-        public static SynchronizationContext Context { get; } = new LoopContext();
+        public static SynchronizationContext Context => context;
+        static volatile LoopContext context = new LoopContext();
         // Virtual time: advanced only by Advance (the user's "wait"), it drives Device timers.
         public static TimeSpan Now { get; private set; }
         // Quiet period after which the app counts as idle, and how long to wait for it at most.
@@ -63,6 +66,15 @@ namespace Xamarin.Forms.TextPlatform
         {
             if (interval < TimeSpan.FromMilliseconds(1)) interval = TimeSpan.FromMilliseconds(1);
             lock (gate) timers.Add(new Tick { Due = Now + interval, Interval = interval, Callback = callback });
+        }
+
+        // A new app replaces the old one (as a new process would): acts no longer wait for the old app's pending handlers,
+        // which keep the old context.
+        internal static void Abandon()
+        {
+            context = new LoopContext();
+            Interlocked.Exchange(ref operations, 0);
+            stuck = 0;
         }
 
         internal static void BeginBusy() => Interlocked.Increment(ref busy);
@@ -94,6 +106,7 @@ namespace Xamarin.Forms.TextPlatform
                     Action next = null;
                     lock (gate) if (queue.Count > 0) next = queue.Dequeue();
                     if (next != null) { next(); continue; }
+                    if (quiet) { quiet = false; lock (gate) if (queue.Count == 0) return; continue; }
                     bool working = Volatile.Read(ref busy) > 0 || Volatile.Read(ref operations) > stuck && !Overlays.AwaitUser
                         && (DateTime.UtcNow - start < Patience || Overlays.ShowsProgress);
                     if (wake.WaitOne(working ? TimeSpan.FromMilliseconds(50) : Settle)) continue;
@@ -127,7 +140,11 @@ namespace Xamarin.Forms.TextPlatform
                 if (t.Due > Now) Now = t.Due;
                 Post(() =>
                 {
-                    if (!t.Callback()) return;
+                    int before = Volatile.Read(ref operations);
+                    bool again = t.Callback();
+                    // A tick that started nothing (no async work, no outside call, nothing posted) needs no quiet period.
+                    lock (gate) quiet = queue.Count == 0 && Volatile.Read(ref operations) == before && Volatile.Read(ref busy) == 0;
+                    if (!again) return;
                     t.Due = Now + t.Interval;
                     lock (gate) timers.Add(t);
                 });

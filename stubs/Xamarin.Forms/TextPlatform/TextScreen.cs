@@ -27,6 +27,8 @@ namespace Xamarin.Forms.TextPlatform
             public Extra(string text, bool current, Action act) { Text = text; Current = current; Act = act; }
         }
 
+        // The Shell's flyout button (the "hamburger") as the screen shows it and a tap names it.
+        public const string MenuButton = "Menu";
         static readonly Dictionary<PendingDialog, PageDialog> pageDialogs = new Dictionary<PendingDialog, PageDialog>();
         static readonly FieldInfo scopeNames = typeof(NameScope).GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
             .FirstOrDefault(f => typeof(IEnumerable<KeyValuePair<string, object>>).IsAssignableFrom(f.FieldType));
@@ -59,6 +61,7 @@ namespace Xamarin.Forms.TextPlatform
         public static TextScreen Start(Func<Application> create)
         {
             Install();
+            MainLoop.Abandon();
             MainLoop.Invoke(() => { var app = create(); Attach(app); app.SendStart(); });
             return Current;
         }
@@ -70,8 +73,8 @@ namespace Xamarin.Forms.TextPlatform
             return text;
         }
 
-        // Taps what shows the text (a button, a tappable label or span, a row, or the tappable view around it), else
-        // what has the x:Name; on a dialog, taps its button; also tabs and flyout items by title.
+        // Taps what shows the text (a button, a tappable label or span, a row, an image by its picture, or the tappable view
+        // around it), else what has the x:Name; on a dialog, taps its button; also tabs and flyout items by title.
         public string Tap(string target) => Act(() =>
         {
             var layer = GetLayer();
@@ -83,7 +86,7 @@ namespace Xamarin.Forms.TextPlatform
             }
             var extra = layer.Extras.Where(x => x.Text == target).ToList();
             if (extra.Count == 1) { extra[0].Act(); return; }
-            var hit = Resolve(layer, target, Tappable, TextOf, "tap");
+            var hit = Resolve(layer, target, Tappable, e => TextOf(e) ?? ((e as Image)?.Source ?? (e as ImageButton)?.Source)?.ToString(), "tap");
             if (!IsEnabled(hit)) throw Refuse($"\"{target}\" is disabled");
             DoTap(hit);
         });
@@ -92,8 +95,13 @@ namespace Xamarin.Forms.TextPlatform
         // focus, clear, then key by key into the focused entry (the app may move the focus on, as PIN boxes do).
         public string Type(string target, string text) => Act(() =>
         {
-            var entry = (InputView)Resolve(GetLayer(), target, e => e is InputView, e => (e as InputView)?.Placeholder ?? (e as Label)?.Text, "type into");
+            var layer = GetLayer();
+            var entry = (InputView)Resolve(layer, target, e => e is InputView, e => (e as InputView)?.Placeholder ?? (e as Label)?.Text, "type into");
             if (!entry.IsEnabled || entry.IsReadOnly) throw Refuse($"\"{target}\" does not take input");
+            // A control of several boxes named as a whole (a PIN entry) is cleared whole first, as the user does.
+            var names = Names(Visible(layer.Root).ToList());
+            var whole = Ancestors(entry.Parent).FirstOrDefault(a => names.TryGetValue(a, out var n) && string.Equals(n, target?.Trim(), StringComparison.OrdinalIgnoreCase));
+            if (whole != null) foreach (var box in Visible(whole).OfType<InputView>()) box.Text = "";
             entry.Focus();
             if (!string.IsNullOrEmpty(entry.Text)) entry.Text = "";
             foreach (var c in text ?? "")
@@ -186,11 +194,22 @@ namespace Xamarin.Forms.TextPlatform
             }
         }
 
+        // Each act is the user's touch or key: the platform hears of it first (Android: Activity.OnUserInteraction); if
+        // that changes the app's main page (e.g. a session time-out), the touch lands on the new page and does nothing.
         string Act(Action act)
         {
-            MainLoop.Invoke(() => { ClearNotices(); act(); });
+            MainLoop.Invoke(() =>
+            {
+                ClearNotices();
+                var page = Application.MainPage;
+                UserInteraction?.Invoke();
+                if (Application.MainPage == page) act();
+            });
             return Render();
         }
+
+        // Raised on the main loop at each of the user's acts, before the act.
+        public static event Action UserInteraction;
 
         static void ClearNotices()
         {
@@ -222,6 +241,10 @@ namespace Xamarin.Forms.TextPlatform
                 if (p is Shell sh && sh.CurrentItem?.Items.Count > 1)
                     foreach (var s in sh.CurrentItem.Items) layer.Extras.Add(new Extra(s.Title, s == sh.CurrentItem.CurrentItem, () => sh.CurrentItem.CurrentItem = s));
             }
+            // The Shell's navigation bar has the flyout button where the page keeps the bar and the flyout.
+            var flyout = chain.OfType<Shell>().FirstOrDefault(s => Shell.GetFlyoutBehavior(s) == FlyoutBehavior.Flyout);
+            if (flyout != null && layer.Root is Page top && Shell.GetNavBarIsVisible(top) && Shell.GetFlyoutBehavior(top) == FlyoutBehavior.Flyout)
+                layer.Extras.Add(new Extra(MenuButton, false, () => flyout.FlyoutIsPresented = true));
             return layer;
         }
 
@@ -361,7 +384,9 @@ namespace Xamarin.Forms.TextPlatform
             {
                 sb.AppendLine($"== {Header(page)} ==");
                 var layer = GetLayerSafe();
-                if (layer?.Root == page && layer.Extras.Count > 0) sb.AppendLine("tabs: " + string.Join(" ", layer.Extras.Select(x => "[" + x.Text + (x.Current ? "*" : "") + "]")));
+                var tabs = layer?.Root == page ? layer.Extras.Where(x => x.Text != MenuButton).ToList() : new List<Extra>();
+                if (layer?.Root == page && layer.Extras.Count > tabs.Count) sb.AppendLine("[" + MenuButton + "]");
+                if (tabs.Count > 0) sb.AppendLine("tabs: " + string.Join(" ", tabs.Select(x => "[" + x.Text + (x.Current ? "*" : "") + "]")));
                 RenderTree(page, sb, "");
                 var shell = Application.VisiblePageChain.OfType<Shell>().FirstOrDefault(s => s.FlyoutIsPresented);
                 if (shell != null)

@@ -382,7 +382,7 @@ namespace OblaVo.ViewModels
                     }
                     ProdceedBtnEnable = true;
                 }
-
+                ProdceedBtnEnable = true;
 
             }
             else
