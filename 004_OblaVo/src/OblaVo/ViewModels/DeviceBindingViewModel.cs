@@ -168,6 +168,7 @@ namespace OblaVo.ViewModels
                                 await Task.Delay(6000);
                                 var SentItemVerificationCheck = DependencyService.Get<ISmsVerificationCheck>().SentItemVerification1(AppState.MSG_RECEIPENT, AppState.SMSKEY + SmsDeviceId + "-" + SmsImei + "-" + GuidData);
                                 await Task.Delay(3000);
+                                UserDialogs.Instance.HideLoading();
                                 if (sent)
                                 {
 
