@@ -25,6 +25,7 @@ namespace Xamarin.Forms
             System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = new System.Globalization.CultureInfo(global::Android.App.StandInDevice.Locale);
             Xamarin.Forms.Internals.Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowIncomingSms;
+            if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.UserInteraction += () => (Context as global::Android.App.Activity)?.OnUserInteraction();
             global::Android.App.StandInDevice.ComposeSms = ShowSmsCompose;
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowOpened;
             lock (Xamarin.Essentials.Launcher.Opened) opened = Xamarin.Essentials.Launcher.Opened.Count;

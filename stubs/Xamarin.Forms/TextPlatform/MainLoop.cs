@@ -45,6 +45,7 @@ namespace Xamarin.Forms.TextPlatform
         static LoopContext context = new LoopContext();
         static int Pending => contexts.Where(c => !c.Stuck).Sum(c => Volatile.Read(ref c.Operations));
         static void MarkStuck() { foreach (var c in contexts) if (Volatile.Read(ref c.Operations) > 0) c.Stuck = true; }
+        static bool quiet;
         static Thread thread;
 
         static MainLoop() { HttpWatch.Install(); }
@@ -107,6 +108,7 @@ namespace Xamarin.Forms.TextPlatform
                     Action next = null;
                     lock (gate) if (queue.Count > 0) next = queue.Dequeue();
                     if (next != null) { next(); continue; }
+                    if (quiet) { quiet = false; lock (gate) if (queue.Count == 0) return; continue; }
                     bool waiting = Pending > 0 && !Overlays.AwaitUser;
                     bool working = Volatile.Read(ref busy) > 0 || waiting && (DateTime.UtcNow - start < Patience || Overlays.ShowsProgress);
                     if (wake.WaitOne(working ? TimeSpan.FromMilliseconds(50) : Settle)) continue;
@@ -142,7 +144,11 @@ namespace Xamarin.Forms.TextPlatform
                 if (t.Due > Now) Now = t.Due;
                 Post(() =>
                 {
-                    if (!t.Callback()) return;
+                    int before = Pending;
+                    bool again = t.Callback();
+                    // A tick that started nothing (no async work, no outside call, nothing posted) needs no quiet period.
+                    lock (gate) quiet = queue.Count == 0 && Pending == before && Volatile.Read(ref busy) == 0;
+                    if (!again) return;
                     t.Due = Now + t.Interval;
                     lock (gate) timers.Add(t);
                 });

@@ -73,8 +73,8 @@ namespace Xamarin.Forms.TextPlatform
             return text;
         }
 
-        // Taps what shows the text (a button, a tappable label or span, a row, or the tappable view around it), else
-        // what has the x:Name; on a dialog, taps its button; also tabs and flyout items by title.
+        // Taps what shows the text (a button, a tappable label or span, a row, an image by its picture, or the tappable view
+        // around it), else what has the x:Name; on a dialog, taps its button; also tabs and flyout items by title.
         public string Tap(string target) => Act(() =>
         {
             var layer = GetLayer();
@@ -98,9 +98,14 @@ namespace Xamarin.Forms.TextPlatform
         // focus, clear, then key by key into the focused entry (the app may move the focus on, as PIN boxes do).
         public string Type(string target, string text) => Act(() =>
         {
-            var entry = (InputView)Resolve(GetLayer(), target, e => e is InputView, e => (e as InputView)?.Placeholder ?? (e as Label)?.Text, "type into");
+            var layer = GetLayer();
+            var entry = (InputView)Resolve(layer, target, e => e is InputView, e => (e as InputView)?.Placeholder ?? (e as Label)?.Text, "type into");
             if (!entry.IsEnabled || entry.IsReadOnly) throw Refuse($"\"{target}\" does not take input");
             entry.Focus();
+            // A control of several boxes named as a whole (a PIN entry) is cleared whole first, as the user does.
+            var names = Names(Visible(layer.Root).ToList());
+            var whole = Ancestors(entry.Parent).FirstOrDefault(a => names.TryGetValue(a, out var n) && string.Equals(n, target?.Trim(), StringComparison.OrdinalIgnoreCase));
+            if (whole != null) foreach (var box in Visible(whole).OfType<InputView>()) if (!string.IsNullOrEmpty(box.Text)) box.Text = "";
             if (!string.IsNullOrEmpty(entry.Text)) entry.Text = "";
             foreach (var c in text ?? "")
             {
@@ -192,11 +197,22 @@ namespace Xamarin.Forms.TextPlatform
             }
         }
 
+        // Each act is the user's touch or key: the platform hears of it first (Android: Activity.OnUserInteraction); if
+        // that changes the app's main page (e.g. a session time-out), the touch lands on the new page and does nothing.
         string Act(Action act)
         {
-            MainLoop.Invoke(() => { ClearNotices(); act(); });
+            MainLoop.Invoke(() =>
+            {
+                ClearNotices();
+                var page = Application.MainPage;
+                UserInteraction?.Invoke();
+                if (Application.MainPage == page) act();
+            });
             return Render();
         }
+
+        // Raised on the main loop at each of the user's acts, before the act.
+        public static event Action UserInteraction;
 
         static void ClearNotices()
         {
