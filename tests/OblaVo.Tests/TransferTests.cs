@@ -9,6 +9,7 @@ namespace OblaVo.Tests
     public class TransferTests
     {
         const string AshaSavings = "001100100000101", AshaCurrent = "001100200000102", Meera = "003300100000301", Farhan = "005500100000501";
+        const string Nisha = "006600100000601", NishaRd = "006600700000602";
         const string ToMeera = "Meera Iyer   (003300100000301)";
         readonly BankFixture bank;
         public TransferTests(BankFixture bank) => this.bank = bank.Reset();
@@ -215,6 +216,45 @@ namespace OblaVo.Tests
             Assert.Contains("COMPLETED", status);
         }
 
+        /// <summary>Nisha's recurring deposit from "Open FD / RD" → "View FD/RD", then its "Pay RD": the instalment page.</summary>
+        TextScreen PayRd()
+        {
+            var screen = Dashboard("100006");
+            screen.Tap("othersevices");
+            screen.Tap("Open FD / RD");
+            screen.Tap("View \nFD/RD");
+            Assert.Contains("RDGFI", screen.Tap(NishaRd));
+            var page = screen.Tap("Pay RD");
+            Assert.Contains("== loanRepaymenttransfer", page);
+            Assert.Contains("[entry frame: 4000]", page);
+            return screen;
+        }
+
+        [Fact]
+        public void AnInstalmentIsPaidFromAnOwnAccountIntoTheRecurringDeposit()
+        {
+            var screen = PayRd();
+            double nisha = Balance(Nisha), rd = Balance(NishaRd);
+            screen.Pick("fromAccount", Nisha);
+            screen.Type("Amount", "2000");
+            screen.Type("Remarks", "RD April");
+            var review = screen.Tap("Proceed");
+            Assert.Contains("== ReviewTransferLoanRepay", review);
+            Assert.Contains("₹2,000.00", review);
+            Assert.Contains("Transferred Successfully!", ConfirmWithTpin(screen, "5678"));
+
+            var transfer = bank.Bank.Transfers.Last();
+            Assert.Equal(("INTRA", Nisha, NishaRd, 2000.0), (transfer.Mode, transfer.From, transfer.To, transfer.Amount));
+            Assert.Equal(nisha - 2000, Balance(Nisha));
+            Assert.Equal(rd + 2000, Balance(NishaRd));
+            Assert.Contains(transfer.Rrn, screen.Tap("View Receipt"));
+            Assert.Contains("== DashboardScreen", screen.Tap("Back To Home"));
+            screen.Tap("othersevices");
+            screen.Tap("Open FD / RD");
+            screen.Tap("View \nFD/RD");
+            Assert.Contains("₹6,000.00", screen.Tap(NishaRd));
+        }
+
         [Fact]
         public void TheTransferLimitIsShownAndChanged()
         {
@@ -283,6 +323,20 @@ namespace OblaVo.Tests
 
             screen.Type("BeneAccNo", "11112222333");
             Assert.Contains("Beneficiary account not found", screen.Type("BeneIFSC", "HDFC0001234"));
+            Assert.Single(bank.Bank.Transfers);
+        }
+
+        [Fact]
+        public void AnInstalmentNeedsTheAccountToPayFromAndAValidAmount()
+        {
+            var screen = PayRd();
+            screen.Type("Remarks", "RD April");
+            Assert.Contains("Please select an Account", screen.Tap("Proceed"));
+            screen.Pick("fromAccount", Nisha);
+            screen.Type("Amount", "0");
+            var refused = screen.Tap("Proceed");
+            Assert.Contains("Please enter valid amount", refused);
+            Assert.Contains("== loanRepaymenttransfer", refused);
             Assert.Single(bank.Bank.Transfers);
         }
 

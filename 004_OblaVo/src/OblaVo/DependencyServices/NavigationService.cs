@@ -33,14 +33,15 @@ namespace OblaVo.DependencyServices
             await Navigation.PopToRootAsync();
             pagecount = 0;
         }
-        // Drops every page between the root and the current page.
-        public Task PageStack()
+        // Drops every page between the root and the current page, then the current page: back to the root (home).
+        public async Task PageStack()
         {
             var stack = Navigation.NavigationStack.ToList();
             for (int i = stack.Count - 2; i > 0; i--)
                 Navigation.RemovePage(stack[i]);
+            if (Navigation.NavigationStack.Count > 1)
+                await Navigation.PopAsync();
             pagecount = System.Math.Max(Navigation.NavigationStack.Count - 1, 0);
-            return Task.CompletedTask;
         }
     }
 }
