@@ -8,6 +8,7 @@ namespace OblaVo.Tests
         [Fact]
         public void WelcomeScreenAsksForTheTermsBeforeProceedingToDeviceBinding()
         {
+            AppHarness.FreshDevice(); // a new phone, whatever the tests before left on it
             var screen = AppHarness.Start();
             var welcome = screen.Render();
             Assert.Contains("terms and conditions prescribed by Riverside Cooperative", welcome);
