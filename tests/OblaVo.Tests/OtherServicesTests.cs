@@ -20,6 +20,15 @@ namespace OblaVo.Tests
             return screen;
         }
 
+        /// <summary>Services → Calculators → the item.</summary>
+        TextScreen Calculator(string item)
+        {
+            var screen = Services();
+            Assert.Contains("== CalculatorOptionScreen", screen.Tap("Calculators"));
+            screen.Tap(item);
+            return screen;
+        }
+
         /// <summary>"Add Standing Instruction" with a debit account and a monthly period on day 20 for 12 months.</summary>
         TextScreen AddStandingInstruction()
         {
@@ -58,13 +67,39 @@ namespace OblaVo.Tests
         }
 
         [Fact]
-        public void CalculatorsOpenTheBanksEmiRdAndTermDepositCalculators()
+        public void CalculatorsOpenTheBanksTermDepositCalculator()
+            => Assert.Contains("== Opened: https://bank.example/calculators/fixed-deposit-calculator", Calculator("Term Deposit\nCalculator").Render());
+
+        [Fact]
+        public void EmiCalculatorShowsTheEmiInterestAndTotalOfALoan()
         {
-            var screen = Services();
-            Assert.Contains("== CalculatorOptionScreen", screen.Tap("Calculators"));
-            Assert.Contains("== Opened: https://bank.example/calculators/emi-calculator", screen.Tap("EMI \n Calculator"));
-            Assert.Contains("== Opened: https://bank.example/calculators/recurring_deposits_mv", screen.Tap("RD\nCalculator"));
-            Assert.Contains("== Opened: https://bank.example/calculators/fixed-deposit-calculator", screen.Tap("Term Deposit\nCalculator"));
+            var screen = Calculator("EMI \n Calculator");
+            Assert.Contains("₹1,046.00/mo", screen.Render()); // its first values: 10000 at 10% for 10 months
+            screen.Type("loanAmountEntry", "500000");
+            screen.Type("InterestRateEntry", "8.5");
+            var result = screen.Type("TenureEntry", "60");
+            Assert.Contains("₹10,258.00/mo", result);
+            Assert.Contains("Interest\n₹1,15,496.00", result);
+            Assert.Contains("₹6,15,496.00", result);
+            Assert.Contains("₹10,258.00/mo", screen.Type("loanAmountEntry", "abc"));
+        }
+
+        [Fact]
+        public void RdCalculatorShowsTheMaturityValueOfTheInstalments()
+        {
+            var screen = Calculator("RD\nCalculator");
+            Assert.Contains("₹1,04,699.85", screen.Render()); // 10000 a month at 10% for 10 months
+            string Key(string field, string text)
+            {
+                Assert.Contains("Value cannot be null", screen.Type(field, text)); // the page's alert as the field is cleared
+                return screen.Answer("Ok");
+            }
+            Assert.Contains("₹52,349.92", Key("loanAmountEntry", "5000"));
+            Key("InterestRateEntry", "7");
+            var result = Key("TenureEntry", "24");
+            Assert.Contains("₹1,29,154.19", result);
+            Assert.Contains("Interest Earned\n₹9,154.00", result);
+            Assert.Contains("₹1,29,154.19", Key("loanAmountEntry", "abc"));
         }
 
         [Fact]

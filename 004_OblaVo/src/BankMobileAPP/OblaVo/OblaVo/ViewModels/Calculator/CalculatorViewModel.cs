@@ -27,14 +27,14 @@ namespace OblaVo.ViewModels
         {
             TSession.sessionTimeOut(AppState.setOlderDate);
             AppState.setOlderDate = DateTime.Now;
-            await Launcher.OpenAsync("https://bank.example/calculators/recurring_deposits_mv");
+            await NavigationService.PushAsync(new Views.Calculator.RDcalculater());
         }
 
         async void EMICalculatorCommandClicked(Object obj)
         {
             TSession.sessionTimeOut(AppState.setOlderDate);
             AppState.setOlderDate = DateTime.Now;
-            await Launcher.OpenAsync("https://bank.example/calculators/emi-calculator");
+            await NavigationService.PushAsync(new Views.OtherServices.EMICalculator.EmiCalculatorScreen());
         }
 
         async void TDCalculatorCommandClicked(Object obj)
