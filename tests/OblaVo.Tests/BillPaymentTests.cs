@@ -147,6 +147,28 @@ namespace OblaVo.Tests
         }
 
         [Fact]
+        public void PaymentsAreFoundByTheMobileNumberBetweenTwoDates()
+        {
+            var screen = BillPayments();
+            screen.Tap("My Beneficiaries");
+            var reference = Regex.Match(PaySaved(screen, "Pune Municipal Corporation - Water", "1800"), @"\bOB\d{12}\b").Value;
+            screen.Tap("Back To Home");
+            screen.Tap("Bill Payment");
+
+            screen.Tap("transactionSearch");
+            screen.Pick("Transsearch", "By Mobile Number");
+            screen.Type("Transmobilesearch", "9876543210");
+            screen.Pick("Transfromdate", "2025-01-01");
+            var found = screen.Tap("mobileSearchbtn");
+            Assert.Contains("== SearchTransactionDetailsScreen", found);
+            Assert.Contains("09/01/2025 11:20", found);
+            Assert.Contains("OB250109000101", found);
+            Assert.Contains("2500.50", found);
+            Assert.Contains(reference, found);
+            Assert.Contains("1800.00", found);
+        }
+
+        [Fact]
         public void ComplaintsAreRegisteredForAPaymentAndAServiceAndTrackedByTheirId()
         {
             var screen = BillPayments();
@@ -278,6 +300,19 @@ namespace OblaVo.Tests
             Assert.Contains("Invalid transaction reference id OB999999999999", screen.Tap("transbtn"));
             screen.Answer("OK");
             Assert.Empty(bank.Bank.Bbps.Complaints);
+        }
+
+        [Fact]
+        public void AMobileSearchInARangeWithoutPaymentsGetsTheBanksMessage()
+        {
+            var screen = BillPayments();
+            screen.Tap("transactionSearch");
+            screen.Pick("Transsearch", "By Mobile Number");
+            screen.Type("Transmobilesearch", "9876543210");
+            screen.Pick("Transfromdate", "2025-02-01");
+            screen.Pick("Transtilldate", "2025-02-28");
+            Assert.Contains("No transaction found for 9876543210", screen.Tap("mobileSearchbtn"));
+            screen.Answer("OK");
         }
 
         [Fact]

@@ -111,6 +111,8 @@ namespace PrineRo.Views.OtherServices
             if (Transsearch.SelectedValue == "By Transaction Id")
             {
                 this.Transmobilesearch.IsVisible = false;
+                this.Transfromdate.IsVisible = false;
+                this.Transtilldate.IsVisible = false;
                 this.Transid.IsVisible = true;
                 this.mobileSearchbtn.IsVisible = false;
                 this.transIdbtn.IsVisible = true;
@@ -120,6 +122,8 @@ namespace PrineRo.Views.OtherServices
             else
             {
                 this.Transmobilesearch.IsVisible = true;
+                this.Transfromdate.IsVisible = true;
+                this.Transtilldate.IsVisible = true;
                 this.Transid.IsVisible = false;
                 this.mobileSearchbtn.IsVisible = true;
                 this.transIdbtn.IsVisible = false;
@@ -285,6 +289,8 @@ namespace PrineRo.Views.OtherServices
             PaytransactionBased.IsChecked = true;
             fromdate.EntryText = DateTime.Now.ToString("dd/MM/yyyy").Replace('-', '/');
             tilldate.EntryText = DateTime.Now.ToString("dd/MM/yyyy").Replace('-', '/');
+            Transfromdate.EntryText = DateTime.Now.ToString("dd/MM/yyyy").Replace('-', '/');
+            Transtilldate.EntryText = DateTime.Now.ToString("dd/MM/yyyy").Replace('-', '/');
             FromdateHistory.Text = "Select From Date";
             TilldateHistory.Text = " Select To date";
 

@@ -112,7 +112,7 @@ namespace OblaVo.ViewModels
 
             }
           
-            else if (string.IsNullOrEmpty(TransID))
+            else if (TransactionSearch.Contains("Transaction Id") && string.IsNullOrEmpty(TransID))
             {
                 TransIdError = false;
                 TransIdError = true;
