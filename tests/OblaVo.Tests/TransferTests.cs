@@ -9,7 +9,7 @@ namespace OblaVo.Tests
     public class TransferTests
     {
         const string AshaSavings = "001100100000101", AshaCurrent = "001100200000102", Meera = "003300100000301", Farhan = "005500100000501";
-        const string Nisha = "006600100000601", NishaRd = "006600700000602";
+        const string Nisha = "006600100000601", NishaRd = "006600700000602", AshaLoan = "001100600000103";
         const string ToMeera = "Meera Iyer   (003300100000301)";
         readonly BankFixture bank;
         public TransferTests(BankFixture bank) => this.bank = bank.Reset();
@@ -255,6 +255,57 @@ namespace OblaVo.Tests
             Assert.Contains("₹6,000.00", screen.Tap(NishaRd));
         }
 
+        /// <summary>Asha's loan view, from the dashboard's My Accounts → Loan Accounts.</summary>
+        static string LoanView(TextScreen screen)
+        {
+            screen.Tap("othersevices");
+            screen.Tap("My Accounts");
+            screen.Tap("Loan Accounts");
+            return screen.Tap(AshaLoan);
+        }
+
+        /// <summary>The loan view, showing the outstanding, then its "Pay": the repayment page with the EMI.</summary>
+        static TextScreen PayLoan(TextScreen screen, string outstanding = "₹4,81,402.16")
+        {
+            Assert.Contains("Outstanding Balance :\n" + outstanding, LoanView(screen));
+            var page = screen.Tap("Pay");
+            Assert.Contains("== loanRepaymenttransfer", page);
+            Assert.Contains("[entry frame: 6199.28]", page);
+            return screen;
+        }
+
+        /// <summary>On the repayment page: from Asha's savings, the amount and remarks, Proceed: the review.</summary>
+        static string Repay(TextScreen screen, string amount)
+        {
+            screen.Pick("fromAccount", AshaSavings);
+            screen.Type("Repay Amount", amount);
+            screen.Type("Remarks", "Home loan");
+            return screen.Tap("Proceed");
+        }
+
+        [Fact]
+        public void AnEmiAndThenAnotherAmountAreRepaidFromSavingsIntoTheLoan()
+        {
+            var screen = PayLoan(Dashboard());
+            double asha = Balance(AshaSavings), loan = Balance(AshaLoan);
+            var review = Repay(screen, "6199.28");
+            Assert.Contains("== ReviewTransferLoanRepay", review);
+            Assert.Contains("₹6,199.28", review);
+            Assert.Contains("Transferred Successfully!", ConfirmWithTpin(screen, "5678"));
+            Assert.Contains(bank.Bank.Transfers.Last().Rrn, screen.Tap("View Receipt"));
+            screen.Tap("Back To Home");
+
+            Repay(PayLoan(screen, "₹4,75,202.88"), "2500");
+            Assert.Contains("Transferred Successfully!", ConfirmWithTpin(screen, "5678"));
+            var transfer = bank.Bank.Transfers.Last();
+            Assert.Contains(transfer.Rrn, screen.Tap("View Receipt"));
+            Assert.Equal(("INTRA", AshaSavings, AshaLoan, 2500.0), (transfer.Mode, transfer.From, transfer.To, transfer.Amount));
+            Assert.Equal(asha - 8699.28, Balance(AshaSavings), 2);
+            Assert.Equal(loan + 8699.28, Balance(AshaLoan), 2);
+            screen.Tap("Back To Home");
+            Assert.Contains("Outstanding Balance :\n₹4,72,702.88", LoanView(screen));
+        }
+
         [Fact]
         public void TheTransferLimitIsShownAndChanged()
         {
@@ -337,6 +388,22 @@ namespace OblaVo.Tests
             var refused = screen.Tap("Proceed");
             Assert.Contains("Please enter valid amount", refused);
             Assert.Contains("== loanRepaymenttransfer", refused);
+            Assert.Single(bank.Bank.Transfers);
+        }
+
+        [Fact]
+        public void ALoanRepaymentAboveTheOutstandingOrWithAWrongTpinIsRefused()
+        {
+            var screen = PayLoan(Dashboard());
+            double loan = Balance(AshaLoan);
+            var refused = Repay(screen, "500000");
+            Assert.Contains("Repayment amount cannot be more than outstanding amount.", refused);
+            Assert.Contains("== loanRepaymenttransfer", refused);
+
+            screen.Type("Repay Amount", "6199.28");
+            screen.Tap("Proceed");
+            Assert.Contains("Invalid TPIN", ConfirmWithTpin(screen, "1111"));
+            Assert.Equal(loan, Balance(AshaLoan));
             Assert.Single(bank.Bank.Transfers);
         }
 

@@ -781,7 +781,7 @@ namespace OblaVo.ViewModels
                         return;
                     }
                 }
-                if (Convert.ToDouble(TotBal) < Convert.ToDouble(RepayAmount))
+                if (TotalBal1 != null && Convert.ToDouble(TotBal) < Convert.ToDouble(RepayAmount)) // null: the loan's balance is not known
                 {
                     RepayAmountError = false;
                     RepayAmountError = true;

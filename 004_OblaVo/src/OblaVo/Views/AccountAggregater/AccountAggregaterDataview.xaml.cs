@@ -79,9 +79,12 @@ namespace OblaVo.Views.AccountAggregater
             {
                 if (!string.IsNullOrEmpty(LoanDetailList.LedgerBalance))
                 {
+                    // The repayment page takes the loan's balance as a debit (it negates it to the outstanding); this view's ledger balance is the outstanding.
+                    await Navigation.PushAsync(new OblaVo.Views.Transfer.loanRepaymenttransfer(accountnumber, "-" + LoanDetailList.LedgerBalance, LoanDetailList.accountType, Convert.ToString(LoanDetailList.EMIAmount), fromNav: "loan", paymentType: ""));
                 }
                 else
                 {
+                    await Navigation.PushAsync(new OblaVo.Views.Transfer.loanRepaymenttransfer(accountnumber, null, LoanDetailList.accountType, Convert.ToString(LoanDetailList.EMIAmount), fromNav: "loan", paymentType: ""));
                 }
             }
         }
@@ -92,9 +95,11 @@ namespace OblaVo.Views.AccountAggregater
             {
                 if (!string.IsNullOrEmpty(LoanDetailList.LedgerBalance))
                 {
+                    await Navigation.PushAsync(new OblaVo.Views.Transfer.loanRepaymenttransfer(accountnumber, "-" + LoanDetailList.LedgerBalance, LoanDetailList.accountType, LoanDetailList.overDueAmount, fromNav: "loan", paymentType: ""));
                 }
                 else
                 {
+                    await Navigation.PushAsync(new OblaVo.Views.Transfer.loanRepaymenttransfer(accountnumber, null, LoanDetailList.accountType, LoanDetailList.overDueAmount, fromNav: "loan", paymentType: ""));
                 }
             }
 
