@@ -21,6 +21,9 @@ namespace BankServer
             ["FMOGP"] = "FIXED DEPOSIT-MONTHLY INTEREST SCHEME", ["KLDGP"] = "FIXED DEPOSIT-REINVESTMENT SCHEME",
             ["RDGFI"] = "RECURRING DEP FI SCHEME", ["RDOGP"] = "RECURRING DEPOSIT"
         };
+        /// <summary>The bank's FD rates, % a year, by the fewest months they apply from; an RD earns 0.5 less.</summary>
+        public static readonly SortedList<int, double> Rates = new SortedList<int, double> { [6] = 6.0, [12] = 6.75, [24] = 7.0 };
+        public static double RateFor(bool recurring, int months) => Rates.LastOrDefault(r => r.Key <= months).Value - (recurring ? 0.5 : 0);
         /// <summary>The rate cut when a deposit is closed before maturity.</summary>
         public const double PrematurePenalty = 1.0;
 

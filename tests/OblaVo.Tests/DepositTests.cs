@@ -83,7 +83,72 @@ namespace OblaVo.Tests
             Assert.Contains("Closed", screen.Tap(Fd));
         }
 
+        /// <summary>Fills the Open FD form: an FD of the amount from Asha's savings, 12 months 15 days, auto-renewed, with a nominee.</summary>
+        static void FillFd(TextScreen screen, string amount)
+        {
+            screen.Pick("accountlist", Savings);
+            screen.Pick("productscheme", "FIXED DEPOSIT-REINVESTMENT SCHEME");
+            if (amount != null) screen.Type("EntryAmount", amount);
+            screen.Pick("EntryMonths", "12");
+            screen.Type("EntryDays", "15");
+            screen.Toggle("renewcheckBox");
+            screen.Type("name", "Kiran Rao");
+            screen.Pick("PickerRelation", "HUSBAND");
+            screen.Pick("age", "1985-06-15");
+            screen.Pick("PickerCountry", "India");
+            screen.Pick("PickerState", "MAHARASHTRA");
+            screen.Pick("PickerCity", "PUNE");
+            screen.Toggle("termscheck");
+        }
+
+        // Job 53: an FD opened from the savings account is paid from it and listed with the deposits.
+        [Fact]
+        public void OpeningAnFdPaysItFromTheSavingsAndListsIt()
+        {
+            var screen = DepositMenu();
+            screen.Tap("Open FD");
+            FillFd(screen, "25000");
+            Assert.Contains("Do You want to Create this FD ?", screen.Tap("Proceed"));
+            var done = screen.Tap("Yes");
+
+            var deposit = bank.Bank.Deposits.Last();
+            Assert.Equal(("100001", "KLDGP", 25000.0, 12, 15, "Kiran Rao", "Y"), (deposit.CustNo, deposit.Scheme, deposit.Amount, deposit.Months, deposit.Days, deposit.Nominee, deposit.AutoRenewal));
+            Assert.Contains("== Popup: SuccessPopup", done);
+            Assert.Contains($"Deposit Account No. {deposit.Number}\nAmount Rs. 25000.00\nRate of Interest 6.75% p.a.", done);
+            Assert.Equal(25000, bank.Bank.Find(deposit.Number).Account.Balance);
+            Assert.Equal(77549.50 - 25000, bank.Bank.Find(Savings).Account.Balance);
+            screen.Tap("OK");
+            Assert.Contains("- " + deposit.Number, screen.Tap("View \nFD/RD"));
+            screen.Back();
+            screen.Back();
+            screen.Tap("homepage");
+            Assert.Contains("₹52,549.50 Cr.", screen.Tap("checkBalance"));
+        }
+
         // The rules the deposit jobs rest on.
+
+        [Fact]
+        public void AnFdIsOpenedOnlyWithAnAmountWithinTheBalanceAndWhenConfirmed()
+        {
+            var screen = DepositMenu();
+            var balance = bank.Bank.Find(Savings).Account.Balance;
+            screen.Tap("Open FD");
+            FillFd(screen, null);
+            var missing = screen.Tap("Proceed");
+            Assert.Contains("Enter Amount\nPlease enter amount", missing);
+            Assert.DoesNotContain("AcceptPopup", missing);
+
+            screen.Type("EntryAmount", "100000");
+            screen.Tap("Proceed");
+            Assert.Contains("Insufficient balance", screen.Tap("Yes"));
+            screen.Tap("OK");
+            screen.Type("EntryAmount", "25000");
+            screen.Tap("Proceed");
+            Assert.Contains("== OpenFD", screen.Tap("No"));
+
+            Assert.Equal(2, bank.Bank.Deposits.Count);
+            Assert.Equal(balance, bank.Bank.Find(Savings).Account.Balance);
+        }
 
         [Fact]
         public void ADepositIsClosedOnlyOnceAndOnlyWhenConfirmed()

@@ -1,4 +1,4 @@
-// Stand-in for the bank's FSwitch middleware (not available here): the customer's term deposits and their closure.
+// Stand-in for the bank's FSwitch middleware (not available here): the customer's term deposits, their opening and their closure.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +34,31 @@ namespace BankServer
                 account.Post("D", account.Balance, "Deposit closed, paid to " + repay.Number);
                 repay.Post("C", deposit.PaidOut, "Closure of deposit " + deposit.Number, deposit.Number);
                 return Ok(new ResponseStatus { resultCode = 0 }, $"Deposit account {deposit.Number} closed. Rs. {deposit.PaidOut:0.00} credited to account {repay.Number}");
+            });
+
+            registry.Handle<FSwitchFdCreationRequest>((request, headers) =>
+            {
+                var customer = bank.Caller(headers, request.customerId);
+                if (customer == null) return Fail(InvalidCustomer, "Invalid customer");
+                var from = customer.Accounts.FirstOrDefault(a => a.Number == request.TransferAccountNumber);
+                if (from == null) return Fail(Failed, "Invalid debit account number");
+                if (!Deposit.Schemes.ContainsKey(request.Scheme ?? "")) return Fail(Failed, "Invalid deposit scheme");
+                if (!(request.Amount > 0)) return Fail(Failed, "Invalid amount");
+                if (from.Balance < request.Amount) return Fail(Failed, "Insufficient balance");
+                var number = from.Number.Substring(0, 4) + "007" + (customer.Accounts.Max(a => long.Parse(a.Number.Substring(7))) + 1).ToString("D8");
+                var deposit = new Deposit
+                {
+                    CustNo = customer.CustNo, Number = number, Scheme = request.Scheme, Amount = Math.Round(request.Amount, 2), Months = request.TenureInMonths, Days = request.TenureInDays,
+                    OpenDate = DateTime.Today, RepayAccount = from.Number, Nominee = request.NomineeName, AutoRenewal = request.renewalFlag == "Y" ? "Y" : "N"
+                };
+                deposit.Rate = Deposit.RateFor(deposit.Recurring, deposit.Months);
+                var account = new BankAccount { Number = number, Type = "TDA", BranchCode = from.BranchCode, Ifsc = from.Ifsc, Product = Deposit.Schemes[deposit.Scheme], Opened = DateTime.Today, Rate = deposit.Rate };
+                from.Post("D", deposit.Amount, "Deposit opened " + number, number);
+                account.Post("C", deposit.Amount, "Opening deposit from " + from.Number);
+                customer.Accounts.Add(account);
+                bank.Deposits.Add(deposit);
+                return Ok(new FSwitchFDCreationResponse { ResponseStatus = new ResponseStatus { resultCode = 0, Message = $"{(deposit.Recurring ? "RD" : "FD")} opened Successfully|Deposit Account No. {number}"
+                    + $":Amount Rs. {deposit.Amount:0.00}&Rate of Interest {deposit.Rate:0.00}% p.a.&Maturity Date {deposit.MaturityDate:dd-MM-yyyy}&Maturity Value Rs. {deposit.MaturityValue:0.00}" } });
             });
         }
 

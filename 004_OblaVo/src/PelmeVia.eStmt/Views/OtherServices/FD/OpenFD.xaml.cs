@@ -5,6 +5,8 @@ namespace PrineRo.Views.OtherServices.FD
     using OblaVo.Views.Calculator;
     using PrineRo.Views;
     using OblaVo.ViewModels;
+    using OblaVo.Popup;
+    using Rg.Plugins.Popup.Services;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     using NavigationPage = Xamarin.Forms.NavigationPage;
@@ -178,7 +180,28 @@ namespace PrineRo.Views.OtherServices.FD
         }
         async void Proceed_ButtonClicked(object sender, EventArgs e)
         {
-           
+            EntryAmount.ErrorText = "Please enter amount";
+            EntryAmount.IsError = string.IsNullOrEmpty(EntryAmount.EntryText);
+            EntryMonths.ErrorText = "Please select months";
+            EntryMonths.IsError = EntryMonths.SelectedValue == null;
+            EntryDays.ErrorText = "Please enter days";
+            EntryDays.IsError = Flag == "FD" && string.IsNullOrEmpty(EntryDays.EntryText);
+            age.ErrorText = "Please select nominee date of birth";
+            age.IsError = string.IsNullOrEmpty(age.EntryText);
+            if (EntryAmount.IsError || EntryMonths.IsError || EntryDays.IsError || age.IsError)
+            {
+                return;
+            }
+            if (OpenFDRDViewModel.Checkbox == false)
+            {
+                await DisplayAlert("", "Please accept terms and conditions", "OK");
+                return;
+            }
+            await PopupNavigation.Instance.PushAsync(new AcceptPopup(Flag, accountlist.SelectedValue, EntryAmount.EntryText, opviewmodel.Autorenew, name.EntryText, PickerRelation.SelectedValue,
+                address1.EntryText, address2.EntryText, PickerCity.SelectedValue, PickerState.SelectedValue, pin.EntryText, opviewmodel.MinorFlag,
+                nomineename.EntryText, nomineePickerRelation.SelectedValue, nomineeaddress1.EntryText, nomineeaddress2.EntryText, gaurdPickerCountry.SelectedValue,
+                gaurdPickerState.SelectedValue, gaurdPickerCity.SelectedValue, pincode.EntryText, statecode, citycode, statecode, citycode,
+                opviewmodel.scheme, PickerRelation.SelectedValue, nomineePickerRelation.SelectedValue, opviewmodel.productcd, EntryMonths.SelectedValue, EntryDays.EntryText, age.EntryText));
         }
         async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
