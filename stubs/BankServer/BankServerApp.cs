@@ -31,7 +31,7 @@ namespace BankServer
                 if (!handlers.TryGetValue(type, out var handle))
                     return Results.Text($"Unknown request type {type}", statusCode: 404);
                 var text = await new StreamReader(http.Body).ReadToEndAsync();
-                var request = string.IsNullOrWhiteSpace(text) ? new JObject() : JObject.Parse(text);
+                var request = string.IsNullOrWhiteSpace(text) ? new JObject() : JObject.Load(new JsonTextReader(new StringReader(text)) { DateParseHandling = DateParseHandling.None });
                 var headers = new FSwitchInputHeaders();
                 foreach (var property in typeof(FSwitchInputHeaders).GetProperties())
                     if (http.Headers.TryGetValue(property.Name, out var value)) property.SetValue(headers, value.ToString());

@@ -189,7 +189,11 @@ namespace Android.App
                 if (ComposeSms != null) ComposeSms(intent.Data.SchemeSpecificPart, body);
                 else SendSms(DefaultSim, intent.Data.SchemeSpecificPart, body);
             }
+            else if (intent.Action == Intent.ActionView && (scheme == "content" || scheme == "file"))
+                ViewFile?.Invoke(System.IO.Path.GetFileName(intent.Data.Path));
         }
+        /// <summary>The viewer that a view intent on a file opens (the file's name), shown by Xamarin.Forms' Android platform.</summary>
+        public static Action<string> ViewFile;
         /// <summary>The messaging app that an SMS intent opens (destination, text): it shows the message for the user to send
         /// from the SIM they choose (see Xamarin.Forms' Android platform). Unset: the message goes at once from the default SIM.</summary>
         public static Action<string, string> ComposeSms;

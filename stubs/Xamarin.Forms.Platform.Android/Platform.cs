@@ -27,6 +27,7 @@ namespace Xamarin.Forms
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowIncomingSms;
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.UserInteraction += () => (Context as global::Android.App.Activity)?.OnUserInteraction();
             global::Android.App.StandInDevice.ComposeSms = ShowSmsCompose;
+            global::Android.App.StandInDevice.ViewFile = name => Xamarin.Forms.TextPlatform.Overlays.Show(new Xamarin.Forms.TextPlatform.Dialog("Opened", name, null) { Blocking = false, UntilNextAct = true });
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowOpened;
             lock (Xamarin.Essentials.Launcher.Opened) opened = Xamarin.Essentials.Launcher.Opened.Count;
             IsInitialized = true;

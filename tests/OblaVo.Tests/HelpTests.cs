@@ -85,6 +85,10 @@ namespace OblaVo.Tests
             Assert.Contains($"== Opened: geo:{atm.Lattitude},{atm.Longitude}?q={atm.Lattitude},{atm.Longitude}(MG%20Road%20ATM) ==", screen.Tap("Show On Map"));
             Assert.Contains("== Opened: tel:" + atm.Telephone, screen.Tap(atm.Telephone));
             screen.Tap("backbutton");
+            screen.Pick("statePicker", "Telangana");
+            screen.Pick("cityPicker", "Hyderabad");
+            var second = screen.Pick("branchPicker", "Abids ATM") + screen.Tap("backbutton"); // a second search opens the ATM picked, once
+            Assert.Matches("(?s)^== ATMViewScreen.*4 Lake View, Abids.*\n== ATMLoacteScreen", second);
             screen.Back();
 
             screen.Tap("Locate Branch");
@@ -94,6 +98,7 @@ namespace OblaVo.Tests
             Assert.Contains("== BranchViewScreen", branchView);
             Assert.Contains(branch.BranchCode + "\n", branchView);
             Assert.Contains(branch.IfscCode, branchView);
+            Assert.Contains("Branch address:\n" + branch.Address + "\n", branchView);
         }
 
         [Fact]

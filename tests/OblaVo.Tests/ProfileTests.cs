@@ -97,6 +97,7 @@ namespace OblaVo.Tests
             var consent = screen.Tap("Proceed");
             Assert.Contains("== WebRedirectionPage", consent);
             Assert.Contains("Consent request from OblaVo Bank for 9876543210@onemoney", consent);
+            Assert.Contains($"Data from {DateTime.Now.AddYears(-1):dd MMM yyyy} to {DateTime.Now:dd MMM yyyy}", consent);
             Assert.Equal("PENDING", bank.Bank.AaConsents.Single().Status);
             Assert.Contains("== WebRedirectionPage", screen.Wait(TimeSpan.FromSeconds(20))); // still pending: it keeps asking
 

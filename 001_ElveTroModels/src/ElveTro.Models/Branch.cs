@@ -6,6 +6,7 @@ namespace ElveTro.Models
         public string BranchName { get; set; }
         public string State { get; set; }
         public string City { get; set; }
+        public string Address { get; set; }
         public string Lattitude { get; set; }
         public string Longitude { get; set; }
         public string Telephone { get; set; }

@@ -80,8 +80,8 @@ namespace PrineRo.Components
 
         private void OnItemsSourceChanged(IList items)
         {
-            var value = SelectedValue;
-            Push(() => { finPicker.ItemsSource = items; finPicker.SelectedIndex = IndexOf(value); });
+            SelectedValue = null;
+            Push(() => { finPicker.ItemsSource = items; finPicker.SelectedIndex = -1; });
         }
 
         private void OnIsErrorChanged(bool isError)
