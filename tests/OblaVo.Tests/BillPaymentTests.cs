@@ -116,16 +116,22 @@ namespace OblaVo.Tests
             Assert.NotNull(bank.Bank.Bbps.Biller("PMCW00000PUN01").Bills[0].PaidBy);
         }
 
-        [Fact]
-        public void APaymentIsFoundByItsTransactionIdAndInTheHistoryByDate()
+        /// <summary>Pays 1800 to the saved water biller, then opens Bill Payment's Search tab: the payment's reference.</summary>
+        static string PayWaterAndSearch(TextScreen screen)
         {
-            var screen = BillPayments();
             screen.Tap("My Beneficiaries");
             var reference = Regex.Match(PaySaved(screen, "Pune Municipal Corporation - Water", "1800"), @"\bOB\d{12}\b").Value;
             screen.Tap("Back To Home");
             screen.Tap("Bill Payment");
-
             screen.Tap("transactionSearch");
+            return reference;
+        }
+
+        [Fact]
+        public void APaymentIsFoundByItsTransactionIdAndInTheHistoryByDate()
+        {
+            var screen = BillPayments();
+            var reference = PayWaterAndSearch(screen);
             screen.Pick("Transsearch", "By Transaction Id");
             screen.Type("Transid", reference);
             var found = screen.Tap("transIdbtn");
@@ -150,12 +156,7 @@ namespace OblaVo.Tests
         public void PaymentsAreFoundByTheMobileNumberBetweenTwoDates()
         {
             var screen = BillPayments();
-            screen.Tap("My Beneficiaries");
-            var reference = Regex.Match(PaySaved(screen, "Pune Municipal Corporation - Water", "1800"), @"\bOB\d{12}\b").Value;
-            screen.Tap("Back To Home");
-            screen.Tap("Bill Payment");
-
-            screen.Tap("transactionSearch");
+            var reference = PayWaterAndSearch(screen);
             screen.Pick("Transsearch", "By Mobile Number");
             screen.Type("Transmobilesearch", "9876543210");
             screen.Pick("Transfromdate", "2025-01-01");
