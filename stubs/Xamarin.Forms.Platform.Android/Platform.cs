@@ -27,7 +27,7 @@ namespace Xamarin.Forms
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowIncomingSms;
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.UserInteraction += () => (Context as global::Android.App.Activity)?.OnUserInteraction();
             global::Android.App.StandInDevice.ComposeSms = ShowSmsCompose;
-            global::Android.App.StandInDevice.ViewFile = name => Xamarin.Forms.TextPlatform.Overlays.Show(new Xamarin.Forms.TextPlatform.Dialog("Opened", name, null) { Blocking = false, UntilNextAct = true });
+            global::Android.App.StandInDevice.ViewFile = ShowOpened;
             if (!IsInitialized) Xamarin.Forms.TextPlatform.TextScreen.Rendering += ShowOpened;
             lock (Xamarin.Essentials.Launcher.Opened) opened = Xamarin.Essentials.Launcher.Opened.Count;
             IsInitialized = true;
@@ -40,8 +40,11 @@ namespace Xamarin.Forms
         {
             lock (Xamarin.Essentials.Launcher.Opened)
                 for (; opened < Xamarin.Essentials.Launcher.Opened.Count; opened++)
-                    Xamarin.Forms.TextPlatform.Overlays.Show(new Xamarin.Forms.TextPlatform.Dialog("Opened", Xamarin.Essentials.Launcher.Opened[opened], null) { Blocking = false, UntilNextAct = true });
+                    ShowOpened(Xamarin.Essentials.Launcher.Opened[opened]);
         }
+
+        static void ShowOpened(string what) =>
+            Xamarin.Forms.TextPlatform.Overlays.Show(new Xamarin.Forms.TextPlatform.Dialog("Opened", what, null) { Blocking = false, UntilNextAct = true });
 
         // Android's notification of an incoming SMS, on the text platform: shown until the user's next act.
         static void ShowIncomingSms()
