@@ -83,8 +83,8 @@ namespace OblaVo.Tests
             Assert.Contains("Closed", screen.Tap(Fd));
         }
 
-        /// <summary>Fills the Open FD form: an FD of the amount from Asha's savings, 12 months 15 days, auto-renewed, with a nominee.</summary>
-        static void FillFd(TextScreen screen, string amount)
+        /// <summary>Fills the Open FD form: an FD of the amount from Asha's savings, 12 months 15 days, auto-renewed, with a nominee (born on dob, if given).</summary>
+        static void FillFd(TextScreen screen, string amount, string dob = "1985-06-15")
         {
             screen.Pick("accountlist", Savings);
             screen.Pick("productscheme", "FIXED DEPOSIT-REINVESTMENT SCHEME");
@@ -94,7 +94,7 @@ namespace OblaVo.Tests
             screen.Toggle("renewcheckBox");
             screen.Type("name", "Kiran Rao");
             screen.Pick("PickerRelation", "HUSBAND");
-            screen.Pick("age", "1985-06-15");
+            if (dob != null) screen.Pick("age", dob);
             screen.Pick("PickerCountry", "India");
             screen.Pick("PickerState", "MAHARASHTRA");
             screen.Pick("PickerCity", "PUNE");
@@ -133,11 +133,13 @@ namespace OblaVo.Tests
             var screen = DepositMenu();
             var balance = bank.Bank.Find(Savings).Account.Balance;
             screen.Tap("Open FD");
-            FillFd(screen, null);
+            FillFd(screen, null, null);
             var missing = screen.Tap("Proceed");
             Assert.Contains("Enter Amount\nPlease enter amount", missing);
+            Assert.Contains("Nominee Date of Birth\nPlease select nominee date of birth", missing);
             Assert.DoesNotContain("AcceptPopup", missing);
 
+            screen.Tap("No nominee");
             screen.Type("EntryAmount", "100000");
             screen.Tap("Proceed");
             Assert.Contains("Insufficient balance", screen.Tap("Yes"));

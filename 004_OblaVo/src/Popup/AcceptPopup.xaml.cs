@@ -127,7 +127,7 @@ namespace OblaVo.Popup
                      NomineeCountry= "IN",
                      NomineeState= statecode,
                      NomineeCityCode= citycode,
-                    NomineeDateOfBirth= NomineeAge.Replace("-", "/"),
+                    NomineeDateOfBirth= NomineeAge?.Replace("-", "/"),
                      NomineePinCode= NomineePinCode,
                      Relation= RelationPicked,
                      ProductCode=productcd,

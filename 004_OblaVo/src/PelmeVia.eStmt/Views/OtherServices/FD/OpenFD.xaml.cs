@@ -187,7 +187,7 @@ namespace PrineRo.Views.OtherServices.FD
             EntryDays.ErrorText = "Please enter days";
             EntryDays.IsError = Flag == "FD" && string.IsNullOrEmpty(EntryDays.EntryText);
             age.ErrorText = "Please select nominee date of birth";
-            age.IsError = string.IsNullOrEmpty(age.EntryText);
+            age.IsError = nomineestack.IsVisible && string.IsNullOrEmpty(age.EntryText);
             if (EntryAmount.IsError || EntryMonths.IsError || EntryDays.IsError || age.IsError)
             {
                 return;
