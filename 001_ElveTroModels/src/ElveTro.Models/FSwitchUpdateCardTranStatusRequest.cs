@@ -17,17 +17,17 @@ namespace ElveTro.Models
         public List<string> Validate()
         {
             List<string> error = new List<string>();
-            if (COffSet.Length != 3)
+            if (COffSet?.Length != 3)
             {
                 error.Add("Invalid COffSet Length");
             }
-            if (!Regex.IsMatch(COffSet, "^[0-9]+$"))
+            if (!Regex.IsMatch(COffSet ?? "", "^[0-9]+$"))
                 error.Add("Invalid COffSet");
-            if (CardNo.Length != 16)
+            if (CardNo?.Length != 16)
             {
                 error.Add("Invalid Card Length");
             }
-            if (CardNo.Length == 16)
+            if (CardNo?.Length == 16)
             {
                 if (!Regex.IsMatch(CardNo.Substring(0, 6), "^[0-9]+$"))
                 {
@@ -38,7 +38,7 @@ namespace ElveTro.Models
                     error.Add("Invalid Card No");
                 }
             }
-            if (!Regex.IsMatch(OTP, "^[0-9]+$"))
+            if (!Regex.IsMatch(OTP ?? "", "^[0-9]+$"))
             {
                 error.Add("Invalid OTP");
             }
@@ -46,7 +46,7 @@ namespace ElveTro.Models
             {
                 error.Add("Invalid Transaction Type");
             }
-            if(OTP.Length!=6)
+            if(OTP?.Length!=6)
             {
                 error.Add("Invalid OTP Length");
             }
