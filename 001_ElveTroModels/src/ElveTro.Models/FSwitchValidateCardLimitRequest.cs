@@ -17,7 +17,7 @@ namespace ElveTro.Models
             {
                 error.Add("Invalid Card Length");
             }
-            if (Convert.ToInt32(CardLimit) == 0)
+            if (!int.TryParse(CardLimit, out int cardLimitValue) || cardLimitValue == 0)
             {
                 error.Add("Invalid Card Limit");
             }
