@@ -68,7 +68,7 @@ namespace PrineRo.Components
 
                 if (IsMandatory)
                 {
-                    if (!Regex.IsMatch(FinEntryText, "\\d$"))
+                    if (!Regex.IsMatch(FinEntryText, "^\\d+$"))
                     {
                         ErrorLine.IsVisible = true;
                         ValidationLine.BackgroundColor = Color.Red;
@@ -85,6 +85,7 @@ namespace PrineRo.Components
             else
             {
                 ErrorLine.IsVisible = false;
+                if (IsMandatory) IsValid = false;
             }
         }
 
@@ -163,7 +164,7 @@ namespace PrineRo.Components
         }
             private void OnMandatoryChanged(bool oldValue,bool newValue)
             {
-                IsValid = newValue;
+                IsValid = !newValue || (!string.IsNullOrEmpty(FinEntryText) && Regex.IsMatch(FinEntryText, "^\\d+$"));
             }
 
         public Color FinTextColor
