@@ -418,7 +418,7 @@ namespace OblaVo.ViewModels
             TSession.sessionTimeOut(AppState.setOlderDate);
             AppState.setOlderDate = DateTime.Now;
 
-            if (FromdateHistory == "DD MM YYYY" && TilldateHistory == "DD MM YYYY")
+            if ((String.IsNullOrEmpty(FromdateHistory) || FromdateHistory == "DD MM YYYY") && (String.IsNullOrEmpty(TilldateHistory) || TilldateHistory == "DD MM YYYY"))
             {
                 FromDateError = false;
                 TillDateError = false;
@@ -428,7 +428,7 @@ namespace OblaVo.ViewModels
 
                 return;
             }
-            else if (FromdateHistory == "DD MM YYYY")
+            else if (String.IsNullOrEmpty(FromdateHistory) || FromdateHistory == "DD MM YYYY")
             {
                 FromDateError = false;
 
@@ -440,7 +440,7 @@ namespace OblaVo.ViewModels
                 FromDateError = false;
             }
 
-            if (TilldateHistory == "DD MM YYYY")
+            if (String.IsNullOrEmpty(TilldateHistory) || TilldateHistory == "DD MM YYYY")
             {
                 TillDateError = false;
 
