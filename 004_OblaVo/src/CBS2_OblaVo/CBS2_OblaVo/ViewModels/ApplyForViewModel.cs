@@ -273,6 +273,11 @@ namespace OblaVo.ViewModels
                         UserDialogs.Instance.ShowLoading();
                         FResponse Response = await restclient.Invoke<FSwitchDebitCardReqRequest, FResponse>(fstatustran, OblaVo.Globals.HeaderGlobal.Headers, "N");
                         fresponse = Response;
+                        if (fresponse == null)
+                        {
+                            UserDialogs.Instance.HideLoading();
+                            await PopupNavigation.Instance.PushAsync(new ErrorPopup(FHttpClient.AppState.AppState.Something_Went_Wrong, 1), true);
+                        }
                         if (fresponse != null)
                         {
                             if (fresponse.Error != null)
