@@ -212,6 +212,7 @@ namespace OblaVo.Views.BBPS
         public async void AddFields()
         {
             paymentAmount.IsVisible = false;
+            bool amountField = count >= 1 && count <= 5 && list.Take(count).Any(p => p.name.Contains('|') && p.name.Split('|')[1] == "Y");
             if (count == 5)
             {
                 Text1.Visibility = true;
@@ -556,6 +557,10 @@ namespace OblaVo.Views.BBPS
                         list[i].MaxLength = 20;
                     }
                 }
+                Text1.MaxLength = list[0].MaxLength;
+                Text2.MaxLength = list[1].MaxLength;
+                Text3.MaxLength = list[2].MaxLength;
+                Text4.MaxLength = list[3].MaxLength;
 
             }
             else if (count == 3)
@@ -678,6 +683,9 @@ namespace OblaVo.Views.BBPS
                         list[i].MaxLength = 20;
                     }
                 }
+                Text1.MaxLength = list[0].MaxLength;
+                Text2.MaxLength = list[1].MaxLength;
+                Text3.MaxLength = list[2].MaxLength;
             }
             else if (count == 2)
             {
@@ -765,6 +773,8 @@ namespace OblaVo.Views.BBPS
                         list[i].MaxLength = 20;
                     }
                 }
+                Text1.MaxLength = list[0].MaxLength;
+                Text2.MaxLength = list[1].MaxLength;
             }
 
             else if (count == 1)
@@ -780,9 +790,9 @@ namespace OblaVo.Views.BBPS
                             AppState.payment_amount_flag = "Y";
                             Text1.Text = list[0].name.Split('|')[0];
                         }
-                        else if (price[2] == "BOU_CONV_FEE")
+                        else if (price[1] == "BOU_CONV_FEE")
                         {
-                            AppState.conve_amount = 5;
+                            AppState.conve_amount = (double)list[0].MinLength;
                             AppState.conve_amount_flag = "Y";
                         }
                         else
@@ -841,6 +851,10 @@ namespace OblaVo.Views.BBPS
 
 
                 Text1.MaxLength = list[0].MaxLength;
+            }
+            if (amountField)
+            {
+                AppState.payment_amount_flag = "Y";
             }
             if (AppState.payment_amount_flag == "Y")
             {
