@@ -89,7 +89,9 @@ public partial class AppShell : Shell
                 if (cropedBytes != null)
                 {
                     img.Source = ImageSource.FromStream(() => { return new MemoryStream(cropedBytes); });
-                    await SecureStorage.SetAsync("ProfilePic", file.Path);
+                    var croppedPath = Path.Combine(FileSystem.AppDataDirectory, "ProfilePic.jpg");
+                    File.WriteAllBytes(croppedPath, cropedBytes);
+                    await SecureStorage.SetAsync("ProfilePic", croppedPath);
                 }
 
                 Application.Current.MainPage = new AppShell();
@@ -153,7 +155,9 @@ public partial class AppShell : Shell
                 if (cropedBytes != null)
                 {
                     img.Source = ImageSource.FromStream(() => { return new MemoryStream(cropedBytes); });
-                    await SecureStorage.SetAsync("ProfilePic", file.Path);
+                    var croppedPath = Path.Combine(FileSystem.AppDataDirectory, "ProfilePic.jpg");
+                    File.WriteAllBytes(croppedPath, cropedBytes);
+                    await SecureStorage.SetAsync("ProfilePic", croppedPath);
 
                     Application.Current.MainPage = new AppShell();
                     await Task.Delay(1000);
