@@ -432,6 +432,12 @@ namespace PrineRo.ViewModels
 								UserDialogs.Instance.HideLoading();
 								OnTimeEvent();
 							}
+							else
+							{
+								UserDialogs.Instance.HideLoading();
+								ChangeLimitBtnEnable = true;
+								await PopupNavigation.Instance.PushAsync(new InfoPopup(string.IsNullOrEmpty(ResponseStatusresponse.Message) ? AppState.Something_Went_Wrong : ResponseStatusresponse.Message, 1), true);
+							}
 						}
 						else
 						{
@@ -683,13 +689,19 @@ namespace PrineRo.ViewModels
 									if (fresponse.Error.Code == (int)Error.NoError)
 									{
 										this.ResponseStatusresponse = JsonConvert.DeserializeObject<ResponseStatus>(fresponse.Body);
+										if (ResponseStatusresponse.resultCode != 0)
+										{
+											UserDialogs.Instance.HideLoading();
+											OTPBtnEnable = true;
+											await PopupNavigation.Instance.PushAsync(new ErrorPopup(string.IsNullOrEmpty(ResponseStatusresponse.Message) ? AppState.Something_Went_Wrong : ResponseStatusresponse.Message, 1), true);
+										}
 										if (ResponseStatusresponse.resultCode == 0)
 										{
 											this.Otpvisiblevalue = "false";
 											this.Carddetailvisiblevalue = "true";
-											this.cardresponse.ATMLimit = updatedcarddata.ATMLimit;
-											this.cardresponse.ECOMLimit = updatedcarddata.ECOMLimit;
-											this.cardresponse.POSLimit = updatedcarddata.POSLimit;
+											this.cardresponse.ATMLimit = updatedcarddata.ATMLimit ?? this.cardresponse.ATMLimit;
+											this.cardresponse.ECOMLimit = updatedcarddata.ECOMLimit ?? this.cardresponse.ECOMLimit;
+											this.cardresponse.POSLimit = updatedcarddata.POSLimit ?? this.cardresponse.POSLimit;
 											cardresponse.ContactlessLimit = "0";
 											this.OTPEntered = "";
 											BindCardDetail();
