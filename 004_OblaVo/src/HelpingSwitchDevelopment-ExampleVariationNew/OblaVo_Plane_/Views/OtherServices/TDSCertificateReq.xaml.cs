@@ -55,9 +55,10 @@ namespace OblaVo.Views.OtherServices
             }
             account_pick.ItemsSource = creditaccountList_Data;
 
-            currentFinYear = DateTime.Now.ToString("yyyy") + " - " + DateTime.Now.AddYears(+1).ToString("yy");
-            prevFinYear = DateTime.Now.AddYears(-1).ToString("yyyy") + " - " + DateTime.Now.ToString("yy");
-            prevPrevFinYear = DateTime.Now.AddYears(-2).ToString("yyyy") + " - " + DateTime.Now.AddYears(-1).ToString("yy");
+            var finYearStart = DateTime.Now.Month < 4 ? DateTime.Now.AddYears(-1) : DateTime.Now;
+            currentFinYear = finYearStart.ToString("yyyy") + " - " + finYearStart.AddYears(+1).ToString("yy");
+            prevFinYear = finYearStart.AddYears(-1).ToString("yyyy") + " - " + finYearStart.ToString("yy");
+            prevPrevFinYear = finYearStart.AddYears(-2).ToString("yyyy") + " - " + finYearStart.AddYears(-1).ToString("yy");
             yearList.Add(currentFinYear);
             yearList.Add(prevFinYear);
             yearList.Add(prevPrevFinYear);
@@ -229,29 +230,30 @@ namespace OblaVo.Views.OtherServices
 
             var selectedYear = year_pick.SelectedValue;
             AppState.currentFinYear = year_pick.SelectedValue;
+            var finYearStart = DateTime.Now.Month < 4 ? DateTime.Now.AddYears(-1) : DateTime.Now;
 
 
             if (selectedYear == currentFinYear)
             {
-                QuaterOne = "Q1 " + "01-04-" + DateTime.Now.ToString("yyyy") + " to " + "30-06-" + DateTime.Now.ToString("yyyy");
-                QuaterTwo = "Q2 " + "01-07-" + DateTime.Now.ToString("yyyy") + " to " + "30-09-" + DateTime.Now.ToString("yyyy");
-                QuaterThree = "Q3 " + "01-10-" + DateTime.Now.ToString("yyyy") + " to " + "31-12-" + DateTime.Now.ToString("yyyy");
-                QuaterFour = "Q4 " + "01-01-" + DateTime.Now.AddYears(+1).ToString("yyyy") + " to " + "31-03-" + DateTime.Now.AddYears(+1).ToString("yyyy");
+                QuaterOne = "Q1 " + "01-04-" + finYearStart.ToString("yyyy") + " to " + "30-06-" + finYearStart.ToString("yyyy");
+                QuaterTwo = "Q2 " + "01-07-" + finYearStart.ToString("yyyy") + " to " + "30-09-" + finYearStart.ToString("yyyy");
+                QuaterThree = "Q3 " + "01-10-" + finYearStart.ToString("yyyy") + " to " + "31-12-" + finYearStart.ToString("yyyy");
+                QuaterFour = "Q4 " + "01-01-" + finYearStart.AddYears(+1).ToString("yyyy") + " to " + "31-03-" + finYearStart.AddYears(+1).ToString("yyyy");
             }
             else if (selectedYear == prevFinYear)
             {
-                QuaterOne = "Q1 " + "01-04-" + DateTime.Now.AddYears(-1).ToString("yyyy") + " to " + "30-06-" + DateTime.Now.AddYears(-1).ToString("yyyy");
-                QuaterTwo = "Q2 " + "01-07-" + DateTime.Now.AddYears(-1).ToString("yyyy") + " to " + "30-09-" + DateTime.Now.AddYears(-1).ToString("yyyy");
-                QuaterThree = "Q3 " + "01-10-" + DateTime.Now.AddYears(-1).ToString("yyyy") + " to " + "31-12-" + DateTime.Now.AddYears(-1).ToString("yyyy");
-                QuaterFour = "Q4 " + "01-01-" + DateTime.Now.ToString("yyyy") + " to " + "31-03-" + DateTime.Now.ToString("yyyy");
+                QuaterOne = "Q1 " + "01-04-" + finYearStart.AddYears(-1).ToString("yyyy") + " to " + "30-06-" + finYearStart.AddYears(-1).ToString("yyyy");
+                QuaterTwo = "Q2 " + "01-07-" + finYearStart.AddYears(-1).ToString("yyyy") + " to " + "30-09-" + finYearStart.AddYears(-1).ToString("yyyy");
+                QuaterThree = "Q3 " + "01-10-" + finYearStart.AddYears(-1).ToString("yyyy") + " to " + "31-12-" + finYearStart.AddYears(-1).ToString("yyyy");
+                QuaterFour = "Q4 " + "01-01-" + finYearStart.ToString("yyyy") + " to " + "31-03-" + finYearStart.ToString("yyyy");
 
             }
             else if (selectedYear == prevPrevFinYear)
             {
-                QuaterOne = "Q1 " + "01-04-" + DateTime.Now.AddYears(-2).ToString("yyyy") + " to " + "30-06-" + DateTime.Now.AddYears(-2).ToString("yyyy");
-                QuaterTwo = "Q2 " + "01-07-" + DateTime.Now.AddYears(-2).ToString("yyyy") + " to " + "30-09-" + DateTime.Now.AddYears(-2).ToString("yyyy");
-                QuaterThree = "Q3 " + "01-10-" + DateTime.Now.AddYears(-2).ToString("yyyy") + " to " + "31-12-" + DateTime.Now.AddYears(-2).ToString("yyyy");
-                QuaterFour = "Q4 " + "01-01-" + DateTime.Now.AddYears(-1).ToString("yyyy") + " to " + "31-03-" + DateTime.Now.AddYears(-1).ToString("yyyy");
+                QuaterOne = "Q1 " + "01-04-" + finYearStart.AddYears(-2).ToString("yyyy") + " to " + "30-06-" + finYearStart.AddYears(-2).ToString("yyyy");
+                QuaterTwo = "Q2 " + "01-07-" + finYearStart.AddYears(-2).ToString("yyyy") + " to " + "30-09-" + finYearStart.AddYears(-2).ToString("yyyy");
+                QuaterThree = "Q3 " + "01-10-" + finYearStart.AddYears(-2).ToString("yyyy") + " to " + "31-12-" + finYearStart.AddYears(-2).ToString("yyyy");
+                QuaterFour = "Q4 " + "01-01-" + finYearStart.AddYears(-1).ToString("yyyy") + " to " + "31-03-" + finYearStart.AddYears(-1).ToString("yyyy");
 
             }
             quaterList.Add(QuaterOne);
