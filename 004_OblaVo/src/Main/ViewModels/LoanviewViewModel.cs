@@ -72,6 +72,7 @@ namespace OblaVo.ViewModels
                         fResponse = null;
                         UserDialogs.Instance.ShowLoading("");
                         fResponse = await client.Invoke<FSwitchLoanViewRequest, FResponse>(request, HeaderGlobal.Headers);
+                        UserDialogs.Instance.HideLoading();
                 if (fResponse != null)
                 {
                     if (fResponse.Error != null)
