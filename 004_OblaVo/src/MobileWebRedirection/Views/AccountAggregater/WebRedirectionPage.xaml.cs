@@ -15,6 +15,7 @@ namespace MobileWebRedirection
     public partial class WebRedirectionPage : ContentPage
     {
         bool isPolling;
+        int pollGeneration;
 
         public WebRedirectionPage()
         {
@@ -47,20 +48,22 @@ namespace MobileWebRedirection
         {
             base.OnDisappearing();
             isPolling = false;
+            pollGeneration++;
         }
 
         private async void StartPolling()
         {
             isPolling = true;
+            int generation = ++pollGeneration;
 
             Device.StartTimer(TimeSpan.FromSeconds(20), () =>
             {
-                if (isPolling)
+                if (isPolling && generation == pollGeneration)
                 {
                     PollForResult();                  
                 }
 
-                return isPolling;
+                return isPolling && generation == pollGeneration;
             });
           
         }
