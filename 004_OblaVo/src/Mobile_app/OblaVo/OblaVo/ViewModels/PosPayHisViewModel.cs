@@ -196,6 +196,10 @@ namespace PrineRo.ViewModels
 
                                 RecentPosotivePayHis = "true";
                             }
+                            else
+                            {
+                                UserDialogs.Instance.HideLoading();
+                            }
 
                         }
 
