@@ -55,7 +55,7 @@ namespace OblaVo.ViewModels
                             var response = JsonConvert.DeserializeObject<SendBillFetchDto>(fresponse.Body);
                             mainsendbillfetchreq1 = response;
 
-                            if (sendbillfetchdtoresponse != null)
+                            if (mainsendbillfetchreq1 != null)
                             {
 
                                 bbpsFlag = true;
@@ -362,6 +362,7 @@ namespace OblaVo.ViewModels
             };
 
             RestClient fclient = new RestClient();
+            paymentexactnessbybilleriddtoresponse = null;
             fresponse = await fclient.Invoke<FSwitchGetPaymentAmountExactnessByBillerIdRequest, FResponse>(freq, Globals.HeaderGlobal.Headers, "N");
 
             if (fresponse != null)
