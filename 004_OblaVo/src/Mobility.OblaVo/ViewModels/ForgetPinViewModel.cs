@@ -1592,6 +1592,12 @@ namespace OblaVo.ViewModels
                                     olrbgimage = "otppgbg.jpg";
                                     OnTimeEvent();
                                 }
+                                else
+                                {
+                                    SubmitButtonEnable = true;
+                                    UserDialogs.Instance.HideLoading();
+                                    await PopupNavigation.Instance.PushAsync(new ErrorPopup(AppState.Something_Went_Wrong), true);
+                                }
                             }
                             else
                             {
@@ -1824,6 +1830,12 @@ namespace OblaVo.ViewModels
                                     OTPStack = true;
                                     olrbgimage = "otppgbg.jpg";
                                     OnTimeEvent();
+                                }
+                                else
+                                {
+                                    SubmitButtonEnable = true;
+                                    UserDialogs.Instance.HideLoading();
+                                    await PopupNavigation.Instance.PushAsync(new ErrorPopup(AppState.Something_Went_Wrong), true);
                                 }
                             }
                             else
