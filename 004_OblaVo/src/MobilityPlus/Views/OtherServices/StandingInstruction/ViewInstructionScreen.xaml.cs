@@ -43,6 +43,8 @@ namespace OblaVo.Views.OtherServices.StandingInstruction
         private void statement_list_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
             var item = e.SelectedItem as SICustomerlist;
+            if (item == null)
+                return;
             sivm.ViewCommandClicked(item.SINO);
         }
 
