@@ -116,8 +116,23 @@ namespace OblaVo.ViewModels
                                         TransferPageViewModel.bindlistclose = true;
                                         await PopupNavigation.Instance.PushAsync(new SuccessPopup("Payee Deleted Successfully", 2), true);
                                 }
+                                else
+                                {
+                                    UserDialogs.Instance.HideLoading();
+                                    await AlertService.ShowErrorAlert(fResponse.Error.Message);
+                                }
 
                             }
+                            else
+                            {
+                                UserDialogs.Instance.HideLoading();
+                                await AlertService.ShowErrorAlert(fResponse.Error.Message);
+                            }
+                        }
+                        else
+                        {
+                            UserDialogs.Instance.HideLoading();
+                            await AlertService.ShowErrorAlert(AppState.Something_Went_Wrong);
                         }
 
                     }
@@ -185,8 +200,23 @@ namespace OblaVo.ViewModels
                                 BindPayeeList();
 
                             }
+                            else
+                            {
+                                UserDialogs.Instance.HideLoading();
+                                await AlertService.ShowErrorAlert(fResponse.Error.Message);
+                            }
+                        }
+                        else
+                        {
+                            UserDialogs.Instance.HideLoading();
+                            await AlertService.ShowErrorAlert(fResponse.Error.Message);
                         }
 
+                    }
+                    else
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await AlertService.ShowErrorAlert(AppState.Something_Went_Wrong);
                     }
                 }
                 else
