@@ -671,7 +671,7 @@ namespace PrineRo.Views.OtherServices.FD
                 MyMobility.Parameters.parameters.GetTermsConditions.RequestTime = DateTime.Now.ToString("yyyyMMddhhmmssfff");
                 MyMobility.Parameters.parameters.GetTermsConditions.UserAgent = Preferences.Get("DeviceName", "") + Preferences.Get("OS", "") + Preferences.Get("OSVersion", "") + Preferences.Get("Idiom", "");
                 TermsAndconditions finTermsConditions = new();
-                TimeoutClient.MakeAsync(async () =>
+                await TimeoutClient.MakeAsync(async () =>
                 {
                     HttpResult<TermsByModuleResponse> apiTermsConditions = await finTermsConditions.GetTermsAndConditions();
                     Console.WriteLine($">>>>>>>>>>>apiTermsConditions  Response: {apiTermsConditions}<<<<<<<<<<<<<");
@@ -1033,7 +1033,7 @@ namespace PrineRo.Views.OtherServices.FD
             {
                 if (age.Text != null)
                 {
-                    DateTime dateofBirth = DateTime.ParseExact(age.Text, "yyyy-MM-dd", null);
+                    DateTime dateofBirth = e.NewDate.Date;
                     TimeSpan diff = DateTime.Today - dateofBirth;
                     viewModel.NomineeAge = age.Text;
                     if (((int)diff.TotalDays / 365) < 18)
@@ -1195,7 +1195,7 @@ namespace PrineRo.Views.OtherServices.FD
                 if (val == true)
                 {
                     await PopupNavigation.Instance.PushAsync(new FinLoader(), true);
-                    string Fromaccnum = EntryMonths.Items[EntryMonths.SelectedIndex].ToString();
+                    string Fromaccnum = accountlist.Items[accountlist.SelectedIndex].ToString();
                     DepositInterestCalculationAuditInput calcdetails = new DepositInterestCalculationAuditInput();
 
                     calcdetails.Age = PickerCountry.SelectedIndex == 20 ? string.IsNullOrWhiteSpace("58") ? default : int.Parse("58") : string.IsNullOrWhiteSpace("59") ? default : int.Parse("59");
@@ -1346,7 +1346,7 @@ namespace PrineRo.Views.OtherServices.FD
                 bool val = viewModel.ValidateroiDetails();
                 if (val == true)
                 {
-                    string Fromaccnum = EntryMonths.Items[EntryMonths.SelectedIndex].ToString();
+                    string Fromaccnum = accountlist.Items[accountlist.SelectedIndex].ToString();
                     DepositInterestCalculationAuditInput calcdetails = new DepositInterestCalculationAuditInput();
 
                     calcdetails.Age = string.IsNullOrWhiteSpace("59") ? default : int.Parse("59");
