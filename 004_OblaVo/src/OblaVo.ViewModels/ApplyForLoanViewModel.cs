@@ -272,6 +272,11 @@ namespace OblaVo.ViewModels
                             await PopupNavigation.Instance.PushAsync(new ErrorPopup(FHttpClient.AppState.AppState.Something_Went_Wrong, 1), true);
                         }
                     }
+                    else
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await PopupNavigation.Instance.PushAsync(new ErrorPopup(FHttpClient.AppState.AppState.Something_Went_Wrong, 1), true);
+                    }
                 }
                 catch (RestClientException ex)
                 {
@@ -368,6 +373,7 @@ namespace OblaVo.ViewModels
         {
             if (type == "BRANCH")
             {
+                cityList_Data.Clear();
                 foreach (var citylis in blistt)
                 {
                     if (!cityList_Data.Exists(x => x == citylis.City)&&citylis.State == state)
@@ -376,7 +382,7 @@ namespace OblaVo.ViewModels
                     }
                 }
                 cityList_Data.Sort();
-                OnPropertyChanged("cityList_Data");
+                OnPropertyChanged("CityList_Data");
             }
         }
 
@@ -384,6 +390,7 @@ namespace OblaVo.ViewModels
         {
             if (type == "BRANCH")
             {
+                branchList_Data.Clear();
                 foreach (var brclist in blistt)
                 {
                     if (!branchList_Data.Exists(x => x == brclist.BranchName) && brclist.City == city)
@@ -392,6 +399,7 @@ namespace OblaVo.ViewModels
                     }
                 }
                 branchList_Data.Sort();
+                OnPropertyChanged("BranchList_Data");
             }
         }
         #endregion
