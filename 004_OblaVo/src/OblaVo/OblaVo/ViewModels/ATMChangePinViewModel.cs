@@ -204,6 +204,12 @@ namespace PrineRo.ViewModels
                                 CardStatusvisiblevalue = "false";
                                 UserDialogs.Instance.HideLoading();
                             }
+                            else
+                            {
+                                UserDialogs.Instance.HideLoading();
+
+                                await AlertService.ShowErrorAlert(string.IsNullOrEmpty(response.Message) ? AppState.Something_Went_Wrong : response.Message);
+                            }
                         }
 
                         else
@@ -287,13 +293,19 @@ namespace PrineRo.ViewModels
                                 UserDialogs.Instance.HideLoading();
                                 await AlertService.ShowSuccessAlert("Your green pin has been changed successfully");
                             }
+                            else
+                            {
+                                UserDialogs.Instance.HideLoading();
+
+                                await AlertService.ShowErrorAlert(string.IsNullOrEmpty(response.Message) ? AppState.Something_Went_Wrong : response.Message);
+                            }
                         }
 
                         else
                         {
                             UserDialogs.Instance.HideLoading();
 
-                            await AlertService.ShowErrorAlert(response.Message);
+                            await AlertService.ShowErrorAlert(string.IsNullOrEmpty(fresponse.Error.Message) ? AppState.Something_Went_Wrong : fresponse.Error.Message);
                         }
                     }
                     else
