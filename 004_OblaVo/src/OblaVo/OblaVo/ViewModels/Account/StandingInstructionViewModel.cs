@@ -647,8 +647,15 @@ namespace OblaVo.ViewModels
                             {
                                 CbsValidateIntraResponse cbsfinpassresponse = JsonConvert.DeserializeObject<CbsValidateIntraResponse>(fResponse.Body);
 
-                                accountValidate = true;
+                                accountValidate = cbsfinpassresponse != null && (cbsfinpassresponse.ResponseStatus == null || cbsfinpassresponse.ResponseStatus.resultCode == 0);
                                 UserDialogs.Instance.HideLoading();
+                                if (!accountValidate)
+                                {
+                                    BenAccNoHasError = true;
+                                    BenAccNoHasError = false;
+                                    BenAccNoHasErrorText = "Please enter valid Account Number";
+                                    await PopupNavigation.Instance.PushAsync(new ErrorPopup(cbsfinpassresponse?.ResponseStatus?.Message ?? AppState.Something_Went_Wrong, 0), true); // Arbitrary Error Code
+                                }
 
                             }
                             else
@@ -866,7 +873,8 @@ namespace OblaVo.ViewModels
             }
             catch (Exception e)
             {
-                e.ToString();
+                UserDialogs.Instance.HideLoading();
+                await PopupNavigation.Instance.PushAsync(new ErrorPopup(AppState.Something_Went_Wrong, 0), true); // Arbitrary Error Code
             }
 
         }
@@ -1117,7 +1125,8 @@ namespace OblaVo.ViewModels
             }
             catch (Exception e)
             {
-                e.ToString();
+                UserDialogs.Instance.HideLoading();
+                await PopupNavigation.Instance.PushAsync(new ErrorPopup(AppState.Something_Went_Wrong, 0), true); // Arbitrary Error Code
             }
         }
         public async void CancelClicked(int Sino)
