@@ -1518,6 +1518,12 @@ namespace OblaVo.ViewModels
                                                         OBRELIXBeneficiaryName = "";
                                                         OBRELIXAccountNumber = "";
                                                     }
+                                                    else
+                                                    {
+                                                        UserDialogs.Instance.HideLoading();
+                                                        OTP = "";
+                                                        await AlertService.ShowErrorAlert(string.IsNullOrEmpty(response.Message) ? AppState.Something_Went_Wrong : response.Message);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1656,6 +1662,11 @@ namespace OblaVo.ViewModels
                                                         IMPSMobileNo = "";
                                                         IMPSMobileMMID = "";
                                                     }
+                                                    else
+                                                    {
+                                                        UserDialogs.Instance.HideLoading();
+                                                        await AlertService.ShowErrorAlert(string.IsNullOrEmpty(response.Message) ? AppState.Something_Went_Wrong : response.Message);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1788,6 +1799,12 @@ namespace OblaVo.ViewModels
                                                         IMPSAccBeneficiaryName = "";
                                                         IMPSAccAccountNumber = "";
                                                         IMPSAccIFSCCode = "";
+                                                    }
+                                                    else
+                                                    {
+                                                        UserDialogs.Instance.HideLoading();
+                                                        OTP = "";
+                                                        await AlertService.ShowErrorAlert(string.IsNullOrEmpty(response.Message) ? AppState.Something_Went_Wrong : response.Message);
                                                     }
                                                 }
                                                 else
@@ -1929,6 +1946,11 @@ namespace OblaVo.ViewModels
                                                         NEFTAccountNumber = "";
                                                         NEFTIFSCCode = "";
                                                         NEFTTPIN = "";
+                                                    }
+                                                    else
+                                                    {
+                                                        UserDialogs.Instance.HideLoading();
+                                                        await AlertService.ShowErrorAlert(string.IsNullOrEmpty(response.Message) ? AppState.Something_Went_Wrong : response.Message);
                                                     }
                                                 }
                                                 else
