@@ -397,6 +397,7 @@ namespace OblaVo.ViewModels
         {
             try
             {
+                PaymentHistorylist_Data.Clear();
                 foreach (var paydata in payHisresponse)
                 {
                 PaymentHistorylist_Data.Add(new PaymentHisData
@@ -472,6 +473,7 @@ namespace OblaVo.ViewModels
                                 Complaintresponse = JsonConvert.DeserializeObject<Complaint>(fresponse.Body);
                                 if (Complaintresponse != null)
                                 {
+                                    UserDialogs.Instance.HideLoading();
                                     await PopupNavigation.Instance.PushAsync(new PrineRo.Popup.SuccessPopup("Compalint ID :" + Complaintresponse.ComplaintId + "\nCompalint Status :" + Complaintresponse.ComplaintStatus, 0), true);
                                 }
                                 else
