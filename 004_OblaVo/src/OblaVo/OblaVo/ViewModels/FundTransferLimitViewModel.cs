@@ -215,6 +215,11 @@ namespace OblaVo.ViewModels
                                     await PopupNavigation.Instance.PushAsync(new PrineRo.Popup.ErrorPopup(fResponse.Error.Message, 0));
                                 }
                             }
+                            else
+                            {
+                                UserDialogs.Instance.HideLoading();
+                                await PopupNavigation.Instance.PushAsync(new PrineRo.Popup.ErrorPopup(AppState.Something_Went_Wrong, 0));
+                            }
                         }
                         else
                         {
