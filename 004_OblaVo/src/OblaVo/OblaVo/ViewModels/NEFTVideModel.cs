@@ -437,7 +437,7 @@ namespace OblaVo.ViewModels
                 AmountError = true;
                 AmountErrorText = "Please enter valid amount";
             }    
-            else if (Convert.ToDouble(Amt) < .1)
+            else if (!double.TryParse(Amt, out double rtgsAmt) || rtgsAmt < .1)
             {
                 AmountError = false;
                 AmountError = true;
