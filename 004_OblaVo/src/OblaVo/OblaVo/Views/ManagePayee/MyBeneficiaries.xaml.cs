@@ -29,7 +29,7 @@ namespace PrineRo.Views.ManagePayee
             TransferPage.Back = true;
             TransferPage.firstappearance = false;
             Navigation.PopAsync();
-            return false;
+            return true;
         }
 
         protected override void OnAppearing()
