@@ -40,7 +40,7 @@ namespace OblaVo.Views.OnlineRegistration
         private void InitializeScreen(string cardno)
         {
             fpvm = new ForgetPinViewModel(cardno);
-            BindingContext = new ForgetPinViewModel(cardno);
+            BindingContext = fpvm;
         }
 
         private void Backbutton_Clicked(object sender, EventArgs e)
