@@ -52,15 +52,13 @@ namespace OblaVo.Views.Transfer
                 TransferPage.Back = true;
                 TransferPage.firstappearance = false;
                 Navigation.PopAsync();
+                return true;
             }
             else
             {
-                for(int i = 0; i <= Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Count; i++)
-                {
-                    Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync();
-                    TransferPage.Back = true;
-                    TransferPage.firstappearance = false;
-                }
+                Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync();
+                TransferPage.Back = true;
+                TransferPage.firstappearance = false;
             }
             return false;
         }
