@@ -78,7 +78,7 @@ namespace PrineRo.Popup
             }
             if (PopupNavigation.Instance.PopupStack.Count != 0)
             {
-                for (int i = 0; i <= (PopupNavigation.Instance.PopupStack.Count); i++)
+                for (int i = 0, n = PopupNavigation.Instance.PopupStack.Count; i < n; i++)
                 {
                     await PopupNavigation.Instance.PopAsync(true);
                 }
