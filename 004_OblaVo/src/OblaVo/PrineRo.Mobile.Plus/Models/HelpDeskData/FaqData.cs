@@ -77,6 +77,11 @@ namespace PrineRo.Models
                             }
                         }
                     }
+                    else
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await PopupNavigation.Instance.PushAsync(new PrineRo.Popup.ErrorPopup(AppState.Something_Went_Wrong, 0), true);
+                    }
                 }
                 else
                 {
