@@ -50,7 +50,7 @@ namespace PrineRo.Models
             branches.Sort();
             Branches = new ObservableCollection<string>(branches);
 
-            Branches_.Clear();
+            Branches_?.Clear();
             Branches_ = new ObservableCollection<string>(branches);
 
             OnPropertyChanged("Branches");
@@ -77,7 +77,7 @@ namespace PrineRo.Models
             cities.Sort();
             Cities = new ObservableCollection<string>(cities);
 
-            Cities_.Clear();
+            Cities_?.Clear();
             Cities_ = new ObservableCollection<string>(cities);
 
             OnPropertyChanged("Cities");
@@ -173,7 +173,7 @@ namespace PrineRo.Models
             cities.Sort();
             Cities = new ObservableCollection<string>(cities);
 
-            Cities_.Clear();
+            Cities_?.Clear();
             Cities_ = new ObservableCollection<string>(cities);
 
             OnPropertyChanged("Cities");
@@ -193,10 +193,10 @@ namespace PrineRo.Models
                 }
             }
 
-            Branches.Clear();
+            Branches?.Clear();
             Branches = new ObservableCollection<string>(branches);
 
-            Branches_.Clear();
+            Branches_?.Clear();
             Branches_ = new ObservableCollection<string>(branches);
 
             OnPropertyChanged("Branches");
