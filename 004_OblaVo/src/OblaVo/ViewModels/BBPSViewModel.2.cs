@@ -323,6 +323,12 @@ namespace OblaVo.ViewModels
 
                                 return;
                             }
+                            else
+                            {
+                                UserDialogs.Instance.HideLoading();
+                                await PopupNavigation.Instance.PushAsync(new ErrorPopup(AppState.Something_Went_Wrong, 0), true);
+                                return;
+                            }
                         }
                         else
                         {
