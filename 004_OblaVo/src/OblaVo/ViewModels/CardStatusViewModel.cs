@@ -205,6 +205,7 @@ namespace PrineRo.ViewModels
                                 if (Otpvisiblevalue == "true")
                                 {
                                     OTPEntered = "";
+                                    CardStatusBtnEnable = true;
                                     await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new PrineRo.Popup.SuccessPopup("OTP resend successfully", 0), true);
 
                                 }
@@ -214,6 +215,11 @@ namespace PrineRo.ViewModels
                                     Otpvisiblevalue = "true";
                                     CardStatusvisiblevalue = "false";
                                 }
+                            }
+                            else
+                            {
+                                CardStatusBtnEnable = true;
+                                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new OblaVo.Popup.InfoPopup(PrineRo.FHttpClient.AppState.AppState.Something_Went_Wrong, 1), true);
                             }
                         }
                         else
@@ -339,6 +345,12 @@ namespace PrineRo.ViewModels
 
                                 BtnEnable = true;
                             }
+                            else
+                            {
+                                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
+                                BtnEnable = true;
+                                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new PrineRo.Popup.ErrorPopup(PrineRo.FHttpClient.AppState.AppState.Something_Went_Wrong, 1), true);
+                            }
                         }
                         else
                         {
@@ -383,7 +395,7 @@ namespace PrineRo.ViewModels
             catch (Exception ex)
             {
                 _ = ex;
-                OTPEntered = OTPEntered.Replace(OTPEntered, string.Empty);
+                OTPEntered = string.Empty;
                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                 BtnEnable = true;
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new PrineRo.Popup.ErrorPopup(PrineRo.FHttpClient.AppState.AppState.Something_Went_Wrong, 1), true);
