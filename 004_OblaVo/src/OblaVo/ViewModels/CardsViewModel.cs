@@ -83,6 +83,11 @@ namespace PrineRo.ViewModels
                     }
 
                 }
+                else
+                {
+                    Acr.UserDialogs.UserDialogs.Instance.HideLoading();
+                    await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new PrineRo.Popup.ErrorPopup("Your Request Could not be Served", 1), true);
+                }
             }
             catch (PrineRo.FHttpClient.RestClientException rce)
             {
