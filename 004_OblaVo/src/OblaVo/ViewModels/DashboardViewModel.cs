@@ -732,6 +732,8 @@ namespace OblaVo.ViewModels
                 catch (Exception ex)
                 {
                     ex.ToString();
+                    UserDialogs.Instance.HideLoading();
+                    await PopupNavigation.Instance.PushAsync(new PrineRo.Popup.ErrorPopup(AppState.Something_Went_Wrong, 0), true);
                     return "";
                 }
             }
