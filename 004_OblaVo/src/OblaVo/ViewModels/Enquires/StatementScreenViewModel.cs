@@ -393,6 +393,11 @@ namespace OblaVo.ViewModels
                             await AlertService.ShowErrorAlert(fresponse.Error.Message);
                         }
                     }
+                    else
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await AlertService.ShowErrorAlert(AppState.Something_Went_Wrong);
+                    }
                 }
 
                 else
