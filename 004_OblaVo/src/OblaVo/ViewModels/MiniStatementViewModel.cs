@@ -154,6 +154,12 @@ namespace OblaVo.ViewModels
                             await PopupNavigation.Instance.PushAsync(pop, true);
                         }
                     }
+                    else
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        var pop = new PrineRo.Popup.ErrorPopup(AppState.Something_Went_Wrong, PrineRo.Popup.ErrorPopup.OKCancelButtons.OKCancelButton);
+                        await PopupNavigation.Instance.PushAsync(pop, true);
+                    }
                 }
                 else
                 {
