@@ -74,7 +74,7 @@ namespace OblaVo.ViewModels
                
                  if (PopupNavigation.Instance.PopupStack.Count != 0)
                     {
-                        for (int i = 0; i <= PopupNavigation.Instance.PopupStack.Count; i++)
+                        while (PopupNavigation.Instance.PopupStack.Count > 0)
                         {
                             await PopupNavigation.Instance.PopAsync();
                         }
