@@ -444,7 +444,7 @@ namespace OblaVo.ViewModels
                             {
                                 UserDialogs.Instance.HideLoading();
                                 response = JsonConvert.DeserializeObject<ResponseStatus>(fresponse.Body);
-                                if (response != null)
+                                if (response != null && response.resultCode == 0)
                                 {
                                     try
                                     {
