@@ -98,7 +98,7 @@ namespace PrineRo.Views.OtherServicesNew.SocialSecurity
             var myNowVar = DateTime.Now.Year;
             DateTime myNowVar1 = Convert.ToDateTime(nomiDob.EntryText).Date;
             DateTime VarDOB = Convert.ToDateTime(myNowVar1);
-            if (myNowVar - VarDOB.Year < 18)
+            if (VarDOB.Date.AddYears(18) > DateTime.Now.Date)
             {
                 isminor.Checked = true;
                 guardian.IsVisible = true;
