@@ -100,6 +100,8 @@ namespace OblaVo.Views.OtherServicesNew.SocialSecurity
             int year = DateTime.Now.Year;
             int dobyear = Convert.ToDateTime(nomiDob.EntryText).Date.Year;
             var age = year - dobyear;
+            if (Convert.ToDateTime(nomiDob.EntryText).Date.AddYears(age) > DateTime.Now.Date)
+                age--;
             if (age< 18)
             {
                 isminor.Checked = true;
