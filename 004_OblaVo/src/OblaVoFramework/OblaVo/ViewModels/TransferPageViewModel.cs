@@ -264,6 +264,11 @@ namespace OblaVo.ViewModels
                                     await PopupNavigation.Instance.PushAsync(new SuccessPopup("Beneficiary Added Successfully", 100), true);
 
                                 }
+                                else
+                                {
+                                    UserDialogs.Instance.HideLoading();
+                                    await PopupNavigation.Instance.PushAsync(new InfoPopup(AppState.Something_Went_Wrong, 0), true);
+                                }
                             }
                             else
                             {
@@ -337,6 +342,11 @@ namespace OblaVo.ViewModels
                                     TransferPage.firstappearance = false;
                                     bindlistclose = true;
                                     await PopupNavigation.Instance.PushAsync(new SuccessPopup("Beneficiary Added Successfully", 100), true);
+                                }
+                                else
+                                {
+                                    UserDialogs.Instance.HideLoading();
+                                    await PopupNavigation.Instance.PushAsync(new ErrorPopup(AppState.Something_Went_Wrong), true);
                                 }
                             }
                             else
