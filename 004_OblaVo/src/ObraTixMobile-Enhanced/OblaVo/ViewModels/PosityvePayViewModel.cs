@@ -298,7 +298,13 @@ namespace OblaVo.ViewModels
                 AmountError = true;
                 ErrorAmount = "Please enter amount";
             }
-            else if (Convert.ToDouble(Amount) < 50000)
+            else if (!double.TryParse(Amount, out double enteredAmount))
+            {
+                AmountError = false;
+                AmountError = true;
+                ErrorAmount = "Please enter valid amount";
+            }
+            else if (enteredAmount < 50000)
             {
                 AmountError = false;
                 AmountError = true;
