@@ -20,6 +20,8 @@ namespace PrineRo.Views.OtherServices.FD
         public string citycode;
         public string statecode;
         string Flag;
+        string guardianstatecode;
+        string guardiancitycode;
         public int Minorage;
         List<String> protypeschemeRD = new List<string>();
         List<String> protypeschemeFD = new List<string>();
@@ -176,6 +178,10 @@ namespace PrineRo.Views.OtherServices.FD
             {
                 nomineestack.IsVisible = false;
             }
+            else
+            {
+                nomineestack.IsVisible = true;
+            }
 
         }
         async void Proceed_ButtonClicked(object sender, EventArgs e)
@@ -200,7 +206,7 @@ namespace PrineRo.Views.OtherServices.FD
             await PopupNavigation.Instance.PushAsync(new AcceptPopup(Flag, accountlist.SelectedValue, EntryAmount.EntryText, opviewmodel.Autorenew, name.EntryText, PickerRelation.SelectedValue,
                 address1.EntryText, address2.EntryText, PickerCity.SelectedValue, PickerState.SelectedValue, pin.EntryText, opviewmodel.MinorFlag,
                 nomineename.EntryText, nomineePickerRelation.SelectedValue, nomineeaddress1.EntryText, nomineeaddress2.EntryText, gaurdPickerCountry.SelectedValue,
-                gaurdPickerState.SelectedValue, gaurdPickerCity.SelectedValue, pincode.EntryText, statecode, citycode, statecode, citycode,
+                gaurdPickerState.SelectedValue, gaurdPickerCity.SelectedValue, pincode.EntryText, statecode, citycode, guardianstatecode, guardiancitycode,
                 opviewmodel.scheme, PickerRelation.SelectedValue, nomineePickerRelation.SelectedValue, opviewmodel.productcd, EntryMonths.SelectedValue, EntryDays.EntryText, age.EntryText));
         }
         async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
@@ -282,7 +288,10 @@ namespace PrineRo.Views.OtherServices.FD
 
         void NomineeCheckYes_CheckedChanged(object sender, CheckedChangedEventArgs e)
         {
-
+            if (e.Value)
+            {
+                nomineestack.IsVisible = true;
+            }
         }
 
         void PickerState_SelectedIndexchanged(object sender, System.EventArgs e)
@@ -331,12 +340,12 @@ namespace PrineRo.Views.OtherServices.FD
             gaurdPickerCity.ItemsSource = opviewmodel.cityList_Data;
             gaurdPickerCity.IsEnabled = true;
             gaurdPickerCity.Opacity = 1;
-            statecode = opviewmodel.Guardianstatecodemethod(gaurdPickerState.SelectedValue);
+            guardianstatecode = opviewmodel.Guardianstatecodemethod(gaurdPickerState.SelectedValue);
         }
 
         void gaurdPickerCity_SelectedIndexchanged(object sender, System.EventArgs e)
         {
-            citycode = opviewmodel.Guardiancitycodemethod(gaurdPickerCity.SelectedValue);
+            guardiancitycode = opviewmodel.Guardiancitycodemethod(gaurdPickerCity.SelectedValue);
         }
         void productscheme_FinSelectionIndexChanged(object sender, System.EventArgs e)
         {
