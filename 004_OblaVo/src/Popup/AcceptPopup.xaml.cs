@@ -242,7 +242,7 @@ namespace OblaVo.Popup
                     }
                 }
             }
-            catch (Java.Lang.Exception ex)
+            catch (System.Exception ex)
             {
                 UserDialogs.Instance.HideLoading();
                 await PopupNavigation.Instance.PushAsync(new ErrorPopup(AppState.Something_Went_Wrong, 0), true);
