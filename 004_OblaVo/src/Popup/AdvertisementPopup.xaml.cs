@@ -15,6 +15,7 @@ namespace PrineRo.Popup
         AdvertisementViewModel advertisementViewModel = new AdvertisementViewModel();
         public int countpages;
         Stopwatch StopWatch = new Stopwatch();
+        int timerGeneration;
 
         public AdvertisementPopup()
         {
@@ -28,12 +29,18 @@ namespace PrineRo.Popup
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+            var generation = ++timerGeneration;
 
             await advertisementViewModel.getDynamicImage();
             this.MainCarousel.ItemsSource = AdvertisementViewModel._imageSource;
 
             Device.StartTimer(TimeSpan.FromSeconds(3), () =>
             {
+                if (generation != timerGeneration)
+                {
+                    return false;
+                }
+
                 StopWatch.Restart();
 
                 if (AdvertisementViewModel._imageSource.Count != 0)
@@ -47,6 +54,7 @@ namespace PrineRo.Popup
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+            timerGeneration++;
             StopWatch.Stop();
         }
 
