@@ -10,6 +10,7 @@ namespace PrineRo.Popup
         public ComplaintFilterByPopup()
         {
             InitializeComponent();
+            datepicker.DateSelected += Datepicker_DateSelected;
             firstpage.IsVisible = true;
             secondpage.IsVisible = false;
         }
@@ -37,6 +38,10 @@ namespace PrineRo.Popup
         private void Date1_EntryFieldTap(object sender, System.EventArgs e)
         {
             datepicker.Focus();
+        }
+
+        private void Datepicker_DateSelected(object sender, DateChangedEventArgs e)
+        {
             date1.Text = datepicker.Date.ToString();
         }
     }
