@@ -675,6 +675,8 @@ namespace PrineRo.ViewModels
                                             if (ResponseStatusresponse.resultCode != 0)
                                             {
                                                 UserDialogs.Instance.HideLoading();
+                                                BindCardDetail();
+                                                await PopupNavigation.Instance.PushAsync(new Popup.ErrorPopup(string.IsNullOrEmpty(ResponseStatusresponse.Message) ? AppState.Something_Went_Wrong : ResponseStatusresponse.Message, (int)Common.errorType.crash));
                                             }
                                             else
                                             {
@@ -763,7 +765,7 @@ namespace PrineRo.ViewModels
                         UserDialogs.Instance.HideLoading();
                         CardActInactBtnEnabled = true;
                         OTPEntered = OTPEntered.Replace(OTPEntered, string.Empty);
-                        if (fresponse.Error.Message == "" || string.IsNullOrEmpty(fresponse.Error.Message))
+                        if (fresponse.Error == null || string.IsNullOrEmpty(fresponse.Error.Message))
                         {
                             await PopupNavigation.Instance.PushAsync(new Popup.ErrorPopup(AppState.Something_Went_Wrong, (int)Common.errorType.error));
                         }
@@ -778,7 +780,7 @@ namespace PrineRo.ViewModels
                     UserDialogs.Instance.HideLoading();
                     OTPEntered = OTPEntered.Replace(OTPEntered, string.Empty);
                     CardActInactBtnEnabled = true;
-                    OTPEntered = OTPEntered.Replace(OTPEntered, string.Empty);
+                    OTPEntered = string.Empty;
                     await PopupNavigation.Instance.PushAsync(new Popup.ErrorPopup(AppState.Something_Went_Wrong, (int)Common.errorType.error));
                 }
             }
@@ -787,7 +789,7 @@ namespace PrineRo.ViewModels
                 var ev6 = exception;
                 UserDialogs.Instance.HideLoading();
                 CardActInactBtnEnabled = true;
-                OTPEntered = OTPEntered.Replace(OTPEntered, string.Empty);
+                OTPEntered = string.Empty;
                 await PopupNavigation.Instance.PushAsync(new Popup.ErrorPopup(AppState.Something_Went_Wrong, (int)Common.errorType.crash));
             }
             catch (Exception e)
@@ -795,7 +797,7 @@ namespace PrineRo.ViewModels
                 var ev7 = e;
                 UserDialogs.Instance.HideLoading();
                 CardActInactBtnEnabled = true;
-                OTPEntered = OTPEntered.Replace(OTPEntered, string.Empty);
+                OTPEntered = string.Empty;
                 await PopupNavigation.Instance.PushAsync(new Popup.ErrorPopup(AppState.Something_Went_Wrong, (int)Common.errorType.crash));
             }
             CardActInactBtnEnabled = true;
