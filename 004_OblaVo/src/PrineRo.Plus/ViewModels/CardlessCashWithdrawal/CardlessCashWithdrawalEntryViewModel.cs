@@ -109,6 +109,11 @@ namespace OblaVo.ViewModels
                     OTPEntered = "";
                     UserDialogs.Instance.HideLoading();
                 }
+                else
+                {
+                    UserDialogs.Instance.HideLoading();
+                    await AlertService.ShowErrorAlert(response.Message);
+                }
             }
             catch (RestClientException ex)
             {
@@ -173,6 +178,16 @@ namespace OblaVo.ViewModels
                         UserDialogs.Instance.HideLoading();
                         await AlertService.ShowSuccessAlert(response.Message);
                     }
+                    else
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await AlertService.ShowErrorAlert(cashRes.Message);
+                    }
+                }
+                else
+                {
+                    UserDialogs.Instance.HideLoading();
+                    await AlertService.ShowErrorAlert(response.Message);
                 }
             }
             catch (RestClientException ex)
