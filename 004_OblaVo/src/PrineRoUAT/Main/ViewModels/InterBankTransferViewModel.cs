@@ -324,7 +324,7 @@ namespace OblaVo.ViewModels
                 AmountError = true;
                 AmountErrorText = "Please enter valid amount";
             }
-            else if (Convert.ToDouble(Amt) < 0.1)
+            else if (Convert.ToDouble(Amt, CultureInfo.InvariantCulture) < 0.1)
             {
                 AmountError = false;
                 AmountError = true;
@@ -336,7 +336,7 @@ namespace OblaVo.ViewModels
                 AmountError = true;
                 AmountErrorText = "Please enter valid amount";
             }
-            else if (Convert.ToDouble(Amt) > 50000 && CheckRegisterdPayee == false)
+            else if (Convert.ToDouble(Amt, CultureInfo.InvariantCulture) > 50000 && CheckRegisterdPayee == false)
             {
                 AmountError = false;
                 AmountError = true;
