@@ -123,6 +123,11 @@ namespace OblaVo.ViewModels
                                                 NEFTIFSCCode = "";
                                                 NEFTTPIN = "";
                                             }
+                                            else
+                                            {
+                                                UserDialogs.Instance.HideLoading();
+                                                await PopupNavigation.Instance.PushAsync(new ErrorPopup(string.IsNullOrEmpty(response.Message) ? AppState.Something_Went_Wrong : response.Message, 1), true);
+                                            }
                                         }
                                         else
                                         {
@@ -724,7 +729,7 @@ namespace OblaVo.ViewModels
 
                     return;
                 }
-                else if (!System.Text.RegularExpressions.Regex.IsMatch(NEFTAddress.Trim(), "^[a-zA-Z0-9]+$"))
+                else if (!System.Text.RegularExpressions.Regex.IsMatch(NEFTAddress.Trim(), "^[a-zA-Z0-9 ]+$"))
                 {
                     NEFTAddressHasError = false;
                     NEFTAddressHasError = true;
@@ -1010,6 +1015,11 @@ namespace OblaVo.ViewModels
                         {
                             UserDialogs.Instance.HideLoading();
                             await PopupNavigation.Instance.PushAsync(new SuccessPopup("Payee deleted successfully", 1), true);
+                        }
+                        else
+                        {
+                            UserDialogs.Instance.HideLoading();
+                            await PopupNavigation.Instance.PushAsync(new ErrorPopup(string.IsNullOrEmpty(response.Message) ? AppState.Something_Went_Wrong : response.Message, 1), true);
                         }
                     }
                     else
