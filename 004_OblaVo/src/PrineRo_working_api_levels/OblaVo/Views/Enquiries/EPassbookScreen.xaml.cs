@@ -257,6 +257,7 @@ namespace PrineRo.Views.Enquiries
                     }
                     catch (Exception Ex)
                     {
+                        Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                         Ex.ToString();
                         await AlertService.ShowDisplayAlert("Error", "Data not available.", "OK", " ");
                     }
