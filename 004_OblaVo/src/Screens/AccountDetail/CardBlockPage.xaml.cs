@@ -430,8 +430,9 @@ namespace PrineRo.ViewModels
                                                         ResponseStatusresponse = JsonConvert.DeserializeObject<ElveTro.Models.ResponseStatus>(this.fresponse.Body);
                                                         if (ResponseStatusresponse.resultCode == 0)
                                                         {
-                                                            cardresponse.CardStatus = cardstatusvalue;
+                                                            cardresponse.CardStatus = RequesttypeOnChange;
                                                             BindCardDetail();
+                                                            RequesttypeOnChange = CardStatus == "Active" ? "InActive" : "Active";
 
                                                             UserDialogs.Instance.HideLoading();
 
