@@ -636,6 +636,7 @@ namespace OblaVo.ViewModels
 
         private async void MobilePrepaidCommandClicked(object obj)
         {
+            TSession.sessionTimeOut(AppState.setOlderDate);
             AppState.setOlderDate = DateTime.Now;
             UserDialogs.Instance.ShowLoading("Processing .. ");
 
