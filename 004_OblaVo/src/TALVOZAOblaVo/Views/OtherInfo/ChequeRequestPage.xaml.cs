@@ -35,6 +35,8 @@ namespace OblaVo.Views.OtherInfo
             stackbranch.IsVisible = true;
             CustomeBranch.Text = AppState.Current.LoginResponse.CustomerNumber;
             stackaddres.IsVisible = false;
+            notregisteredstack.IsVisible = false;
+            submitbtn.IsEnabled = true;
         }
 
         private void Address_CheckedChanged(object sender, CheckedChangedEventArgs e)
