@@ -76,12 +76,12 @@ namespace PrineRo.Popup
                         }
                         else if (NavigationService.pagecount == 0 && this.Navigation.NavigationStack.Count() != 0)
                         {
-                            this.Navigation.PopAsync();
+                            await this.Navigation.PopAsync();
 
                         }
                         else
                         {
-                            this.Navigation.PopAsync();
+                            await this.Navigation.PopAsync();
                         }
                     }
                 }
