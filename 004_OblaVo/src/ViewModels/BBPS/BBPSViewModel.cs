@@ -521,7 +521,7 @@ namespace OblaVo.ViewModels
 
                                         if (mainsendbillfetchreq.additional_info.Count() > 0)
                                         {
-                                            for (int i = 0; i < mainsendbillfetchreq.additional_info.Count() - 1; i++)
+                                            for (int i = 0; i < mainsendbillfetchreq.additional_info.Count(); i++)
                                             {
                                                 addInfo.Add(new AdditionalInfoBillFetch
                                                 {
