@@ -149,6 +149,9 @@ namespace OblaVo.ViewModels
                         OblaVo.Helpers.Settings.IsLogin = false;
                         if (response.Error == null)
                         {
+                            UserDialogs.Instance.HideLoading();
+                            await PopupNavigation.Instance.PushAsync(
+                                                                    new ErrorPopup(AppState.Something_Went_Wrong, 0), true);
                             return;
                         }
 
@@ -316,6 +319,13 @@ namespace OblaVo.ViewModels
                                         await screen.Navigation.PushAsync(new PrineRo.Views.LoginScreen());
 
                                     }
+                                }
+                                else
+                                {
+                                    UserDialogs.Instance.HideLoading();
+                                    await PopupNavigation.Instance.PushAsync(
+                                                                          new ErrorPopup(AppState.Something_Went_Wrong, 0), true);
+                                    ChangePinBtnEnable = true;
                                 }
                             }
                             else
@@ -587,6 +597,13 @@ namespace OblaVo.ViewModels
                                         getconfrimpinentry1.FinFocus = false;
                                     }
                                  
+                                }
+                                else
+                                {
+                                    UserDialogs.Instance.HideLoading();
+                                    await PopupNavigation.Instance.PushAsync(
+                                                                          new ErrorPopup(AppState.Something_Went_Wrong, 0), true);
+                                    ChangePinBtnEnable = true;
                                 }
                             }
                             else
