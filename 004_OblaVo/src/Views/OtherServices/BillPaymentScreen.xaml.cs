@@ -146,6 +146,7 @@ namespace PrineRo.Views.OtherServices
                 this.SerTransrefID.IsVisible = false;
 
                 Categories = await bbpsvm.GetAllBillers();
+                categoryName = new List<string>();
                 for (var i = 0; i < Categories.Count; i++)
                 {
                     categoryName.Add(Categories[i].Name);
