@@ -469,13 +469,25 @@ namespace OblaVo.Views.OtherServices.StandingInstruction
                     {
                         var day1 = DateTime.Now.AddMonths(1);
                         string[] date1 = { day, "/", day1.Month.ToString(), "/", day1.Year.ToString() };
-                        string execu = (Convert.ToDateTime(String.Concat(date1))).ToString("dd/MM/yyyy").Replace("-", "/");
+                        if (!DateTime.TryParseExact(String.Concat(date1), "d/M/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out DateTime execDate))
+                        {
+                            Days.IsError = true;
+                            Days.ErrorText = "Please enter valid day";
+                            return;
+                        }
+                        string execu = execDate.ToString("dd/MM/yyyy").Replace("-", "/");
                         Executiondate.EntryText = execu;
                     }
                     else
                     {
                         string[] date1 = { day, "/", DateTime.Now.Month.ToString(), "/", DateTime.Now.Year.ToString() };
-                        string execu = (Convert.ToDateTime(String.Concat(date1))).ToString("dd/MM/yyyy").Replace("-", "/");
+                        if (!DateTime.TryParseExact(String.Concat(date1), "d/M/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out DateTime execDate))
+                        {
+                            Days.IsError = true;
+                            Days.ErrorText = "Please enter valid day";
+                            return;
+                        }
+                        string execu = execDate.ToString("dd/MM/yyyy").Replace("-", "/");
                         Executiondate.EntryText = execu;
                     }
                     string enddates;
