@@ -28,7 +28,7 @@ namespace PrineRo.Popup
 
         private async void SwipeGestureRecognizer_Swiped(object sender, SwipedEventArgs e)
         {
-            await Navigation.PopAsync();
+            await Navigation.PopPopupAsync();
         }
     }
 }
