@@ -148,7 +148,7 @@ namespace OblaVo.ViewModels
         public async void LoopForfetchData()
         {
             isTimerRunning = true;
-            StopWatch.Start();
+            StopWatch.Restart();
 
             Device.StartTimer(new TimeSpan(0, 0, 10), () =>
             {
