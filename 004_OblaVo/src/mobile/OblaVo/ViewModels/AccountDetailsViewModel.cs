@@ -196,8 +196,19 @@ namespace OblaVo.ViewModels
             else { TillDateError = false; }
             DateTimeFormatInfo dtFormat = new DateTimeFormatInfo();
             dtFormat.ShortDatePattern = "dd/MM/yyyy";
-            DateTime Fromdt = Convert.ToDateTime(Fromdate, dtFormat);
-            DateTime Tilldt = Convert.ToDateTime(Tilldate, dtFormat);
+            DateTime Fromdt, Tilldt;
+            if (!DateTime.TryParse(Fromdate, dtFormat, DateTimeStyles.None, out Fromdt))
+            {
+                FromDateError = false;
+                FromDateError = true;
+                return;
+            }
+            if (!DateTime.TryParse(Tilldate, dtFormat, DateTimeStyles.None, out Tilldt))
+            {
+                TillDateError = false;
+                TillDateError = true;
+                return;
+            }
             if (Fromdt > Convert.ToDateTime(currentDate))
             {
                 FromDateError = false;
