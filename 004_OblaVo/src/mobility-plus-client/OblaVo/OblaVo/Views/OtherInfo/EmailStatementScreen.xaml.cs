@@ -88,7 +88,8 @@ namespace OblaVo.Views.OtherInfo
 
         private void month5_CheckedChanged(object sender, CheckedChangedEventArgs e)
         {
-            string tilldatevalue = new DateTime(DateTime.Today.Year, 4, 1).AddDays(-1).ToString("dd/MM/yyyy");
+            DateTime tilldate = new DateTime(DateTime.Today.Year, 4, 1).AddDays(-1);
+            string tilldatevalue = (tilldate < DateTime.Today ? tilldate : DateTime.Today.AddDays(-1)).ToString("dd/MM/yyyy");
             string fromdatevalue = new DateTime(DateTime.Today.Year - 1, 4, 1).ToString("dd/MM/yyyy");
             FromDate.EntryText = fromdatevalue;
             tillDate.EntryText = tilldatevalue;
