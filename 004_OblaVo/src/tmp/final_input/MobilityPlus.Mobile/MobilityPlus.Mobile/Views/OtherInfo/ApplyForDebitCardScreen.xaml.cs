@@ -47,6 +47,9 @@ namespace OblaVo.Views.OtherInfo
             stackbranch.IsVisible = true;
             CustomeBranch.Text = PrineRo.FHttpClient.AppState.AppState.Current.LoginResponse.CustomerNumber;
             stackaddres.IsVisible = false;
+
+            notregisteredstack.IsVisible = false;
+            submitbtn.IsEnabled = true;
         }
 
         private void Address_CheckedChanged(object sender, CheckedChangedEventArgs e)
