@@ -267,7 +267,7 @@ namespace PrineRo.Droid.DependencyService
             }
 
             var pdf = new PdfDocument(writer);
-            Document document = new Document(pdf, PageSize.A4.Rotate(), true);
+            Document document = new Document(pdf, PageSize.A4.Rotate(), false);
 
 
             // Footer
@@ -468,11 +468,11 @@ namespace PrineRo.Droid.DependencyService
                 SetFontColor(ColorConstants.BLACK).SetTextAlignment(TextAlignment.CENTER);
             table.AddCell(valuation);
 
-            string DepositAmount = PrineRo.FHttpClient.AppState.AppState.ConvertToWords(Convert.ToInt64(FdDetailList.DepositAmount)) + " Rupees Only";
+            string DepositAmount = PrineRo.FHttpClient.AppState.AppState.ConvertToWords((long)Convert.ToDecimal(FdDetailList.DepositAmount)) + " Rupees Only";
             Paragraph DepositAmt = new Paragraph("Deposit Amount (in words):   " + DepositAmount).SetFontSize(12).SetMarginTop(10).
                 SetFont(fontbold).
                 SetFontColor(ColorConstants.BLACK).SetTextAlignment(TextAlignment.LEFT);
-            string MaturityAmount = PrineRo.FHttpClient.AppState.AppState.ConvertToWords(Convert.ToInt64(FdDetailList.MaturityValueAmount)) + " Rupees Only";
+            string MaturityAmount = PrineRo.FHttpClient.AppState.AppState.ConvertToWords((long)Convert.ToDecimal(FdDetailList.MaturityValueAmount)) + " Rupees Only";
             Paragraph MaturityAmt = new Paragraph("Maturity Amount (in words):   " + MaturityAmount).SetFontSize(12).
                SetFont(fontbold).
                SetFontColor(ColorConstants.BLACK).SetTextAlignment(TextAlignment.LEFT);
@@ -507,7 +507,7 @@ namespace PrineRo.Droid.DependencyService
 
             var pdf = new PdfDocument(writer);
 
-            Document document = new Document(pdf, PageSize.A4.Rotate(), true).SetBorder(new SolidBorder(ColorConstants.BLACK, 1));
+            Document document = new Document(pdf, PageSize.A4.Rotate(), false).SetBorder(new SolidBorder(ColorConstants.BLACK, 1));
             document.Add(label);
             document.Add(label1);
             document.Add(table5);
