@@ -22,7 +22,7 @@ namespace OblaVo.Droid.Dependency
             {
                 telephonyInfo = new TelephonyInfo();
                 TelephonyManager telephonyManager = (TelephonyManager)context.GetSystemService(Context.TelephonyService);
-                var subscriptions = SubscriptionManager.From(context).ActiveSubscriptionInfoList;
+                var subscriptions = SubscriptionManager.From(context).ActiveSubscriptionInfoList ?? Enumerable.Empty<SubscriptionInfo>();
                 // Vendors name the per-slot getter differently (MTK "Gemini"); without one only SIM 1's IMEI is known.
                 imeiSIM1 = getDeviceIdBySlot(telephonyManager, "getDeviceIdGemini", 0) ?? getDeviceIdBySlot(telephonyManager, "getDeviceId", 0) ?? telephonyManager.DeviceId;
                 imeiSIM2 = getDeviceIdBySlot(telephonyManager, "getDeviceIdGemini", 1) ?? getDeviceIdBySlot(telephonyManager, "getDeviceId", 1);
