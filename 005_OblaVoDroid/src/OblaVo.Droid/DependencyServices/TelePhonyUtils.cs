@@ -41,7 +41,7 @@ namespace OblaVo.Droid.DependencyServices
 
                 var subscriptionManager = SubscriptionManager.From(Xamarin.Forms.Forms.Context);
 
-                var subscriptionInfo = subscriptionManager.ActiveSubscriptionInfoList;
+                var subscriptionInfo = subscriptionManager.ActiveSubscriptionInfoList ?? new List<SubscriptionInfo>();
                 SimCardCount = subscriptionInfo.Count;
 
                 if (subscriptionInfo.Count > 0)
@@ -67,6 +67,7 @@ namespace OblaVo.Droid.DependencyServices
             {
                 TelephonyInfo.getInstance(Xamarin.Forms.Forms.Context);
 
+                SimCardCount = 0;
                 TelephonyManager telephonyManager = (TelephonyManager)Xamarin.Forms.Forms.Context.GetSystemService(Context.TelephonyService);
 
                 if (TelephonyInfo.checkisSIM1Ready() && TelephonyInfo.checkisSIM2Ready())
@@ -137,7 +138,7 @@ namespace OblaVo.Droid.DependencyServices
                 if (Convert.ToInt32(Build.VERSION.SdkInt) >= 22)
                 {
 
-                    var subscriptionInfo = SubscriptionManager.From(Xamarin.Forms.Forms.Context).ActiveSubscriptionInfoList;
+                    var subscriptionInfo = SubscriptionManager.From(Xamarin.Forms.Forms.Context).ActiveSubscriptionInfoList ?? new List<SubscriptionInfo>();
 
                     for (var i = 0; i < subscriptionInfo.Count; ++i)
                     {
@@ -157,6 +158,7 @@ namespace OblaVo.Droid.DependencyServices
                             break;
                         }
                     }
+                    SMSSendtaskCompletionSource.TrySetResult(false);
                 }
                 else
                 {
@@ -174,10 +176,11 @@ namespace OblaVo.Droid.DependencyServices
                         PendingIntent deliveredPI = CreateStatusIntent("SMS_DELIVERED");
                        
 
-                        SimUtil.sendSMS(
+                        bool sent = SimUtil.sendSMS(
                         Xamarin.Forms.Forms.Context, simid, phoneNumber, null, text, sentPI, deliveredPI);
+                        check = false;
 
-                        SMSSendtaskCompletionSource.SetResult(true);
+                        SMSSendtaskCompletionSource.SetResult(sent);
                     }
 
                 }
