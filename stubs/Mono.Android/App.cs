@@ -18,6 +18,7 @@ namespace Android.App
         public bool IsFinishing { get; private set; }
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnResume() { }
+        protected internal virtual void OnPause() { }
         public virtual void OnBackPressed() => Finish();
         public virtual void OnUserInteraction() { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [Android.Runtime.GeneratedEnum] Android.Content.PM.Permission[] grantResults) { }

@@ -33,6 +33,7 @@ namespace Android.Content
             if (receiver != null) StandInDevice.RegisterReceiver(receiver, filter); // a null receiver only asks for a sticky broadcast: none here
             return null;
         }
+        public void UnregisterReceiver(BroadcastReceiver receiver) => StandInDevice.UnregisterReceiver(receiver);
     }
     public class ContextWrapper : Context { }
 

@@ -200,6 +200,7 @@ namespace Android.App
 
         static readonly List<(BroadcastReceiver Receiver, IntentFilter Filter)> receivers = new List<(BroadcastReceiver, IntentFilter)>();
         internal static void RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { lock (receivers) receivers.Add((receiver, filter)); }
+        internal static void UnregisterReceiver(BroadcastReceiver receiver) { lock (receivers) receivers.RemoveAll(r => r.Receiver == receiver); }
         /// <summary>Delivers to receivers registered at run time and to the app's [IntentFilter] receivers (its manifest).</summary>
         internal static void Broadcast(Intent intent, int resultCode)
         {

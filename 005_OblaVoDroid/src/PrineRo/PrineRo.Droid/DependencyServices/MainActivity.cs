@@ -225,6 +225,16 @@ namespace OblaVo.Droid
             }
         }
 
+        protected override void OnPause()
+        {
+            if (_smsSentBroadcastReceiver != null)
+            {
+                UnregisterReceiver(_smsSentBroadcastReceiver);
+                _smsSentBroadcastReceiver = null;
+            }
+            base.OnPause();
+        }
+
         public void showAlertDialogAndExitApp(string message)
         {
             AppUpd.App.AlertDialog.Builder alert = new AppUpd.App.AlertDialog.Builder(this);
