@@ -25,7 +25,7 @@ namespace App14.Droid
 
             base.OnElementChanged(e);
 
-            if (Control != null)
+            if (Control != null && e.NewElement != null)
             {
                 FinSwitch sb = Element as FinSwitch;
                 SwitchButton switchButton = new SwitchButton(context);
