@@ -18,11 +18,11 @@ namespace ElveTro.Models
         public List<string> Validate()
         {
             List<string> ErrorList = new List<string>();
-            if (CardNo.Length != 16)
+            if (CardNo?.Length != 16)
             {
                 ErrorList.Add("Invalid Card Length");
             }
-            if (CardNo.Length < 6 || !Regex.IsMatch(CardNo.Substring(0, 6), @"^[0-9]+$"))
+            if (CardNo == null || CardNo.Length < 6 || !Regex.IsMatch(CardNo.Substring(0, 6), @"^[0-9]+$"))
             {
                 ErrorList.Add("Invalid Card No");
             }
