@@ -763,7 +763,7 @@ namespace PrineRo.ViewModels
 						UserDialogs.Instance.HideLoading();
 						OTPEntered = OTPEntered.Replace(OTPEntered, string.Empty);
 						OTPBtnEnable = true;
-						OTPEntered = OTPEntered.Replace(OTPEntered, string.Empty);
+						OTPEntered = string.Empty;
 						await PopupNavigation.Instance.PushAsync(new ErrorPopup(AppState.Something_Went_Wrong, 0), true);
 					}
 				}
@@ -780,7 +780,7 @@ namespace PrineRo.ViewModels
 				EX.ToString();
 				UserDialogs.Instance.HideLoading();
 				OTPBtnEnable = true;
-				OTPEntered = OTPEntered.Replace(OTPEntered, string.Empty);
+				OTPEntered = string.Empty;
 				await PopupNavigation.Instance.PushAsync(new ErrorPopup(AppState.Something_Went_Wrong,1), true);
 			}
 			catch (Exception EX)
@@ -788,7 +788,7 @@ namespace PrineRo.ViewModels
 				EX.ToString();
 				UserDialogs.Instance.HideLoading();
 				OTPBtnEnable = true;
-				OTPEntered = OTPEntered.Replace(OTPEntered, string.Empty);
+				OTPEntered = string.Empty;
 				await PopupNavigation.Instance.PushAsync(new ErrorPopup(AppState.Something_Went_Wrong, 1), true);
 			}
 		}
