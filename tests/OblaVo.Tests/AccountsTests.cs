@@ -289,10 +289,10 @@ namespace OblaVo.Tests
             screen.Tap("TDS Certificate");
 
             var empty = screen.Tap("Submit");
-            screen.Pick("account_pick", Deposit);
-            var next = DateTime.Now.Year + 1;   // the current financial year's last quarter is still ahead
-            screen.Pick("year_pick", $"{DateTime.Now:yyyy} - {next % 100:00}");
-            screen.Pick("quarter_pick", $"Q4 01-01-{next} to 31-03-{next}");
+            screen.Pick("account_pick", Loan);   // a loan earns the customer no interest
+            var year = DateTime.Now.Month < 4 ? DateTime.Now.Year - 2 : DateTime.Now.Year - 1;   // the last financial year, April to March
+            screen.Pick("year_pick", $"{year} - {(year + 1) % 100:00}");
+            screen.Pick("quarter_pick", $"Q4 01-01-{year + 1} to 31-03-{year + 1}");
             screen.Tap("Submit");
             var future = screen.Answer("Yes");
 

@@ -191,6 +191,11 @@ namespace OblaVo.Tests
             screen.Type("serviceComplaint", "The bill shows an old meter reading");
             var serviceComplaint = Regex.Match(screen.Tap("servicebtn"), @"Compalint ID :(\S+)").Groups[1].Value;
             screen.Tap("OK");
+            screen.Pick("SerCmpabout", "Agent");
+            screen.Pick("SerTransrefID", "Agent not willing to print receipt");
+            screen.Type("serviceComplaint", "No receipt given");
+            screen.Tap("servicebtn");
+            Assert.DoesNotContain("Loading", screen.Tap("OK"));
 
             screen.Tap("trackComplaints");
             screen.Pick("complaintTrackType", "Transaction");
@@ -199,7 +204,7 @@ namespace OblaVo.Tests
             screen.Answer("OK");
 
             var complaints = bank.Bank.Bbps.Complaints;
-            Assert.Equal(2, complaints.Count);
+            Assert.Equal(3, complaints.Count);
             var txn = complaints.Single(c => c.ComplaintId == txnComplaint);
             Assert.Equal(("Transaction", "OB250109000101", "Amount deducted multiple times"), (txn.Type, txn.TransactionRefId, txn.Disposition));
             var service = complaints.Single(c => c.ComplaintId == serviceComplaint);

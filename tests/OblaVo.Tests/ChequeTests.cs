@@ -150,6 +150,7 @@ namespace OblaVo.Tests
             Savings.StoppedCheques.Add(new StoppedCheque { ChequeNo = "000105", Reason = "INSTRUMENT REPORTED LOST", Date = DateTime.Now });
             var screen = Open("Positive Pay");
 
+            Assert.Contains("Please enter valid amount", AddPositivePay(screen, "000103", "1.2.3"));
             Assert.Contains("Minimum amount should be  50000", AddPositivePay(screen, "000103", "4000"));
             Assert.Contains("Cheque 000105 is stopped", AddPositivePay(screen, "000105", "60000"));
             Assert.Empty(Savings.PositivePay);

@@ -144,6 +144,10 @@ namespace OblaVo.Tests
             screen.Tap("Proceed");
             Assert.Contains("Insufficient balance", screen.Tap("Yes"));
             screen.Tap("OK");
+            screen.Type("EntryAmount", "1.2.3");
+            screen.Tap("Proceed");
+            Assert.Contains("There is technical issue, please try again later", screen.Tap("Yes"));
+            screen.Tap("OK");
             screen.Type("EntryAmount", "25000");
             screen.Tap("Proceed");
             Assert.Contains("== OpenFD", screen.Tap("No"));

@@ -152,7 +152,7 @@ namespace OblaVo.Tests
             screen.Pick("nomineerel", "SON");
             screen.Type("nomineeadd1", "12 MG Road");
             screen.Type("nomineeadd2", "Pune");
-            Assert.Contains("Guardian Details", screen.Pick("nomiDob", "2015-04-15"));
+            Assert.Contains("Guardian Details", screen.Pick("nomiDob", System.DateTime.Today.AddYears(-18).AddDays(1).ToString("yyyy-MM-dd")));
             screen.Type("guardename", "Asha Rao");
             screen.Pick("guardrel", "MOTHER");
             screen.Pick("guardDob", "1980-01-01");
@@ -223,6 +223,9 @@ namespace OblaVo.Tests
         public void ALoanApplicationNeedsABranchAndTheConsent()
         {
             var screen = LoanApplication();
+            Assert.Contains("items: Hyderabad\n", screen.Pick("stateAtmPicker", "Telangana"));
+            screen.Pick("stateAtmPicker", "Maharashtra");
+            screen.Pick("cityAtmPicker", "Pune");
             screen.Toggle("TAndCCheckBox");
             Assert.Contains("Please select branch", screen.Tap("Proceed"));
             screen.Toggle("TAndCCheckBox");

@@ -94,14 +94,14 @@ namespace OblaVo.Tests
             screen.Type("InterconfirmAccNo", "50100123456789");
             screen.Type("ifsc", "HDFC0001234");
             Assert.Contains("Vikram Shah", screen.Tap("Validate Account Number"));
-            screen.Type("address", "Pune");
+            screen.Type("address", "Koregaon Park Pune");
             screen.Type("tpin", "5678");
             screen.Tap("Add Beneficiary#2");
             screen.Type("Enter OTP", AppHarness.Otp(OtpRequested(screen)));
             Assert.Contains("Beneficiary added successfully", screen.Tap("Submit"));
 
             var payee = Asha.NeftPayees.Single(p => p.BenefAccNo == "50100123456789");
-            Assert.Equal(("Vikram Shah", "HDFC0001234", "Pune", "NEFTRTGS"), (payee.LongName, payee.IfscCode, payee.Address, payee.Type));
+            Assert.Equal(("Vikram Shah", "HDFC0001234", "Koregaon Park Pune", "NEFTRTGS"), (payee.LongName, payee.IfscCode, payee.Address, payee.Type));
         }
 
         [Fact]

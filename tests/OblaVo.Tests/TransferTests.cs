@@ -185,8 +185,10 @@ namespace OblaVo.Tests
             double farhan = Balance(Farhan);
             Assert.Contains("== RTGSFundTransferScreen", screen.Tap("RTGS"));
             screen.Pick("stack", "Arjun Mehta   (099901500123)");
-            screen.Type("amt", "150000");
+            screen.Type("amt", "2.5.0");
             screen.Type("remark", "Machinery");
+            Assert.Contains("Please enter valid amount", screen.Tap("Proceed"));
+            screen.Type("amt", "150000");
             Assert.Contains("Minimum amount should be  2,00,000", screen.Tap("Proceed"));
             screen.Type("amt", "250000");
             Assert.Contains("== ReviewTransferRTGS", screen.Tap("Proceed"));
