@@ -256,7 +256,7 @@ namespace PrineRo.ViewModels
                     if (fresponse.Error != null)
                     {
                         fresponse.Error.Message = fresponse.Error.Message == "" || string.IsNullOrEmpty(fresponse.Error.Message) ? AppState.Something_Went_Wrong : fresponse.Error.Message;
-                        if (fresponse.Error.Code == 0)
+                        if (fresponse.Error.Code == (int)Error.NoError)
                         {
 
                             var dto = JsonConvert.DeserializeObject<CardLimitDto>(fresponse.Body);
@@ -451,7 +451,7 @@ namespace PrineRo.ViewModels
                     if (fresponse.Error != null)
                     {
                         fresponse.Error.Message = fresponse.Error.Message == "" || string.IsNullOrEmpty(fresponse.Error.Message) ? AppState.Something_Went_Wrong : fresponse.Error.Message;
-                        if (fresponse.Error.Code == 0)
+                        if (fresponse.Error.Code == (int)Error.NoError)
                         {
                             ResponseStatusresponse = null;
                             ResponseStatusresponse = JsonConvert.DeserializeObject<ResponseStatus>(fresponse.Body);
@@ -510,15 +510,15 @@ namespace PrineRo.ViewModels
             {
                 CardActInactBtnEnabled = true;
                 UserDialogs.Instance.HideLoading();
-                if (error.StatusCode == 400)
+                if (error.StatusCode == (int)System.Net.HttpStatusCode.BadRequest)
                 {
                     await AlertService.ShowErrorAlert(error.ServerMessage);
                 }
-                else if (error.StatusCode == 401)
+                else if (error.StatusCode == (int)System.Net.HttpStatusCode.Unauthorized)
                 {
                     await AlertService.ShowErrorAlert(error.ServerMessage);
                 }
-                else if (error.StatusCode == 500)
+                else if (error.StatusCode == (int)System.Net.HttpStatusCode.InternalServerError)
                 {
                     await AlertService.ShowErrorAlert(AppState.Something_Went_Wrong);
                 }
@@ -634,7 +634,7 @@ namespace PrineRo.ViewModels
                     if (fresponse.Error != null)
                     {
                         fresponse.Error.Message = fresponse.Error.Message == "" || string.IsNullOrEmpty(fresponse.Error.Message) ? AppState.Something_Went_Wrong : fresponse.Error.Message;
-                        if (fresponse.Error.Code == 0)
+                        if (fresponse.Error.Code == (int)Error.NoError)
                         {
                             try
                             {
@@ -668,7 +668,7 @@ namespace PrineRo.ViewModels
                                 {
                                     if (fresponse.Error != null)
                                     {
-                                        if (fresponse.Error.Code == 0)
+                                        if (fresponse.Error.Code == (int)Error.NoError)
                                         {
                                             ResponseStatusresponse = null;
                                             ResponseStatusresponse = JsonConvert.DeserializeObject<ResponseStatus>(fresponse.Body);

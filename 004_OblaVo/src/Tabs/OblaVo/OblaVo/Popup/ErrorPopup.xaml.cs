@@ -47,7 +47,7 @@ namespace PrineRo.Popup
             if (NavigationService.pagecount != 0 || this.Navigation.NavigationStack.Count() != 0)
             {
                 var service = new NavigationService();
-                if (countpages == 100)
+                if (countpages == (int)Common.errorType.crash)
                 {
                     if (NavigationService.pagecount != 0 && this.Navigation.NavigationStack.Count() == 0)
                     {
