@@ -1156,8 +1156,7 @@ namespace OblaVo.ViewModels
             try
             {
                 decimal fa = Decimal.Parse(fare, System.Globalization.CultureInfo.InvariantCulture);
-                string curre = string.Format(new System.Globalization.CultureInfo("hi-IN"), "{0:c}", fa);
-                return curre;
+                return string.Format(new System.Globalization.CultureInfo("hi-IN"), "{0:c}", fa);
             }
             catch (Exception ex)
             {

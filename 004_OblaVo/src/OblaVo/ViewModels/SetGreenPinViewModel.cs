@@ -195,12 +195,11 @@ namespace OblaVo.ViewModels
         }
         public string MaskAccNo(string accNo)
         {
-            string str_maskString = accNo.Substring(accNo.Length - 4, 4);
+            string str_last4digit = accNo.Substring(accNo.Length - 4, 4);
             string str_first4digit = accNo.Substring(0, 4);
-            int remainingChars = accNo.Length - str_first4digit.Length - str_maskString.Length;
+            int remainingChars = accNo.Length - str_first4digit.Length - str_last4digit.Length;
             string str_MiddleMask = new string('X', remainingChars);
-            string str_mask = str_first4digit + str_MiddleMask + str_maskString;
-            return str_mask;
+            return str_first4digit + str_MiddleMask + str_last4digit;
         }
         private async void OnChangeConfirmATMPassword(object obj)
         {

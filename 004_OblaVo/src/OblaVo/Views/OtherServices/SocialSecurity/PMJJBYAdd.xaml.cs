@@ -95,9 +95,7 @@ namespace PrineRo.Views.OtherServicesNew.SocialSecurity
 
         private void nomiDob_DateSelected(object sender, DateChangedEventArgs e)
         {
-            var myNowVar = DateTime.Now.Year;
-            DateTime myNowVar1 = Convert.ToDateTime(nomiDob.EntryText).Date;
-            DateTime VarDOB = Convert.ToDateTime(myNowVar1);
+            DateTime VarDOB = Convert.ToDateTime(nomiDob.EntryText).Date;
             if (VarDOB.Date.AddYears(18) > DateTime.Now.Date)
             {
                 isminor.Checked = true;

@@ -62,7 +62,6 @@ namespace PrineRo.Views.OtherServices.FD
             {
                 producttype.EntryText = "Fixed Deposit";
 
-                var date = producttype.EntryText;
                 productscheme.IsEnabled = true;
 
                 Title = "Fixed Deposit";
@@ -76,7 +75,6 @@ namespace PrineRo.Views.OtherServices.FD
             {
                 producttype.EntryText = "Recurring Deposit";
                 producttype.Text = "Product Type";
-                var data = producttype.EntryText;
                 Title = "Recurring Deposit";
                 title.Text = "Open Recurring Deposit";
                 autorenewStack.IsVisible = false;
@@ -231,9 +229,9 @@ namespace PrineRo.Views.OtherServices.FD
         void producttype_SelectedIndexchanged(object sender, System.EventArgs e)
         {
            
-            var date = producttype.EntryText;
+            var selectedProduct = producttype.EntryText;
             productscheme.IsEnabled = true;
-            if (date == "Fixed Deposit")
+            if (selectedProduct == "Fixed Deposit")
             {
                 productscheme.ItemsSource = protypeschemeFD;
                 opviewmodel.productcd = "1";
