@@ -41,7 +41,7 @@ namespace OblaVo.Tests
                 return string.Join(" ", pdf.GetPages().SelectMany(p => p.GetWords()).Select(w => w.Text));
         }
 
-        // Job 9: the balance card shows the ledger's total as it is when the user asks.
+        // The balance card shows the ledger's total as it is when the user asks.
         [Fact]
         public void CheckBalanceOnTheDashboardCardShowsTheLedgerTotal()
         {
@@ -54,7 +54,7 @@ namespace OblaVo.Tests
             Assert.Contains("₹77,000.00 Cr.", shown);
         }
 
-        // Job 10: View Details shows the bank's record of the account; Share Details hands it to the phone's share sheet.
+        // View Details shows the bank's record of the account; Share Details hands it to the phone's share sheet.
         [Fact]
         public void ViewDetailsShowsTheAccountRecordAndSharesIt()
         {
@@ -74,7 +74,7 @@ namespace OblaVo.Tests
                 Assert.Contains($"Customer Name : Asha Rao\nAccount Number : {Savings}\nIFSC Code: UBIN0CG0011", Launcher.Opened.Last());
         }
 
-        // Job 11: the profile's refresh buttons bring the address and the accounts the bank has now.
+        // The profile's refresh buttons bring the address and the accounts the bank has now.
         [Fact]
         public void RefreshBringsTheAddressAndTheAccountsTheBankHasNow()
         {
@@ -96,7 +96,7 @@ namespace OblaVo.Tests
             Assert.Contains("001100100000105", accounts);
         }
 
-        // Job 12: My Accounts lists the customer's accounts by kind on its three tabs.
+        // My Accounts lists the customer's accounts by kind on its three tabs.
         [Fact]
         public void AccountsSummaryListsEachKindOnItsTab()
         {
@@ -118,7 +118,7 @@ namespace OblaVo.Tests
             Assert.Contains("- " + Deposit, deposits);
         }
 
-        // Job 13: the loan tab opens the loan's details as the bank's loan view computes them.
+        // The loan tab opens the loan's details as the bank's loan view computes them.
         [Fact]
         public void LoanTabOpensTheLoansDetails()
         {
@@ -140,7 +140,7 @@ namespace OblaVo.Tests
             Assert.Contains(loan.Loan.EmiDates().First(d => d > DateTime.Today).ToString("dd-MM-yyyy"), details);
         }
 
-        // Job 14: with several accounts, Mini Statement asks which; the chosen account's last transactions and balance show.
+        // With several accounts, Mini Statement asks which; the chosen account's last transactions and balance show.
         [Fact]
         public void MiniStatementOfTheChosenAccount()
         {
@@ -159,7 +159,7 @@ namespace OblaVo.Tests
             Assert.Contains("₹7,500.00", balance);
         }
 
-        // Job 15: e-Passbook lists the bank's transactions of the range; with "download" ticked the app writes the PDF and opens it.
+        // E-Passbook lists the bank's transactions of the range; with "download" ticked the app writes the PDF and opens it.
         [Fact]
         public void EPassbookListsTheRangeAndDownloadsItAsPdf()
         {
@@ -186,7 +186,7 @@ namespace OblaVo.Tests
             Assert.DoesNotContain("Salary", pdf);
         }
 
-        // Job 16: the statement of the chosen account and range goes by e-mail to the customer's address.
+        // The statement of the chosen account and range goes by e-mail to the customer's address.
         [Fact]
         public void EmailStatementSendsTheRangeToTheCustomersMail()
         {
@@ -208,7 +208,7 @@ namespace OblaVo.Tests
             Assert.DoesNotContain("Electricity", mail.Body);
         }
 
-        // Job 17: the TDS certificate of an account and quarter, from the interest and TDS the bank computes, as a PDF.
+        // The TDS certificate of an account and quarter, from the interest and TDS the bank computes, as a PDF.
         [Fact]
         public void TdsCertificateOfTheQuarterIsAPdfOfTheBanksFigures()
         {

@@ -101,7 +101,7 @@ namespace OblaVo.Tests
             screen.Toggle("termscheck");
         }
 
-        // Job 53: an FD opened from the savings account is paid from it and listed with the deposits.
+        // An FD opened from the savings account is paid from it and listed with the deposits.
         [Fact]
         public void OpeningAnFdPaysItFromTheSavingsAndListsIt()
         {
