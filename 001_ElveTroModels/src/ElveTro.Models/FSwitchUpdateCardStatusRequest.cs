@@ -15,17 +15,17 @@ namespace ElveTro.Models
         public List<string> Validate()
         {
             List<string> error = new List<string>();
-            if ((COffSet ?? string.Empty).Length != 3)
+            if (COffSet?.Length != 3)
             {
                 error.Add("Invalid COffSet Length");
             }
-            if (!Regex.IsMatch(COffSet ?? string.Empty, "^[0-9]+$"))
+            if (!Regex.IsMatch(COffSet ?? "", "^[0-9]+$"))
                 error.Add("Invalid COffSet");
-            if ((CardNo ?? string.Empty).Length != 16)
+            if (CardNo?.Length != 16)
             {
                 error.Add("Invalid Card Length");
             }
-            if ((CardNo ?? string.Empty).Length == 16)
+            if (CardNo?.Length == 16)
             {
                 if (!Regex.IsMatch(CardNo.Substring(0, 6), "^[0-9]+$"))
                 {
@@ -36,11 +36,11 @@ namespace ElveTro.Models
                     error.Add("Invalid Card No");
                 }
             }
-            if ((OTP ?? string.Empty).Length != 6)
+            if (OTP?.Length != 6)
             {
                 error.Add("Invalid OTP Length");
             }
-            if (!Regex.IsMatch(OTP ?? string.Empty,"^[0-9]+$"))
+            if (!Regex.IsMatch(OTP ?? "","^[0-9]+$"))
             {
                 error.Add("Invalid OTP");
             }
