@@ -167,7 +167,9 @@ namespace OblaVo.Tests
             screen.Pick("stack", "Lakshmi Nair   (30987654321)");
             screen.Type("amt", "3000");
             screen.Type("remark", "Fees");
-            Assert.Contains("== ReviewTransferNEFT", screen.Tap("Proceed"));
+            var review = screen.Tap("Proceed");
+            Assert.Contains("== ReviewTransferNEFT", review);
+            Assert.Contains("Review Transfer\nSBA\n" + AshaSavings, review);
             Assert.Contains("Transferred Successfully!", ConfirmWithTpin(screen, "5678"));
 
             var transfer = bank.Bank.Transfers.Last();
@@ -191,7 +193,9 @@ namespace OblaVo.Tests
             screen.Type("amt", "150000");
             Assert.Contains("Minimum amount should be  2,00,000", screen.Tap("Proceed"));
             screen.Type("amt", "250000");
-            Assert.Contains("== ReviewTransferRTGS", screen.Tap("Proceed"));
+            var review = screen.Tap("Proceed");
+            Assert.Contains("== ReviewTransferRTGS", review);
+            Assert.Contains("Review Transfer\nCAA\n" + Farhan, review);
             Assert.Contains("Transferred Successfully!", ConfirmWithTpin(screen, "5678"));
 
             var transfer = bank.Bank.Transfers.Last();

@@ -21,8 +21,8 @@ namespace PrineRo.Views.Transfer
             TotalBal = TotalBalance;
       
             AccountNumber.Text = accountnumber;
-            InitializeScreen();
             acctype.Text = AccType;
+            InitializeScreen();
             UserDialogs.Instance.ShowLoading();
             
             if (A2ADetailPayeeList.Count != 0 && A2ADetailPayeeList.Count != 0)

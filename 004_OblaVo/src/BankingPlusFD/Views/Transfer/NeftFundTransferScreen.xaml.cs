@@ -22,8 +22,8 @@ namespace PrineRo.Views.Transfer
             InitializeComponent();
             TotalBal = TotalBalance;
             AccountNumber.Text = accountnumber;
-            InitializeScreen();
             acctype.Text = AccType;
+            InitializeScreen();
 
             UserDialogs.Instance.ShowLoading("");
 
