@@ -182,7 +182,7 @@ namespace OblaVo.Tests
             Assert.Contains("Do You want to Open It ?", ask);
             var pdf = OpenedPdfText();
             Assert.Contains(Savings, pdf);
-            Assert.Contains("₹2,500.50", pdf);
+            Assert.Contains("Electricity bill ₹2,500.50 ₹46,299.50", pdf);   // amount, then the balance after it
             Assert.DoesNotContain("Salary", pdf);
         }
 

@@ -281,7 +281,8 @@ namespace OblaVo.ViewModels
                                                 ChequeNo = "Cheq No: " + ministatement.InstrNo,
                                                 InOut = arrowimage,
                                                 ValueDate = ministatement.ValueDate,
-                                                Amount = fbf(ministatement.Amount)
+                                                Amount = fbf(ministatement.Amount),
+                                                Balance = fbf(ministatement.Balance)
                                             }) ;
                                         }
                                         // Generate List
@@ -303,7 +304,7 @@ namespace OblaVo.ViewModels
 
                                             }
                                             Chequelist.Add(_MinistmtData[i].ChequeNo);
-                                            Closinglist.Add(_MinistmtData[i].Amount);
+                                            Closinglist.Add(_MinistmtData[i].Balance);
                                         }
                                         sb.ToString();
                                         //Platform 
