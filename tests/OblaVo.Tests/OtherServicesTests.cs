@@ -59,6 +59,7 @@ namespace OblaVo.Tests
             var screen = Services();
             Assert.Contains("== Popup: ROIPopup", screen.Tap("Rate of Interest"));
             Assert.Contains("== RateOfIntrestDeposit", screen.Tap("Deposit Rates"));
+            Assert.Contains("page=recurring_deposit", screen.Tap("Recurring Account"));
             Assert.Contains("== Opened: http://bank.example/aspl/FixedDeposit.aspx", screen.Tap("Fixed term deposit Account"));
             screen.Back();
             screen.Tap("Rate of Interest");

@@ -53,7 +53,7 @@ namespace OblaVo.ViewModels
         {
             try
             {
-                Device.OpenUri(new Uri("http://bank.example/aspl/index.aspx?page=saving_account&id=2&subid=sa"));
+                Device.OpenUri(new Uri("http://bank.example/aspl/index.aspx?page=recurring_deposit&id=2&subid=rd"));
             }
             catch (Exception ex)
             {
