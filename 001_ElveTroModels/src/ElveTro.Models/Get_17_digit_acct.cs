@@ -9,7 +9,7 @@ namespace ElveTro.Models
 
     public class FSwitchGet17DigResponse
     {
-        public int AcctNo17Dig { get; set; }
+        public string AcctNo17Dig { get; set; }
 
         public ResponseStatus ResponseStatus { get; set; }
 

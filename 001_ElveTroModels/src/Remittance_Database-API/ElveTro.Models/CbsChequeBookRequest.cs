@@ -2,7 +2,7 @@ namespace ElveTro.Models
 {
     public class CbsChequeBookRequest
     {
-        public int MobileNumber { get; set; }
+        public string MobileNumber { get; set; }
         public int BranchCode { get; set; }
         public string AccountNumber { get; set; }
         public int InstrumentType { get; set; }
