@@ -78,9 +78,8 @@ namespace OblaVo.ViewModels
                                 AppState.Current.LoginResponse.EmailId = NewEmail;
 
                             }
-
-                            UserDialogs.Instance.HideLoading();
                         }
+                        UserDialogs.Instance.HideLoading();
                     }
                     else
                     {
