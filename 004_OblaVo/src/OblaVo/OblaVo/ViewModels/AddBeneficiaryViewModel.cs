@@ -750,6 +750,13 @@ namespace OblaVo.ViewModels
                         IMPSMobileMMIDHasErrorText = "MMID cannot be less than 7 digits";
                         return;
                     }
+                    if (string.IsNullOrEmpty(TpinInter))
+                    {
+                        TpinInterHasError = false;
+                        TpinInterHasError = true;
+                        TpinInterErrorText = "Please enter Tpin";
+                        return;
+                    }
                     try
                     {
                         BeneName = "";
@@ -1637,7 +1644,7 @@ namespace OblaVo.ViewModels
                                             accountNumber = "NA",
                                             ifscCode = "NA",
                                             accountType = "11",
-                                            TPin = TpinInter
+                                            TPin = CryptoHelpers.GeneratePasswordHash(TpinInter.ToString())
                                         };
 
                                         UserDialogs.Instance.ShowLoading("", null);

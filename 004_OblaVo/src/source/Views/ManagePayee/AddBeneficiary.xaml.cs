@@ -276,11 +276,26 @@ namespace PrineRo.Views.ManagePayee
             mobileMmid.SetBinding(FinNumField.IsErrorProperty, "IMPSMobileMMIDHasError");
             mobileMmid.SetValue(FinNumField.TextProperty, "Enter MMID");
 
+            var mobileTpin = new FinNumField
+            {
+                Margin = new Thickness(0, 20, 0, 0),
+                DownButton = "Hide",
+                IsPassword = true,
+                LabelBackground = (Color)resources["BackgroundColorWhite"],
+                MaxLength = 4,
+                ReturnType = ReturnType.Done
+            };
+            mobileTpin.SetBinding(FinNumField.EntryTextProperty, "TpinInter");
+            mobileTpin.SetBinding(FinNumField.ErrorTextProperty, "TpinInterErrorText");
+            mobileTpin.SetBinding(FinNumField.IsErrorProperty, "TpinInterHasError");
+            mobileTpin.SetValue(FinNumField.TextProperty, "Enter TPIN");
+
             impsmobilenoBene = new StackLayout { Padding = new Thickness(16, 0, 16, 0) };
             impsmobilenoBene.Children.Add(mobileTitle);
             impsmobilenoBene.Children.Add(mobileName);
             impsmobilenoBene.Children.Add(mobileNumber);
             impsmobilenoBene.Children.Add(mobileMmid);
+            impsmobilenoBene.Children.Add(mobileTpin);
 
             // Other bank beneficiary
             var otherTitle = new FinTypography
