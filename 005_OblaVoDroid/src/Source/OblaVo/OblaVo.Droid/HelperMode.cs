@@ -31,13 +31,13 @@ namespace PrineRo.Droid.DependencyService
             try
             {
                 intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(AppState.ForceUpdateLinkAndroid));
+                intent.AddFlags(ActivityFlags.NewTask);
+                global::Android.App.Application.Context.StartActivity(intent);
             }
             catch (ActivityNotFoundException ex)
             {
                 intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(AppState.ForceUpdateLinkAndroid));
         }
-            intent.AddFlags(ActivityFlags.NewTask);
-            global::Android.App.Application.Context.StartActivity(intent);
         }
     }
 }
