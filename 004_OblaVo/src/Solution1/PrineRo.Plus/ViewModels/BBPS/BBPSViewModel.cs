@@ -702,7 +702,7 @@ namespace OblaVo.ViewModels
             AppState.setOlderDate = DateTime.Now;
             UserDialogs.Instance.ShowLoading("Processing .. ");
             AppState.BBPSPayeeChecker = false;
-            await NavigationService.PushAsync(new BbpsDetailsScreen("MUNICIPAL SERVICE"));
+            await NavigationService.PushAsync(new BbpsDetailsScreen("MUNICIPAL TAXES"));
 
             UserDialogs.Instance.HideLoading();
         }
