@@ -102,7 +102,7 @@ namespace PrineRo.Views
             }
             else if (neft.IsChecked)
             {
-                await Navigation.PushAsync(new NeftFundTransferScreen("465454254414", "10000", "Saving"));
+                await PopupNavigation.Instance.PushAsync(new PrineRo.Popup.AccountListPopup("NEFT"));
             }
         }
 
