@@ -1206,7 +1206,7 @@ namespace PrineRo.Views.OtherServices.FD
                     calcdetails.LoanTermInDays = string.IsNullOrWhiteSpace("0") ? default : int.Parse("0");
                     calcdetails.LoanTermInMonths = string.IsNullOrWhiteSpace(EntryMonths.SelectedItem.ToString()) ? default : int.Parse(EntryMonths.SelectedItem.ToString());
                     calcdetails.LoanTermInYears = EntryMonths.SelectedIndex == 1 ? 2 : 0;
-                    TimeoutClient.MakeAsync(async () =>
+                    await TimeoutClient.MakeAsync(async () =>
                     {
                         PrineRo.Views.OtherServices.FD.OpenFD finOpen = new();
                         var apiResult = await finOpen.GetCalcRoiDetails(calcdetails);
@@ -1359,7 +1359,7 @@ namespace PrineRo.Views.OtherServices.FD
 
                     calcdetails.LoanTermInMonths = string.IsNullOrWhiteSpace(EntryMonths.SelectedItem.ToString()) ? default : int.Parse(EntryMonths.SelectedItem.ToString());
                     calcdetails.LoanTermInYears = EntryMonths.SelectedIndex == 1 ? 2 : 0;
-                    TimeoutClient.MakeAsync(async () =>
+                    await TimeoutClient.MakeAsync(async () =>
                     {
                         PrineRo.Views.OtherServices.FD.OpenFD finOpen = new();
                         var apiResult = await finOpen.GetCalcRoiDetails(calcdetails);
