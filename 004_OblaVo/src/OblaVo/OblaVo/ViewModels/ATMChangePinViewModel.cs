@@ -174,6 +174,13 @@ namespace PrineRo.ViewModels
                     CVVHaserror = false;
                 }
             }
+            if (string.IsNullOrEmpty(AtmPinEntry) || AtmPinEntry != ConfirmAtmPinEntry)
+            {
+                ConfirmAtmPinEntry = "";
+                UserDialogs.Instance.HideLoading();
+                await AlertService.ShowErrorAlert(string.IsNullOrEmpty(AtmPinEntry) ? "Please enter new pin" : "Password does not match");
+                return;
+            }
             updatedatmdata.CardNo = cardresponse.CardNo;
             updatedatmdata.expDt = ExpiryDate;
             updatedatmdata.cOffSet = CVVEntry;
