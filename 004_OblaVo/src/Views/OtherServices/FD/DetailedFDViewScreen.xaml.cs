@@ -190,7 +190,7 @@ namespace OblaVo.Views.OtherServices.FD
 		{
 			string custId = cifid.Text;
 			string accNumber = accountnumber;
-			string _ifscCode = "ABCD0123456";
+			string _ifscCode = "UBIN0CG" + FdDetailList.BrchCd.PadLeft(4, '0');
 			var text = "Customer ID" + " : " + custId + "\n" + "Account Number" + " : " + accNumber + "\n" + "IFSC Code" + ": " + _ifscCode;
 			await ShareText(text);
 		}
